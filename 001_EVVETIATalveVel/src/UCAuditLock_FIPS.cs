@@ -1,0 +1,61 @@
+using System;
+using System.Windows.Forms;
+using System.Threading;
+
+using EVVETIA.EPLEX.BLayer.EPLEXTools;
+using EVVETIA.TalveVel.BLayer;
+using EVVETIA.TalveVel;                                                                  
+using EVVETIA.GEN.Tools; 
+
+namespace EVVETIA.TalveVel
+{
+    /// <summary>
+    /// Audit screen for secure-mode locks. The lock ID label is hidden, and loading and display are
+    /// left empty on purpose.
+    /// </summary>
+    public class UCAuditLock_FIPS : UCAuditLock
+    {
+        uint m_LockID;
+
+        public UCAuditLock_FIPS()
+        {
+            m_LockID = 0;
+            lblLockID.Hide();
+        }
+        override protected void UCAuditLock_Load(object sender, EventArgs e)
+        {
+        }
+        override public void SaveAuditedLockInfoDelegate(string Doorname,
+                                             string DoorGroupName,
+                                             string TimeStamp,
+                                             uint LockID)
+        {
+            m_LockID = LockID;
+        }
+
+        protected override void btnGet_Click(System.Object sender, System.EventArgs e)
+        {
+            // AuditThreadCount acts as a single-audit guard. A click while an audit is running is
+            // ignored.
+            if (GlobalValues.AuditThreadCount == 0)
+            {
+                GlobalValues.AuditThreadCount = 1;
+                //set up progress bar
+                pbAuditProgress.Show();
+                pbAuditProgress.Minimum = 0;
+                pbAuditProgress.Maximum = 100;
+                pbAuditProgress.Value = 0;
+
+                // The lock family is given as unknown. The numbers of events and the offset come
+                // from the two spin controls.
+                ATDW = new AuditThreadDelegateWrapper_FIPS(this, Convert.ToInt32(knuNumEvents.Value), Convert.ToInt32(knuAuditOffset.Value), EPLEXLockFamilies.FamilyUnknown);
+                m_AuditThread = new Thread(new ParameterizedThreadStart(ATDW.AuditThreadProc));
+                m_AuditThread.Start(m_CancelAuditSem);
+            }
+        }
+        protected override void btnDisplay_Click(object sender, System.EventArgs e)
+        {
+        }
+
+    }
+}

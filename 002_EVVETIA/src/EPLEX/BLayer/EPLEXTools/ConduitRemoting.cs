@@ -1,0 +1,32 @@
+namespace EVVETIA.EPLEX.BLayer.EPLEXTools
+{
+    /// <summary>
+    /// Response kinds sent back to the M-Unit side. MUNone is the fallback.
+    /// </summary>
+    public enum ConduitRemoting
+    {
+        MULoginResponse,
+        MULogoutResponse,
+        MUGetDoorListResponse,
+        MUGetGlobalInfoResponse,
+        MUGetDoorInfoResponse,
+        MUGetDoorUsersResponse,
+        MUSaveDoorsAuditsResponse,
+        MUSaveSystemAuditsResponse,
+        MUSaveDoorDiagnosticsResponse,
+        MUUnknownCMDResponse,
+        MUCommunicationErrorResponse,
+        MUSaveDBErrorResponse,
+        MUSaveDBOKResponse,
+        MUPingResponse,
+        MUGetDoorInfoResponseCFG0,
+        MUGetDoorInfoResponseSCH0,
+        MUGetDoorInfoResponseHVAC0,
+        MUGetGlobalInfoResponseGCA,
+        MUGetGlobalInfoResponseGK,
+        MUGetGlobalInfoResponseLAD,
+        MUGetGlobalInfoResponseSTZ,
+        MUSaveAuditHeader_Standard,
+        MUNone
+    }
+}
