@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using EVVETIA.GEN.PLayer.FormsUIComponents;
-using EPlexGeneralToolBox = EVVETIA.EPLEX.BLayer.EPLEXTools.EPlexGeneralToolBox;
 using EPlexMessageTypes = EVVETIA.EPLEX.BLayer.EPLEXTools.EPlexMessageTypes;
 
 namespace EVVETIA.TalveVel

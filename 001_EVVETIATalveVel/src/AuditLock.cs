@@ -4,11 +4,8 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
-using EVVETIA.Eplex;
-using EVVETIA.TalveVel.Resources;
 using EVVETIA.TalveVel.BLayer;
 using EVVETIA.TalveVel.PLayer;
-using EVVETIA.TalveVel.PLayer.CTModules;
 using EVVETIA.GEN.Tools;
 
 namespace EVVETIA.TalveVel

@@ -10,7 +10,7 @@ namespace EVVETIA.TalveVel {
 	class AuditThreadDelegateWrapper_Standard : AuditThreadDelegateWrapper {
 		
 		#region Constructor
-		public AuditThreadDelegateWrapper_Standard(UCAuditLock Frm, int EventsRequested, int Offset, EPLEXTools.EPLEXLockFamilies eLockType) : base(Frm, EventsRequested, Offset, eLockType) {
+		public AuditThreadDelegateWrapper_Standard(UCAuditLock Frm, int EventsRequested, int Offset, EPLEX.BLayer.EPLEXTools.EPLEXLockFamilies eLockType) : base(Frm, EventsRequested, Offset, eLockType) {
 		}
 		#endregion
 
@@ -47,7 +47,7 @@ namespace EVVETIA.TalveVel {
 		
 					lk.ShowOverallProgress = new LockInterface.OverallFeedbackDelegate(this.AuditThreadUpdateProgress);
 					lk.SetLabel = new SetLableDelegate(this.SetLableState);
-					lk.PerformLockAudit(m_EventsRequested,m_Offset,ref EInfo,EPLEXTools.EPLEXLockFamilies.EP1);
+					lk.PerformLockAudit(m_EventsRequested,m_Offset,ref EInfo,EPLEX.BLayer.EPLEXTools.EPLEXLockFamilies.EP1);
 
 					if (EInfo.ErrorDetected)
 					{

@@ -9,6 +9,6 @@ namespace EVVETIA.TalveVel {
 		public UInt32	DoorID;
 		public string	SiteName;
 		public string	DoorName;
-		public EPLEXTools.EPLEXLockFamilies LockFamily;
+		public EPLEX.BLayer.EPLEXTools.EPLEXLockFamilies LockFamily;
 	}
 }

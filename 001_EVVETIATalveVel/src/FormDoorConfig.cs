@@ -659,7 +659,7 @@ namespace EVVETIA.TalveVel
 						}
 						else if( m_SysType == SysType.FIPS )
 						{
-							DBStore_FIPS	DBS = new DBStore_FIPS( EPLEX.BLayer.EPLEXTools.ConduitRemoting.Undefined );
+							DBStore_FIPS	DBS = new DBStore_FIPS( EPLEX.BLayer.EPLEXTools.ConduitRemoting.MUGetDoorListResponse );
 							DBS.DBTable = GlobalValues.CurrentDoorListSet.Tables[0];
 							DBS.Read();
 

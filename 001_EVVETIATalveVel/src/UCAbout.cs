@@ -12,7 +12,7 @@ namespace EVVETIA.TalveVel
     /// </summary>
     /// <CreateDate>6/08/2010</CreateDate>
     /// <LastUpdateDate>6/08/2010</LastUpdateDate>
-	public partial class UCAbout : UC.UCTalveVelBase
+	public partial class UCAbout : UCTalveVelBase
 	{
         /// <summary>
         /// Perform default class constructor

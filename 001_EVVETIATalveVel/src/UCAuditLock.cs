@@ -7,13 +7,10 @@ using GENUtils = EVVETIA.GEN.Tools;
 using EVVETIA.GEN.PLayer.FormsUIComponents;
 
 using BLayer = EVVETIA.TalveVel.BLayer;
-using GDBA = EVVETIA.TalveVel.BLayer.BLayerDBAccess;
 
 using EVVETIA.TalveVel.BLayer;
 using EVVETIA.TalveVel.PLayer.Properties;
-using DLayer = EVVETIA.TalveVel.DLayer;
 
-using EVVETIA.Eplex.ApplicationData;
 
 namespace EVVETIA.TalveVel
 {
@@ -91,7 +88,7 @@ namespace EVVETIA.TalveVel
 
 			btnDisplay.Enabled = false;
 
-			if (GlobalValues.SystemType == SystemTypes.None)
+			if (GlobalValues.SystemType == SystemTypes.Unknown)
 			{
 				this.btnDisplay.Hide();
 				// The Abort button takes the hidden Display button's place so that no gap is left.

@@ -32,7 +32,12 @@ namespace EVVETIA.TalveVel
             DoorGroup,
             AuditNeedsUpload,
             AuditUploaded,
-            AuditNoAudit
+            AuditNoAudit,
+
+            // Other names the subclasses use for the same images.
+            LockNotUploaded = AuditNeedsUpload,
+            LockUploaded = AuditUploaded,
+            DoorRegisterFirst = AuditUploaded
         };
         public delegate void NotifySelectionChanged();
         public delegate void NotifyDoubleClick();
@@ -220,11 +225,11 @@ namespace EVVETIA.TalveVel
                 switch (GlobalValues.SystemType)
                 {
                     case SystemTypes.Enterprise:
-                        DBStore_Enterprise dse = new DBStore_Enterprise(ConduitRemoting.SearchPC);
+                        DBStore_Enterprise dse = new DBStore_Enterprise(ConduitRemoting.MUSaveDoorsAuditsResponse);
                         ds = dse.DataStore;
                         break;
                     case SystemTypes.FIPS:
-                        ds = new DBStore_FIPS(ConduitRemoting.SearchPC);
+                        ds = new DBStore_FIPS(ConduitRemoting.MUSaveDoorsAuditsResponse);
                         break;
                     default:
                         throw new NotImplementedException();
@@ -372,14 +377,14 @@ namespace EVVETIA.TalveVel
                 switch (GlobalValues.SystemType)
                 {
                     case SystemTypes.Enterprise:
-                        dse = new DBStore_Enterprise(ConduitRemoting.Server);
+                        dse = new DBStore_Enterprise(ConduitRemoting.MUGetDoorListResponse);
                         ds = dse.DataStore;
                         break;
                     case SystemTypes.FIPS:
-                        ds = new DBStore_FIPS(ConduitRemoting.Server);
+                        ds = new DBStore_FIPS(ConduitRemoting.MUGetDoorListResponse);
                         break;
                     case SystemTypes.Standard:
-                        ds = new DBStore_Standard(ConduitRemoting.Server);
+                        ds = new DBStore_Standard(ConduitRemoting.MUGetDoorListResponse);
                         break;
                     default:
                         throw new NotImplementedException();

@@ -40,7 +40,7 @@ namespace EVVETIA.TalveVel
 
             // check if door has been audited
             GlobalValues.CurrentDoorAuditSet_Enterprise = new DoorAuditInfoSet_Enterprise();
-            DBStore_Enterprise DBStore_Enterprise = new DBStore_Enterprise(ConduitRemoting.LocalDB);
+            DBStore_Enterprise DBStore_Enterprise = new DBStore_Enterprise(ConduitRemoting.MUSaveDoorsAuditsResponse);
             DBStore ds = DBStore_Enterprise.DataStore;
             // The store is keyed by the door ID alone. Reading fills the first table of a new
             // audit set held in GlobalValues, so this call replaces whatever set another screen
@@ -156,7 +156,7 @@ namespace EVVETIA.TalveVel
                     }
                     EPLEXLockFamilies lockFamily = (EPLEXLockFamilies)tLockType;
 
-                    DBStore_Enterprise DBStore_Enterprise = new DBStore_Enterprise(ConduitRemoting.LocalDB);
+                    DBStore_Enterprise DBStore_Enterprise = new DBStore_Enterprise(ConduitRemoting.MUSaveDoorsAuditsResponse);
                     // The store name is "_" plus the 42 characters taken from the file name, so it
                     // points at the same saved record.
                     DBStore_Enterprise.DBName = "_" + sGroup + sDoor + sLockType;
@@ -293,7 +293,7 @@ namespace EVVETIA.TalveVel
             // Negative IDs are treated as having no stored configuration.
             if (DoorID >= 0)
             {
-                DBStore_Enterprise DBStore_Enterprise = new DBStore_Enterprise(ConduitRemoting.LocalConfig);
+                DBStore_Enterprise DBStore_Enterprise = new DBStore_Enterprise(ConduitRemoting.MUGetDoorInfoResponse);
                 if (GlobalValues.CurrentDoorConfigSet_Enterprise == null)
                 {
                     GlobalValues.CurrentDoorConfigSet_Enterprise = new DoorConfigSet_Enterprise();

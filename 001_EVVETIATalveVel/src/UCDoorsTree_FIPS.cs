@@ -35,7 +35,7 @@ namespace EVVETIA.TalveVel
                 // The tree is rebuilt from scratch on each call, so doors whose audit files have
                 // gone disappear.
                 DoorsTree.Nodes.Clear();
-                DS = new DBStore_FIPS(ConduitRemoting.ServerSide);
+                DS = new DBStore_FIPS(ConduitRemoting.MUGetDoorListResponse);
                 DS.DBTable = GlobalValues.CurrentDoorListSet.Tables[0];
                 DS.Read();
 
@@ -96,13 +96,13 @@ namespace EVVETIA.TalveVel
             TreeNode Dtn = null;
 
             TreeNode SiteNode = FindOrAddSiteNode(DoorGroupName);
-            int ImageIndex = (int) TreeNodeImages.DoorOK;
+            int ImageIndex = (int) TreeImages.DoorOK;
             
             // check whether the door's audit asks for a registration first
             GlobalValues.CurrentDoorAuditSet_FIPS = new DoorAuditInfoSet_FIPS();
             // Reading the door's audit store tells whether its first audit row has LOCKAUDITID -1,
             // which marks a door that must be registered first.
-            DBStore DSAudit = new DBStore_FIPS(ConduitRemoting.ServerSide | ConduitRemoting.UIClientSide);
+            DBStore DSAudit = new DBStore_FIPS(ConduitRemoting.MUSaveDoorsAuditsResponse);
             DSAudit.DBTable = GlobalValues.CurrentDoorAuditSet_FIPS.Tables[0];
             DSAudit.DBName = DoorID.ToString();
             bool bDoorAuditExists = DSAudit.Read();
@@ -111,7 +111,7 @@ namespace EVVETIA.TalveVel
                 int tmpAuditID = Convert.ToInt32(DSAudit.DBTable.Rows[0]["LOCKAUDITID"]);
                 if (tmpAuditID == -1)
                 {
-                    ImageIndex = (int) TreeNodeImages.DoorRegisterFirst;
+                    ImageIndex = (int) TreeImages.DoorRegisterFirst;
                 }
             }
 
@@ -170,7 +170,7 @@ namespace EVVETIA.TalveVel
             // Negative IDs mean no door is selected and are reported as having no settings.
             if (DoorID >= 0)
             {
-                DBStore_FIPS DS = new DBStore_FIPS(ConduitRemoting.UIClientSide);
+                DBStore_FIPS DS = new DBStore_FIPS(ConduitRemoting.MUGetDoorInfoResponse);
 
                 if (GlobalValues.CurrentDoorConfigSet_FIPS == null)
                 {

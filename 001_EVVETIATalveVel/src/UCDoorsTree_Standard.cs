@@ -71,7 +71,7 @@ namespace EVVETIA.TalveVel
 			bool DoesConfigExist = false;
 			if (DoorID >= 0)
 			{
-				DBStore_Standard dt = new DBStore_Standard( ConduitRemoting.MUSaveDoorConfigRequest );
+				DBStore_Standard dt = new DBStore_Standard( ConduitRemoting.MUGetDoorInfoResponse );
 				if ( GlobalValues.CurrentDoorConfigSet_Standard == null )
 				{
 					GlobalValues.CurrentDoorConfigSet_Standard = new DoorConfigSet_Standard();	

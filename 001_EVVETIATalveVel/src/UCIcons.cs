@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using EVVETIA.GEN.Tools;
-using EVVETIA.GEN.Tools.Timer;
 using EVVETIA.EPLEX.BLayer.EPLEXTools;
 using EVVETIA.GEN.PLayer.FormsUIComponents;
 

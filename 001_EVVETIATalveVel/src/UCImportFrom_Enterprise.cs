@@ -106,7 +106,7 @@ namespace EVVETIA.TalveVel
                             EPLEXLockFamilies enumLockVersion = (EPLEXLockFamilies)(UInt32)Convert.ToUInt32(sProductCode);
                             if (enumLockVersion == EPLEXLockFamilies.EPLEX5700)
                             {
-                                DBStore_Enterprise ConfigStore = new DBStore_Enterprise(ConduitRemoting.MUAuditFile);
+                                DBStore_Enterprise ConfigStore = new DBStore_Enterprise(ConduitRemoting.MUSaveDoorsAuditsResponse);
                                 DBStore DataStore = ConfigStore.DataStore as DBStore;
                                 // Length minus 47 skips ".Enc" and 43 characters, so the store
                                 // name is the 43-character part before the extension.
@@ -136,7 +136,7 @@ namespace EVVETIA.TalveVel
                             }
                             else if (enumLockVersion == EPLEXLockFamilies.EPLEX950)
                             {
-                                DBStore_Enterprise ConfigStore = new DBStore_Enterprise(ConduitRemoting.MUAuditFile);
+                                DBStore_Enterprise ConfigStore = new DBStore_Enterprise(ConduitRemoting.MUSaveDoorsAuditsResponse);
                                 DBStore DataStore = ConfigStore.DataStore as DBStore;
                                 DataStore.DBName = fi.Name.Substring((fi.Name.Length - 47), 43);
                                 DataStore.DBTable = GlobalValues.CurrentDoorAuditSet_Enterprise_950.Tables[0];

@@ -281,7 +281,7 @@ namespace EVVETIA.TalveVel
                         pConfigDataSet._Table.Add_TableRow(sUserCode, nUserCode, nMasterCode, nPenaltyCode, nManagerCode, bUsingLockoutKeypad, bExpired, sDataTime, true, nLockId, uFirmwareVersion, (int)TalveVelConvert.ToBHMAVal(lockFunctions), bIsLocked, nDoorID, TalveVelConvert.ToString(lockFunctions), nLockCode, nPCMULockType);
                         cDoorConfigSet._Table.Add_TableRow(sUserCode, nUserCode, nMasterCode, nPenaltyCode, nManagerCode, bUsingLockoutKeypad, bExpired, sDataTime, true, nLockId, uFirmwareVersion, (int)TalveVelConvert.ToBHMAVal(lockFunctions), bIsLocked, nDoorID, TalveVelConvert.ToString(lockFunctions), nLockCode, nPCMULockType);
 
-                        DBStore_Standard cConfigData = new DBStore_Standard(ConduitRemoting.Active);
+                        DBStore_Standard cConfigData = new DBStore_Standard(ConduitRemoting.MUGetDoorInfoResponse);
                         cConfigData.DBTable = pConfigDataSet._Table;
                         // The store name is the enum name plus the lock ID; lock 12 gives "CFG12".
                         cConfigData.DBName = MUTablePrefixes.CFG.ToString() + nLockId.ToString();
@@ -323,7 +323,7 @@ namespace EVVETIA.TalveVel
                             pDUL._Table.Add_TableRow(nLockId, nPIN, sName, nNameType, sUserType, nBitmap, nValidTime, sValidDateTime);
                         }
 
-                        DBStore_Standard cUsers = new DBStore_Standard(ConduitRemoting.MUDoorUserList);
+                        DBStore_Standard cUsers = new DBStore_Standard(ConduitRemoting.MUGetDoorUsersResponse);
                         cUsers.DBTable = pDUL._Table;
                         // The user list is stored under the bare lock ID, separate from the "CFG"
                         // store of the same lock.
@@ -338,7 +338,7 @@ namespace EVVETIA.TalveVel
                     
                     // The site-wide store, saved under an empty name, receives every door parsed
                     // from this upload in a single save.
-                    DBStore_Standard cData = new DBStore_Standard(ConduitRemoting.MUSiteData);
+                    DBStore_Standard cData = new DBStore_Standard(ConduitRemoting.MUGetDoorListResponse);
                     cData.DBTable = cDoorConfigSet._Table;
                     cData.DBName = string.Empty;
                     cData.Save();
@@ -375,7 +375,7 @@ namespace EVVETIA.TalveVel
                                 // whose store could not be read or whose header was not found.
                                 bAuditExchanged = true;
 
-                                DBStore_Standard cAuditDB = new DBStore_Standard(ConduitRemoting.MUAuditFile);
+                                DBStore_Standard cAuditDB = new DBStore_Standard(ConduitRemoting.MUSaveDoorsAuditsResponse);
                                 // The start is the prefix length minus one, so the key keeps the
                                 // underscore: "musavedoorsauditsresponse_000000000123.enc" gives
                                 // "_000000000123". Names under 38 characters throw
@@ -387,7 +387,7 @@ namespace EVVETIA.TalveVel
                                 bool bExists = cAuditDB.Read();
                                 if (bExists)
                                 {
-                                    DBStore_Standard pAuditHeaderDB = new DBStore_Standard(ConduitRemoting.AuditFileHeader);
+                                    DBStore_Standard pAuditHeaderDB = new DBStore_Standard(ConduitRemoting.MUSaveAuditHeader_Standard);
                                     
                                     DoorAuditHeaderSet_Standard cHeaderSet = new DoorAuditHeaderSet_Standard();
 

@@ -4,11 +4,6 @@ using EVVETIA.TalveVel.BLayer;
 using System.Windows.Forms;
 using GEN = EVVETIA.GEN.Tools;
 using EVVETIA.EPLEX.BLayer.EPLEXTools;
-using EVVETIA.EPLEX.BRules;
-using EVVETIA.EPLEX.BEntities;
-using EVVETIA.EPLEX.TGTools;
-using EVVETIA.EPLEX.PLayer.EPLEXTools;
-using EVVETIA.GEN.TE;
 
 namespace EVVETIA.TalveVel
 {

@@ -50,7 +50,7 @@ namespace EVVETIA.TalveVel
 
             GlobalValues.CurrentDoorAuditSet_Enterprise = new DoorAuditInfoSet_Enterprise();            
             DBStore_Enterprise gds =
-                new DBStore_Enterprise(ConduitRemoting.Remote);
+                new DBStore_Enterprise(ConduitRemoting.MUSaveDoorsAuditsResponse);
             DBStore ds = gds.DataStore;
 
             ds.DBTable = GlobalValues.CurrentDoorAuditSet_Enterprise.Tables[0];            
@@ -71,7 +71,7 @@ namespace EVVETIA.TalveVel
 
             GlobalValues.CurrentLockAuditTypesSet = new LockAuditTypesInfoSet();
             DBStore_Enterprise gds2 =
-                new DBStore_Enterprise(ConduitRemoting.Local);
+                new DBStore_Enterprise(ConduitRemoting.MUGetGlobalInfoResponse);
             // Event descriptions come from the local store, while the audit itself comes from the
             // remote one.
             DBStore ds2 = gds2.DataStore;

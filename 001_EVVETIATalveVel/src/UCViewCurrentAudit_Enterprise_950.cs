@@ -45,7 +45,7 @@ namespace EVVETIA.TalveVel
 			Cursor.Current = Cursors.WaitCursor;
 
 			GlobalValues.CurrentDoorAuditSet_Enterprise_950 = new DoorAuditInfoSet_Enterprise_950();
-			DBStore ds = (new DBStore_Enterprise(ConduitRemoting.LockAudit)).DataStore;
+			DBStore ds = (new DBStore_Enterprise(ConduitRemoting.MUSaveDoorsAuditsResponse)).DataStore;
 			ds.DBTable = GlobalValues.CurrentDoorAuditSet_Enterprise_950.Tables[0];
 			// RowChanged is hooked before Read so the handler sees each row as it is loaded. The
 			// static row counter is reset just before.
@@ -63,7 +63,7 @@ namespace EVVETIA.TalveVel
 
 			// Retrieve the list of Audit Types
 			GlobalValues.CurrentLockAuditTypesSet = new LockAuditTypesInfoSet();
-			DBStore lat = (new DBStore_Enterprise(ConduitRemoting.LockAuditType)).DataStore;
+			DBStore lat = (new DBStore_Enterprise(ConduitRemoting.MUGetGlobalInfoResponse)).DataStore;
 			lat.DBTable = GlobalValues.CurrentLockAuditTypesSet.Tables[0];
 			lat.DBName = MUTablePrefixes.LAD.ToString();
 			bReturn = lat.Read();

@@ -42,7 +42,7 @@ namespace EVVETIA.TalveVel
             LockAuditTypesInfoSet._TableRow tr;
 
             GlobalValues.CurrentDoorAuditSet_FIPS = new DoorAuditInfoSet_FIPS();            
-            DBStore ds = new DBStore_FIPS(ConduitRemoting.Remote);
+            DBStore ds = new DBStore_FIPS(ConduitRemoting.MUSaveDoorsAuditsResponse);
             
             ds.DBTable = GlobalValues.CurrentDoorAuditSet_FIPS.Tables[0];            
             DataRowChangeEventHandler RC = new DataRowChangeEventHandler(RowChange);
@@ -61,7 +61,7 @@ namespace EVVETIA.TalveVel
             }
 
             GlobalValues.CurrentLockAuditTypesSet = new LockAuditTypesInfoSet();
-            DBStore ds2 = new DBStore_FIPS(ConduitRemoting.Local);
+            DBStore ds2 = new DBStore_FIPS(ConduitRemoting.MUGetGlobalInfoResponse);
             ds2.DBTable = GlobalValues.CurrentLockAuditTypesSet.Tables[0];
             // Event descriptions come from the local store, while the audit itself comes from the
             // remote one.

@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using EVVETIA.Eplex;
 using EVVETIA.TalveVel;
 using EVVETIA.TalveVel.BLayer;
 using EVVETIA.TalveVel.PLayer;
-using EVVETIA.GEN.PLayer.Utilities;
 using EVVETIA.GEN.PLayer.FormsUIComponents;
-using GenericToolBox;
 
 namespace EVVETIA.TalveVel
 {

@@ -1,7 +1,6 @@
 using System;
 using EVVETIA.TalveVel.BLayer;
 using EVVETIA.EPLEX.BLayer;
-using DRALAREX.EPlexSharedDataSets;
 
 namespace EVVETIA.TalveVel
 {
@@ -342,7 +341,7 @@ namespace EVVETIA.TalveVel
 
                     // Only one of tpConfig950 and tpConfig is ever shown. The choice must match
                     // the branch FillConfigtp takes, because both test SelectedLockType.
-                    if (dtDoorDisplay.SelectedLockType == EPLEXTools.EPLEXLockFamilies.Lock950)
+                    if (dtDoorDisplay.SelectedLockType == EPLEX.BLayer.EPLEXTools.EPLEXLockFamilies.Lock950)
                         tcDoorInfo.TabPages.Add(tpConfig950);
                     else
                         tcDoorInfo.TabPages.Add(tpConfig);
@@ -383,7 +382,7 @@ namespace EVVETIA.TalveVel
             GlobalValues.CurrentDoorHolVacSet = new DoorHolVacSet();
 
             DBStore_Enterprise dbStore;
-            dbStore = new DBStore_Enterprise(EPLEXTools.ConduitRemoting.WAN);
+            dbStore = new DBStore_Enterprise(EPLEX.BLayer.EPLEXTools.ConduitRemoting.MUGetDoorInfoResponse);
             dbStore.DBTable = GlobalValues.CurrentDoorHolVacSet.Tables[0];
             dbStore.DBName = "HVAC" + dtDoorDisplay.SelectedDoorID.ToString();
             dbStore.UseCompression = false;
@@ -412,7 +411,7 @@ namespace EVVETIA.TalveVel
             GlobalValues.CurrentDoorScheduleSet = new DoorSchedulesSet();
 
             DBStore_Enterprise dbStore;
-            dbStore = new DBStore_Enterprise(EPLEXTools.ConduitRemoting.WAN);
+            dbStore = new DBStore_Enterprise(EPLEX.BLayer.EPLEXTools.ConduitRemoting.MUGetDoorInfoResponse);
             dbStore.DBTable = GlobalValues.CurrentDoorScheduleSet.Tables[0];
             dbStore.DBName = "SCH" + dtDoorDisplay.SelectedDoorID.ToString();
             dbStore.UseCompression = false;
@@ -459,11 +458,11 @@ namespace EVVETIA.TalveVel
         /// </summary>
         protected override void FillConfigtp()
         {
-            if (dtDoorDisplay.SelectedLockType == EPLEXTools.EPLEXLockFamilies.Lock950)
+            if (dtDoorDisplay.SelectedLockType == EPLEX.BLayer.EPLEXTools.EPLEXLockFamilies.Lock950)
             {
                 GlobalValues.CurrentDoorConfigSet_Enterprise = new EVVETIA.TalveVel.BLayer.DoorConfigSet_Enterprise();
 
-                DBStore_Enterprise dbStoreConfig = new DBStore_Enterprise(EPLEXTools.ConduitRemoting.WAN);
+                DBStore_Enterprise dbStoreConfig = new DBStore_Enterprise(EPLEX.BLayer.EPLEXTools.ConduitRemoting.MUGetDoorInfoResponse);
                 dbStoreConfig.DBTable = GlobalValues.CurrentDoorConfigSet_Enterprise.Tables[0];
                 dbStoreConfig.DBName = "CFG" + dtDoorDisplay.SelectedDoorID.ToString();
                 dbStoreConfig.UseCompression = false;
@@ -482,22 +481,22 @@ namespace EVVETIA.TalveVel
                 label950FloorLevel.Text = Convert.ToString(Convert.ToInt32(dbStoreConfig.DBTable.Rows[0]["FLOOR"]));
                 label950RoomLevel.Text = Convert.ToString(dbStoreConfig.DBTable.Rows[0]["ROOM"]);
 
-                EPLEXTools.LockType LockType;
+                EPLEX.BLayer.EPLEXTools.LockType LockType;
                 // A LOCKTYPEID that is not one of the four cases leaves label950LockType holding
                 // its previous text, which may belong to the door shown before.
-                LockType = (EPLEXTools.LockType)Convert.ToUInt32(dbStoreConfig.DBTable.Rows[0]["LOCKTYPEID"]);
+                LockType = (EPLEX.BLayer.EPLEXTools.LockType)Convert.ToUInt32(dbStoreConfig.DBTable.Rows[0]["LOCKTYPEID"]);
                 switch (LockType)
                 {
-                    case EPLEXTools.LockType.Solitaire950:
+                    case EPLEX.BLayer.EPLEXTools.LockType.Solitaire950:
                         label950LockType.Text = "Lock 950";
                         break;
-                    case EPLEXTools.LockType.Solitaire970:
+                    case EPLEX.BLayer.EPLEXTools.LockType.Solitaire970:
                         label950LockType.Text = "Lock 970";
                         break;
-                    case EPLEXTools.LockType.SolitaireReader:
+                    case EPLEX.BLayer.EPLEXTools.LockType.SolitaireCardReader:
                         label950LockType.Text = "Card Reader";
                         break;
-                    case EPLEXTools.LockType.SolitairePanicDevice:
+                    case EPLEX.BLayer.EPLEXTools.LockType.SolitairePanicDevice:
                         label950LockType.Text = "Panic Device";
                         break;
                 }
@@ -616,7 +615,7 @@ namespace EVVETIA.TalveVel
             {
                 GlobalValues.CurrentDoorConfigSet_Enterprise = new EVVETIA.TalveVel.BLayer.DoorConfigSet_Enterprise();
 
-                DBStore_Enterprise dbStoreConfig = new DBStore_Enterprise(EPLEXTools.ConduitRemoting.WAN);
+                DBStore_Enterprise dbStoreConfig = new DBStore_Enterprise(EPLEX.BLayer.EPLEXTools.ConduitRemoting.MUGetDoorInfoResponse);
                 dbStoreConfig.DBTable = GlobalValues.CurrentDoorConfigSet_Enterprise.Tables[0];
                 dbStoreConfig.DBName = "CFG" + dtDoorDisplay.SelectedDoorID.ToString();
                 dbStoreConfig.UseCompression = false;
@@ -709,7 +708,7 @@ namespace EVVETIA.TalveVel
             DBStore_Enterprise dbStore;
             // The users list is the only read here that uses the compressing conduit and sets
             // UseCompression. The other tabs read uncompressed.
-            dbStore = new DBStore_Enterprise(EPLEXTools.ConduitRemoting.WAN_COMPRESS);
+            dbStore = new DBStore_Enterprise(EPLEX.BLayer.EPLEXTools.ConduitRemoting.MUGetDoorUsersResponse);
             dbStore.DBTable = GlobalValues.CurrentDoorUsersSet.Tables[0];
             // The users table name is the bare door id, while the others are prefixed "HVAC",
             // "SCH" and "CFG". Door 12 reads "12", "HVAC12", "SCH12" and "CFG12".

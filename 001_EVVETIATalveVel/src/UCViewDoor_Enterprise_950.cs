@@ -324,7 +324,7 @@ namespace EVVETIA.TalveVel
 		private void FillHolidaystp()
 		{
 			BLayer.GlobalValues.CurrentDoorHolVacSet = new BLayer.DoorHolVacSet();
-			BLayer.DBStore_Enterprise dbStore = new EVVETIA.TalveVel.BLayer.DBStore_Enterprise(EPLEX.BLayer.EPLEXTools.ConduitRemoting.PCMU);
+			BLayer.DBStore_Enterprise dbStore = new EVVETIA.TalveVel.BLayer.DBStore_Enterprise(EPLEX.BLayer.EPLEXTools.ConduitRemoting.MUGetDoorInfoResponse);
 			dbStore.DBTable = BLayer.GlobalValues.CurrentDoorHolVacSet.Tables[0];
 			// Store name is the prefix plus the door ID, for example "HVAC12" for door 12.
 			// Schedules use "SCH12", config uses "CFG12", and users use a plain "12" from a
@@ -354,7 +354,7 @@ namespace EVVETIA.TalveVel
 		{
 			BLayer.GlobalValues.CurrentDoorScheduleSet = new BLayer.DoorSchedulesSet();
 
-			BLayer.DBStore_Enterprise dbStore = new EVVETIA.TalveVel.BLayer.DBStore_Enterprise(EPLEX.BLayer.EPLEXTools.ConduitRemoting.PCMU);
+			BLayer.DBStore_Enterprise dbStore = new EVVETIA.TalveVel.BLayer.DBStore_Enterprise(EPLEX.BLayer.EPLEXTools.ConduitRemoting.MUGetDoorInfoResponse);
 			dbStore.DBTable = BLayer.GlobalValues.CurrentDoorScheduleSet.Tables[0];
 			dbStore.DBName = "SCH" + dtDoorDisplay.SelectedDoorID.ToString();
 			dbStore.UseCompression = false;
@@ -403,7 +403,7 @@ namespace EVVETIA.TalveVel
 		{
 			BLayer.GlobalValues.CurrentDoorConfigSet_Enterprise = new BLayer.DoorConfigSet_Enterprise();
 
-			BLayer.DBStore_Enterprise dbStore = new EVVETIA.TalveVel.BLayer.DBStore_Enterprise(EPLEX.BLayer.EPLEXTools.ConduitRemoting.PCMU);
+			BLayer.DBStore_Enterprise dbStore = new EVVETIA.TalveVel.BLayer.DBStore_Enterprise(EPLEX.BLayer.EPLEXTools.ConduitRemoting.MUGetDoorInfoResponse);
 			dbStore.DBTable = BLayer.GlobalValues.CurrentDoorConfigSet_Enterprise.Tables[0];
 			dbStore.DBName = "CFG" + dtDoorDisplay.SelectedDoorID.ToString();
 			dbStore.UseCompression = false;
@@ -487,7 +487,7 @@ namespace EVVETIA.TalveVel
 		protected override void FillUserstp()
 		{
 			BLayer.GlobalValues.CurrentDoorUsersSet = new BLayer.DoorUserListSet();
-			BLayer.DBStore_Enterprise dbStore = new EVVETIA.TalveVel.BLayer.DBStore_Enterprise(EPLEX.BLayer.EPLEXTools.ConduitRemoting.PCMUUsers);
+			BLayer.DBStore_Enterprise dbStore = new EVVETIA.TalveVel.BLayer.DBStore_Enterprise(EPLEX.BLayer.EPLEXTools.ConduitRemoting.MUGetDoorUsersResponse);
 			dbStore.DBTable = BLayer.GlobalValues.CurrentDoorUsersSet.Tables[0];
 			dbStore.DBName = dtDoorDisplay.SelectedDoorID.ToString();
 			dbStore.UseCompression = true;

@@ -283,7 +283,7 @@ namespace EVVETIA.TalveVel
             // door's holidays and no rows are left over from the last door.
             GlobalValues.CurrentDoorHolVacSet = new DoorHolVacSet();
 
-            DBStore_Enterprise DB = new DBStore_Enterprise(ConduitRemoting.RelayAction);
+            DBStore_Enterprise DB = new DBStore_Enterprise(ConduitRemoting.MUGetDoorInfoResponse);
             DB.DBTable = GlobalValues.CurrentDoorHolVacSet.Tables[0];
             // The holiday store name is "HVAC" plus the door ID, for example "HVAC12" for door 12;
             // the schedule and config tabs follow the same form with "SCH" and "CFG".
@@ -307,7 +307,7 @@ namespace EVVETIA.TalveVel
         {
             GlobalValues.CurrentDoorScheduleSet = new DoorSchedulesSet();
 
-            DBStore_Enterprise DB = new DBStore_Enterprise(ConduitRemoting.RelayAction);
+            DBStore_Enterprise DB = new DBStore_Enterprise(ConduitRemoting.MUGetDoorInfoResponse);
             DB.DBTable = GlobalValues.CurrentDoorScheduleSet.Tables[0];
             DB.DBName = "SCH" + this.dtDoorDisplay.SelectedDoorID.ToString();
             DB.UseCompression = false;
@@ -353,7 +353,7 @@ namespace EVVETIA.TalveVel
         {
             GlobalValues.CurrentDoorConfigSet_Enterprise = new DoorConfigSet_Enterprise();
 
-            DBStore_Enterprise DB = new DBStore_Enterprise(ConduitRemoting.RelayAction);
+            DBStore_Enterprise DB = new DBStore_Enterprise(ConduitRemoting.MUGetDoorInfoResponse);
             DB.DBTable = GlobalValues.CurrentDoorConfigSet_Enterprise.Tables[0];
             DB.DBName = "CFG" + this.dtDoorDisplay.SelectedDoorID.ToString();
             DB.UseCompression = false;
@@ -447,7 +447,7 @@ namespace EVVETIA.TalveVel
             // Users are fetched through the download user list action, and the store name is the
             // bare door ID with compression on, unlike the other three tabs, which use the relay
             // action with a prefixed name.
-            DBStore_Enterprise DB = new DBStore_Enterprise(ConduitRemoting.DownLoadUserList);
+            DBStore_Enterprise DB = new DBStore_Enterprise(ConduitRemoting.MUGetDoorUsersResponse);
             DB.DBTable = GlobalValues.CurrentDoorUsersSet.Tables[0];
 
             DB.DBName = this.dtDoorDisplay.SelectedDoorID.ToString();

@@ -1,7 +1,6 @@
 using System;
 
 using EVVETIA.EPLEX.BLayer.EPLEXTools;
-using EVVETIA.EPLEX.BLayer.EPLEXTools.SharedDataSetStructs;
 
 namespace EVVETIA.TalveVel.BLayer
 {

@@ -4,7 +4,6 @@ using System.Threading;
 using System.Collections.Generic;
 using System.Drawing;
 using EVVETIA.EPLEX.BLayer.EPLEXTools;
-using EVVETIA.EPLEX.BLayer.EPLEXTools.SharedDataSetStructs;
 using EVVETIA.GEN.Tools;
 using EVVETIA.TalveVel.PLayer.Properties;
 

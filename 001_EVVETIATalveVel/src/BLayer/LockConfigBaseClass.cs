@@ -4,9 +4,7 @@ using System.Data;
 using System.Data.SqlClient;
 using EVVETIA.TalveVel.PLayer.Properties;
 using EVVETIA.EPLEX.BLayer.EPLEXTools;
-using EVVETIA.EPLEX.GEN.DLayer.DLROnlineDataSetTableAdapters;
 using EVVETIA.GEN.Tools;
-using GenericToolBox.GTB_BLayer;
 
 namespace EVVETIA.TalveVel.BLayer
 {
@@ -500,7 +498,7 @@ namespace EVVETIA.TalveVel.BLayer
                 Int32 i;
 
                 //  Map the LockConfig element information to the FIPS DB Store...
-                DBStore_FIPS DBPublicKeys = new DBStore_FIPS(EVVETIA.EPLEX.BLayer.EPLEXTools.ConduitRemoting.Read);
+                DBStore_FIPS DBPublicKeys = new DBStore_FIPS(EVVETIA.EPLEX.BLayer.EPLEXTools.ConduitRemoting.MUGetGlobalInfoResponse);
 
                 //create an instance of the key set and define and map them to the GenericToolApp custom DataTable object
                 GlobalValues.CurrentKeySet = new SharedGlobalKeySet();
@@ -549,7 +547,7 @@ namespace EVVETIA.TalveVel.BLayer
                     this.m_MasterAccessCredential = TalveVelConvert.ToAccessCredentialType(GlobalValues.CurrentKeySet._Table[0].MasterCredential);
                 }
                 // Initialize Datatable with read data
-                DBStore_FIPS DBDoorConfigSet = new DBStore_FIPS(EVVETIA.EPLEX.BLayer.EPLEXTools.ConduitRemoting.PassThrough);
+                DBStore_FIPS DBDoorConfigSet = new DBStore_FIPS(EVVETIA.EPLEX.BLayer.EPLEXTools.ConduitRemoting.MUGetDoorInfoResponse);
                 // A fresh local set receives the merge, so values from an earlier door are not
                 // read back here.
                 DoorConfigSet_FIPS dtDoorConfigSetFIPS = new DoorConfigSet_FIPS();

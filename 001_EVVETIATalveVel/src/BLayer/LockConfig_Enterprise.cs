@@ -1,8 +1,6 @@
 #define TRACE_LOWLEVELDETAIL
 #define TRACEDETAIL
 using System;
-using EVVETIA.Eplex;
-using EVVETIA.TalveVel.PLayer.CTModules;
 using EVVETIA.TalveVel.PLayer;
 
 namespace EVVETIA.TalveVel.BLayer
@@ -57,7 +55,7 @@ namespace EVVETIA.TalveVel.BLayer
             {
                 // This store sets up a new conduit. The door store below reuses it, so this read
                 // has to come first.
-                DBStore_Enterprise db = new DBStore_Enterprise(EVVETIA.EPLEX.BLayer.EPLEXTools.ConduitRemoting.SetupNewConduit, m_DBStoreType);
+                DBStore_Enterprise db = new DBStore_Enterprise(EVVETIA.EPLEX.BLayer.EPLEXTools.ConduitRemoting.MUGetGlobalInfoResponse, m_DBStoreType);
     
                 //read the Global DESKey from the database
                 GlobalValues.CurrentKeySet = new SharedGlobalKeySet();
@@ -125,7 +123,7 @@ namespace EVVETIA.TalveVel.BLayer
 
                 //read the door configuration information from the database
                 //each door has a unique database key for storing and retrieving door configuration information
-                db = new DBStore_Enterprise(EVVETIA.EPLEX.BLayer.EPLEXTools.ConduitRemoting.ReUseExistingConduit,m_DBStoreType);
+                db = new DBStore_Enterprise(EVVETIA.EPLEX.BLayer.EPLEXTools.ConduitRemoting.MUGetDoorInfoResponse,m_DBStoreType);
 
                 DoorConfigSet_Enterprise aDoorCfgSet = new DoorConfigSet_Enterprise();
                 

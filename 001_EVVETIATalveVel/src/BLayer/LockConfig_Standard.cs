@@ -24,7 +24,7 @@ namespace EVVETIA.TalveVel.BLayer {
         /// </summary>
         public override void MapFromDBStore(int DeviceID, int UniqueID) {
             try {
-                DBStore_Standard cDBStore = new DBStore_Standard(EVVETIA.EPLEX.BLayer.EPLEXTools.ConduitRemoting.ADONET);
+                DBStore_Standard cDBStore = new DBStore_Standard(EVVETIA.EPLEX.BLayer.EPLEXTools.ConduitRemoting.MUGetDoorInfoResponse);
                 // The table name is the CFG prefix followed by the unique ID; for example UniqueID
                 // 12 gives the CFG prefix text plus "12".
                 cDBStore.DBName = MUTablePrefixes.CFG.ToString() + UniqueID.ToString();

@@ -4,7 +4,6 @@ namespace EVVETIA.TalveVel.BLayer
     using System.Net.Sockets;
     using System.Threading;
     using EVVETIA.EPLEX.BLayer.EPLEXTools;
-    using EVVETIA.EPLEX.Tools;
     using EVVETIA.GEN.Tools;
     using InTheHand.Net;
     using InTheHand.Net.Sockets;

@@ -1,8 +1,6 @@
 using System;
 using System.Data;
 using EVVETIA.EPLEX.BLayer.EPLEXTools;
-using EVVETIA.TalveVel.PLayer.Controls;
-using EVVETIA.TalveVel.BLayer.CommManager;
 using System.Collections;
 using System.Text;
 using EVVETIA.TalveVel.PLayer;
@@ -347,7 +345,7 @@ namespace EVVETIA.TalveVel.BLayer
                     if (!EI.ErrorDetected)
                     {
                         ShowOverallProgressIfNotNull(100, "Saving Audit Results");
-                        DBStore_FIPS AuditDB = new DBStore_FIPS(ConduitRemoting.DOOR_TO_PC_AUDIT);
+                        DBStore_FIPS AuditDB = new DBStore_FIPS(ConduitRemoting.MUSaveDoorsAuditsResponse);
                         AuditDB.DBTable = doorAuditInfoSet.Tables[0];
                         // The audit file is keyed by the ID the lock reported, not by the selected
                         // config.
@@ -765,7 +763,7 @@ namespace EVVETIA.TalveVel.BLayer
                     ShowTaskProgressIfEnabled(5);
                     DULSet = new DoorUserListSet();
 
-                    DB = new DBStore_FIPS(ConduitRemoting.DOOR_USERS_STORE);
+                    DB = new DBStore_FIPS(ConduitRemoting.MUGetDoorUsersResponse);
                     // This replaces the global current user set, so after this call it holds the
                     // users of this lock. The table is looked up by lock ID and read with
                     // compression.
@@ -907,7 +905,7 @@ namespace EVVETIA.TalveVel.BLayer
                     m_MsgSSched = new MsgSetSchedulesRequest(m_LC.LockID);
 
                     // read schedule table from db
-                    DB = new DBStore_FIPS(ConduitRemoting.DOOR_SCHED_STORE);
+                    DB = new DBStore_FIPS(ConduitRemoting.MUGetDoorInfoResponse);
                     // Schedules and holidays share DOOR_SCHED_STORE and differ only by the SCH or
                     // HVAC prefix before the lock ID.
                     DB.DBName = MUTablePrefixes.SCH.ToString() + m_LC.LockID.ToString();
@@ -969,7 +967,7 @@ namespace EVVETIA.TalveVel.BLayer
                 {
                     ShowTaskProgressIfEnabled(33);
 
-                    DB = new DBStore_FIPS(ConduitRemoting.DOOR_SCHED_STORE);
+                    DB = new DBStore_FIPS(ConduitRemoting.MUGetDoorInfoResponse);
                     DB.DBName = MUTablePrefixes.HVAC.ToString() + m_LC.LockID.ToString();
                     GlobalValues.CurrentDoorHolVacSet = new DoorHolVacSet();
                     DB.DBTable = GlobalValues.CurrentDoorHolVacSet.Tables[0];
@@ -1031,7 +1029,7 @@ namespace EVVETIA.TalveVel.BLayer
                     Certs = new System.Collections.Generic.List<CACertificate>();
 
                     // read cert table from db
-                    DBStore_FIPS DB = new DBStore_FIPS(ConduitRemoting.GLOBAL_CA_STORE);
+                    DBStore_FIPS DB = new DBStore_FIPS(ConduitRemoting.MUGetGlobalInfoResponse);
                     DB.DBName = MUTablePrefixes.GCA.ToString();
                     GlobalValues.CurrentCACertsSet = new CACertsSet();
                     DB.DBTable = GlobalValues.CurrentCACertsSet.Tables[0];

@@ -3,8 +3,6 @@ namespace EVVETIA.TalveVel.BLayer
 	using System;
 	using System.Text.RegularExpressions;
 	using System.Collections.Generic;
-	using EVVETIA.Comms;
-	using Symelor.EPlex.EplexSharedDataSets ;
 	using System.Threading;
 	using System.IO;
 	using System.Net.Sockets;
@@ -570,7 +568,7 @@ namespace EVVETIA.TalveVel.BLayer
 		private void MapUserSet()
 		{
 			GlobalValues.CurrentDoorUsersSet_Standard = new DoorUserListSet_Standard();
-			DBStore_Standard DBS = new DBStore_Standard(EVVETIA.EPLEX.BLayer.EPLEXTools.ConduitRemoting.TrueEPlex3000);
+			DBStore_Standard DBS = new DBStore_Standard(EVVETIA.EPLEX.BLayer.EPLEXTools.ConduitRemoting.MUGetDoorUsersResponse);
 			DBS.DBName = m_IntendedLockCfg.LockID.ToString();
 			DBS.DBTable = (DoorUserListTable)GlobalValues.CurrentDoorUsersSet_Standard.Tables[0];
 			DBS.UseCompression = true;
@@ -1710,7 +1708,7 @@ namespace EVVETIA.TalveVel.BLayer
 					m_RawAuditBuffer.RemoveRange(0, numBytes);
 				}
 			}
-			DBStore_Standard DBS = new DBStore_Standard(EVVETIA.EPLEX.BLayer.EPLEXTools.ConduitRemoting.TrueEPlex5000);
+			DBStore_Standard DBS = new DBStore_Standard(EVVETIA.EPLEX.BLayer.EPLEXTools.ConduitRemoting.MUSaveDoorsAuditsResponse);
 			DBS.DBTable = (DoorAuditInfoTable)AuditSet.Tables[0];
 			string sTimeStamp = DateTime.Now.ToString("yyyyMMddHHmm");
 			DBS.DBName = "_" + sTimeStamp;
@@ -1718,7 +1716,7 @@ namespace EVVETIA.TalveVel.BLayer
 			DBS.Save();
 
 			DoorAuditHeaderSet_Standard auditHeader = new DoorAuditHeaderSet_Standard();
-			DBS = new DBStore_Standard(EVVETIA.EPLEX.BLayer.EPLEXTools.ConduitRemoting.AUHEADER);
+			DBS = new DBStore_Standard(EVVETIA.EPLEX.BLayer.EPLEXTools.ConduitRemoting.MUSaveAuditHeader_Standard);
 			DBS.DBName = String.Empty;
 			DBS.DBTable = auditHeader._Table;
 			DBS.Read();

@@ -20,6 +20,15 @@ namespace EVVETIA.TalveVel.BLayer
         protected const int ProxTokenIDLength = 11;
         protected const int UserFlagsLength = 2;
 
+        protected const byte BitMask_0 = 0x01;
+        protected const byte BitMask_1 = 0x02;
+        protected const byte BitMask_2 = 0x04;
+        protected const byte BitMask_3 = 0x08;
+        protected const byte BitMask_4 = 0x10;
+        protected const byte BitMask_5 = 0x20;
+        protected const byte BitMask_6 = 0x40;
+        protected const byte BitMask_7 = 0x80;
+
         public abstract bool ParseBufferData(byte[] data);
     }
 

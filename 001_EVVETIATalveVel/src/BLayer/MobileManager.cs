@@ -5,7 +5,6 @@ using System.Threading;
 using System.IO;
 using System.Windows.Forms;
 using System.Data.SqlClient;
-using EVVETIA.Eplex.ePlex.DataStructures.ePlexdb;
 
 namespace EVVETIA.TalveVel.BLayer
 {

@@ -6,9 +6,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Diagnostics;
-using GenericToolbox;
 using EVVETIA.EPLEX.BLayer;
-using EVVETIA.EPLEX.DataClasses;
 
 using System.Runtime.InteropServices;
 

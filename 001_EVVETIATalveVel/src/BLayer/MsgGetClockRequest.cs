@@ -39,7 +39,7 @@ namespace EVVETIA.TalveVel.BLayer
             {
                 // Byte 3 holds the reply status. On any other status nothing is parsed, and every
                 // field keeps its earlier value, or its default if never parsed.
-                if (TalveVelConvert.ToMessageStatuses(this.m_Buf[3]) == MessageStatuses.STATUS_OK)
+                if (TalveVelConvert.ToMessageStatuses(this.m_Buf[3]) == MessageStatuses.MUNITCOMM_STSERR_SUCCESS)
                 {
                     m_Timestamp = Convert.ToInt32(m_Buf[4]);
                     // Bytes 4 to 7 form a little-endian count with byte 4 least significant. For

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using EPlexSharedDataSets;
-using EPLEXLib;
 
 namespace EVVETIA.TalveVel.BLayer
 {

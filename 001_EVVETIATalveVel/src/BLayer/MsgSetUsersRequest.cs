@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using EVVETIA.Eplex.EPlexSharedDataFiles;
 using System.Collections.Generic;
 
 namespace EVVETIA.TalveVel.BLayer

@@ -1,5 +1,5 @@
 using System;
-using PCMU = EVVETIA.TalveVel.TalveVelCommon;
+using PCMU = EVVETIA.TalveVel.BLayer;
 
 namespace EVVETIA.TalveVel.BLayer 
 {

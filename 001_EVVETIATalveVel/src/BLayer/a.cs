@@ -1,5 +1,4 @@
 using EVVETIA.EPLEX.BLayer.EPLEXTools;
-using EVVETIA.TalveVel.BLayer.CCMISCLASSES.KIMISCLASS.Tools.FileSystem;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
@@ -207,7 +206,7 @@ namespace EVVETIA.TalveVel.BLayer
   /// <summary>
   /// None comes after Unknown, so the default value 0 is Manager, not None or Unknown.
   /// </summary>
-  internal enum UserTypes
+  public enum UserTypes
   {
     Manager,
     Access,
@@ -256,7 +255,7 @@ namespace EVVETIA.TalveVel.BLayer
   /// The event code is the position in this list, from BATTERY_CONNECTED = 0. Inserting or removing
   /// a member renumbers every later event. Add new events only directly before Unknown.
   /// </summary>
-  internal enum AuditEvents5700
+  public enum AuditEvents5700
   {
     BATTERY_CONNECTED,
     KEY_OVERRIDE_DETECTED,

@@ -1,4 +1,5 @@
 using System;
+using EVVETIA.TalveVel.BLayer;
 
 
 namespace EVVETIA.EPLEX.BLayer.EPLEXTools
@@ -24,7 +25,7 @@ namespace EVVETIA.EPLEX.BLayer.EPLEXTools
         private Wireless.BLayer.WirelessTools.eDeviceTypes m_DeviceType;
         private UInt32 m_uiDeviceID;
         private int m_iEventID;
-        private Wireless.BLayer.WirelessTools.AuditEvents5700 m_iLockEventID;
+        private TalveVel.BLayer.AuditEvents5700 m_iLockEventID;
         private string m_sEventName;
         private UInt32 m_uiOperatorID;
         private String m_sUserName;
@@ -66,7 +67,7 @@ namespace EVVETIA.EPLEX.BLayer.EPLEXTools
             set { m_iEventID = value; }
         }
 
-        public Wireless.BLayer.WirelessTools.AuditEvents5700 LockEventID
+        public TalveVel.BLayer.AuditEvents5700 LockEventID
         {
             get { return m_iLockEventID; }
             set { m_iLockEventID = value; }

@@ -27,6 +27,15 @@ namespace EVVETIA.EPLEX.BLayer.EPLEXTools
         MUGetGlobalInfoResponseLAD,
         MUGetGlobalInfoResponseSTZ,
         MUSaveAuditHeader_Standard,
-        MUNone
+        MUNone,
+
+        // Names the data store and the mobile link use for no file, their cache slots and their
+        // error reports.
+        Unused,
+        MUSaveDoorConfigRequest,
+        MUTrailDataResponse,
+        MUSystemDataResponse,
+        MUPasswordListResponse,
+        Send
     }
 }

@@ -8,6 +8,10 @@ namespace EVVETIA.EPLEX.BLayer.EPLEXTools
         EPlex5800 = 0,
         EPlexEnterprise = 1,
         EPlex5800Lite = 2,
+        CARDOP = 3,
+        ACCESS = 4,
+        APP_BADGING = 5,
+        APP_MANAGER = 6,
         Unknown = 9
     }
 }

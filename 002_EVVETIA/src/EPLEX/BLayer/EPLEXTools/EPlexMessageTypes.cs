@@ -9,6 +9,17 @@ namespace EVVETIA.EPLEX.BLayer.EPLEXTools
         Warning,
         Error,
         DoSavingQuestion,
-        QuitSavingQuestion
+        QuitSavingQuestion,
+
+        // Other spellings the forms use; each equals the kind it means.
+        Information = Info,
+        INFO = Info,
+        INFORMATION = Info,
+        WARNING = Warning,
+        ERROR = Error,
+        QUESTION = DoSavingQuestion,
+        QUESTION_DO_SAVE = DoSavingQuestion,
+        SAVE = QuitSavingQuestion,
+        QUESTION_QUIT_SAVE = QuitSavingQuestion
     }
 }

@@ -1,7 +1,6 @@
 using System;
-using EVVETIA.Wireless.BLayer.WirelessTools;
 
-namespace EVVETIA.EPLEX.BLayer.EPLEXTools
+namespace EVVETIA.TalveVel.BLayer
 {
     /// <summary>
     /// One audit record read from a lock buffer: event, user type, user PIN and timestamp.
@@ -12,7 +11,7 @@ namespace EVVETIA.EPLEX.BLayer.EPLEXTools
 
         public AuditRecord_5700()
         {
-            m_AuditEvent = AuditEvents5700.None;
+            m_AuditEvent = AuditEvents5700.Unknown;
             m_UserPIN = 0;
             m_TimeStamp = 0;
             m_UserType = UserTypes.Unknown;
@@ -116,14 +115,14 @@ namespace EVVETIA.EPLEX.BLayer.EPLEXTools
             int iIndex = 0;
 
             // extract the user type
-            m_UserType = EPlexConvert.LockByteToUserType(data[3]);
+            m_UserType = TalveVelConvert.LockByteToUserType(data[3]);
             //byte event
             byte by = ((byte)((data[4] >= 0x00 && data[4] <= 0xFF) ? data[4] : (byte)0x00));
-            m_AuditEvent = EPlexConvert.ToAuditEvents5700(m_UserType, by);
+            m_AuditEvent = TalveVelConvert.ToAuditEvents5700(m_UserType, by);
 
             //This is prevent some strange audit like Max_audit_flag => 0x77 enum.
-            if (m_AuditEvent == AuditEvents5700.None)
-                m_AuditEvent = AuditEvents5700.None;
+            if (m_AuditEvent == AuditEvents5700.Unknown)
+                m_AuditEvent = AuditEvents5700.Unknown;
 
             // Combines the user-type byte and the event byte. For example, 0x02 and 0x15 give
             // 0x0215, which is 533.
