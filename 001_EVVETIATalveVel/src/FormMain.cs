@@ -6,12 +6,12 @@ using EVVETIA.TalveVel.BLayer;
 namespace EVVETIA.TalveVel
 {
     /// <summary>
-    /// The main window: one button per screen on the left; a screen opens beside them and closes
-    /// with its Close button or Escape. Dialogs open modally.
+    /// The main window: a menu of the screens; a screen opens below the menu and closes with its
+    /// Close button or Escape. Dialogs open modally.
     /// </summary>
     public class FormMain : TalveVelMainAppBaseForm
     {
-        private readonly FlowLayoutPanel m_Menu = new FlowLayoutPanel();
+        private readonly MenuStrip m_Menu = new MenuStrip();
         private UCTalveVelBase m_Screen;
 
         public FormMain()
@@ -22,36 +22,40 @@ namespace EVVETIA.TalveVel
             MaximizeBox = true;
             StartPosition = FormStartPosition.CenterScreen;
             Size = new Size(PrefsXML.MainFormWidth, PrefsXML.MainFormHeight);
-
-            m_Menu.Dock = DockStyle.Left;
-            m_Menu.Width = 230;
-            m_Menu.FlowDirection = FlowDirection.TopDown;
-            m_Menu.Padding = new Padding(8, 30, 8, 8);
-            m_Menu.BackColor = Color.Transparent;
+            MainMenuStrip = m_Menu;
             Controls.Add(m_Menu);
 
-            AddEntry("About", delegate { ShowScreen(new UCAbout()); });
+            AddEntry("Doors", "Door Configuration (Enterprise)", delegate { ShowScreen(new UCViewDoor_Enterprise()); });
+            AddEntry("Doors", "Door Configuration (Enterprise 950)", delegate { ShowScreen(new UCViewDoor_Enterprise_950()); });
+            AddEntry("Doors", "Door Configuration (FIPS)", delegate { ShowScreen(new UCViewDoor_FIPS()); });
+            AddEntry("Doors", "Download Doors from Host PC", delegate { ShowScreen(new UCDownloadDoorsFromClient(new MobileTalkToServer(null, GlobalValues.SessionConduit).DownloadDoorInfo, true)); });
+            AddEntry("Help", "About", delegate { ShowScreen(new UCAbout()); });
         }
 
-        private void AddEntry(string text, EventHandler open)
+        private void AddEntry(string menu, string text, EventHandler open)
         {
-            Button button = new Button();
-            button.Text = text;
-            button.Size = new Size(m_Menu.Width - 20, 40);
-            button.Click += open;
-            m_Menu.Controls.Add(button);
+            ToolStripMenuItem top = null;
+            foreach (ToolStripMenuItem item in m_Menu.Items)
+                if (item.Text == menu)
+                    top = item;
+            if (top == null)
+            {
+                top = new ToolStripMenuItem(menu);
+                m_Menu.Items.Add(top);
+            }
+            top.DropDownItems.Add(text, null, open);
         }
 
         /// <summary>
-        /// Hosts a screen beside the menu, the way the screens host their own overlays.
+        /// Hosts a screen below the menu, the way the screens host their own overlays.
         /// </summary>
         public void ShowScreen(UCTalveVelBase screen)
         {
             CloseScreen();
             m_Screen = screen;
             screen.CloseUC = new CloseRequest(CloseScreen);
-            screen.AdjustUCSize(new Size(ClientSize.Width - m_Menu.Width, ClientSize.Height));
-            screen.Location = new Point(m_Menu.Width, 0);
+            screen.AdjustUCSize(new Size(ClientSize.Width, ClientSize.Height - m_Menu.Height));
+            screen.Location = new Point(0, m_Menu.Height);
             screen.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             Controls.Add(screen);
             screen.BringToFront();

@@ -38,10 +38,29 @@ namespace EVVETIA.TalveVel
             GlobalValues.SemSaveDoorHeaderOnFile = new Semaphore(1, 1);
             GlobalValues.SemSaveDoorListOnFile = new Semaphore(1, 1);
 
-            // Connection index 0 is "Log in without connecting to Host PC": the login is skipped
-            // and the program works offline.
-            GlobalValues.SkippedLogin = PrefsXML.ConnectionIndex == 0;
-            GlobalValues.WorkingOffline = GlobalValues.SkippedLogin;
+            GlobalValues.CurrentOperatorListSet = new OperatorListSet();
+            GlobalValues.CurrentDoorListSet = new DoorListSet();
+            GlobalValues.CurrentDoorAuditSet_Enterprise = new DoorAuditInfoSet_Enterprise();
+            GlobalValues.CurrentDoorAuditSet_Enterprise_950 = new DoorAuditInfoSet_Enterprise_950();
+            GlobalValues.CurrentDoorAuditSet_FIPS = new DoorAuditInfoSet_FIPS();
+            GlobalValues.CurrentDoorAuditSet_Standard = new DoorAuditInfoSet_Standard();
+            GlobalValues.CurrentCACertsSet = new CACertsSet();
+            GlobalValues.CurrentKeySet = new SharedGlobalKeySet();
+            GlobalValues.CurrentLockAuditTypesSet = new LockAuditTypesInfoSet();
+            GlobalValues.CurrentMAGUserCardSettingsSet = new MAGUserCardSettingsSet();
+            GlobalValues.CurrentDoorScheduleSet = new DoorSchedulesSet();
+            GlobalValues.CurrentDoorHolVacSet = new DoorHolVacSet();
+            GlobalValues.CurrentDoorConfigSet_FIPS = new DoorConfigSet_FIPS();
+            GlobalValues.CurrentDoorConfigSet_Enterprise = new DoorConfigSet_Enterprise();
+            GlobalValues.CurrentDoorConfigSet_Standard = new DoorConfigSet_Standard();
+            GlobalValues.CurrentDoorUsersSet = new DoorUserListSet();
+            GlobalValues.CurrentDoorUsersSet_Standard = new DoorUserListSet_Standard();
+            GlobalValues.CurrentDoorsDiagSet = new DoorsDiagSet();
+            GlobalValues.CurrentMUActivitiesSet = new MUActivitiesSet();
+
+            // Connection index 0 is "Log in without connecting to Host PC": the program works
+            // offline; an index above 0 logs in at start to that entry of Prefs.xml's IP list.
+            MobileTalkToServer.LoginAtStart();
         }
     }
 }

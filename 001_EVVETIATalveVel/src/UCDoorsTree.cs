@@ -276,7 +276,7 @@ namespace EVVETIA.TalveVel
                 if (compare < 0)
                 {
                     Found = true;
-                    SiteNode = new TreeNode(SiteName);
+                    SiteNode = NewSiteNode(SiteName);
                     DoorsTree.Nodes.Insert(i, SiteNode);
                 }
                 else if (compare == 0)
@@ -287,16 +287,22 @@ namespace EVVETIA.TalveVel
             }
             if (!Found && !Added)
             {
-                SiteNode = new TreeNode(SiteName);
-                SiteNode.ImageIndex = SiteNode.SelectedImageIndex = (int)TreeImages.DoorGroup;
-                NodeTag dataT;
-                dataT.AssociatedFileName = String.Empty;
-                dataT.ID = 0;
-                dataT.NodeType = NodeTypes.Site;
-                dataT.LockFamily = EPLEXLockFamilies.Unknown;
-                SiteNode.Tag = dataT;
+                SiteNode = NewSiteNode(SiteName);
                 DoorsTree.Nodes.Add(SiteNode);
             }
+            return SiteNode;
+        }
+
+        private TreeNode NewSiteNode(string SiteName)
+        {
+            TreeNode SiteNode = new TreeNode(SiteName);
+            SiteNode.ImageIndex = SiteNode.SelectedImageIndex = (int)TreeImages.DoorGroup;
+            NodeTag dataT;
+            dataT.AssociatedFileName = String.Empty;
+            dataT.ID = 0;
+            dataT.NodeType = NodeTypes.Site;
+            dataT.LockFamily = EPLEXLockFamilies.Unknown;
+            SiteNode.Tag = dataT;
             return SiteNode;
         }
 

@@ -242,6 +242,7 @@ namespace EVVETIA.TalveVel
 			this.tcDoorInfo.TabPages.Remove(this.tpSchedules);
 			this.tcDoorInfo.TabPages.Remove(this.tpHolidays);
 			this.tcDoorInfo.TabPages.Remove(this.tpConfig);
+			this.tcDoorInfo.TabPages.Remove(this.tpConfig950);
 			this.tcDoorInfo.Show();
 
 			//populate tree with items

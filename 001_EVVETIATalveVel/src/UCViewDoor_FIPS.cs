@@ -214,6 +214,7 @@ namespace EVVETIA.TalveVel
             this.tcDoorInfo.TabPages.Remove(tpSchedules);
             this.tcDoorInfo.TabPages.Remove(tpHolidays);
             this.tcDoorInfo.TabPages.Remove(tpConfig);
+            this.tcDoorInfo.TabPages.Remove(this.tpConfig950);
             this.tcDoorInfo.Show();
 
             // The tree is filled before the selection callback is attached, so filling it does not
@@ -343,8 +344,8 @@ namespace EVVETIA.TalveVel
             this.dgvSchedules.Columns["PASSAGEMODE"].HeaderText = "Passage Mode";
             // The display index of 22 moves the credential column toward the end of the grid,
             // after the day and time columns.
-            this.dgvSchedules.Columns["CredentialTypeName"].DisplayIndex = 22;
-            this.dgvSchedules.Columns["CredentialTypeName"].HeaderText = "Credential";
+            this.dgvSchedules.Columns["CREDENTIALTYPENAME"].DisplayIndex = 22;
+            this.dgvSchedules.Columns["CREDENTIALTYPENAME"].HeaderText = "Credential";
             
             this.dgvSchedules.Refresh();
         }

@@ -13,16 +13,29 @@ namespace TalveVel.Tests
             Program.Initialize();
             FormMain main = new FormMain();
             main.Show();
-            Application.DoEvents();
+            Pump();
             return main;
         }
 
         internal static T Open<T>(FormMain main, string entry) where T : Control
         {
-            Button button = Descendants(main).OfType<Button>().First(b => b.Text == entry);
-            button.PerformClick();
-            Application.DoEvents();
+            foreach (ToolStripMenuItem menu in main.MainMenuStrip.Items)
+                foreach (ToolStripItem item in menu.DropDownItems)
+                    if (item.Text == entry)
+                        item.PerformClick();
+            Pump();
             return Descendants(main).OfType<T>().Single();
+        }
+
+        /// <summary>
+        /// Handles the pending messages and then raises Idle, as the message loop does when it
+        /// has nothing left to do.
+        /// </summary>
+        internal static void Pump()
+        {
+            Application.DoEvents();
+            Application.RaiseIdle(System.EventArgs.Empty);
+            Application.DoEvents();
         }
 
         internal static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
@@ -46,7 +59,7 @@ namespace TalveVel.Tests
 
                 Assert.True(about.CloseUC());
                 Assert.Empty(Descendants(main).OfType<UCAbout>());
-                Assert.True(Descendants(main).OfType<Button>().First(b => b.Text == "About").Enabled);
+                Assert.True(main.MainMenuStrip.Enabled);
             }
         }
     }

@@ -354,6 +354,8 @@ namespace EVVETIA.TalveVel.BLayer
 
 			try
 			{
+				DBTable.Clear();
+
 				if ( ! FileExist() )
 				{
 					return false;
@@ -364,8 +366,6 @@ namespace EVVETIA.TalveVel.BLayer
 
 				string plainFilePath = GlobalValues.DataPath + "\\" + GetDataTypeStr() + 
 					DBName + file_ext ;
-
-				DBTable.Clear();
 
 				if ( bUseCompression )
 				{

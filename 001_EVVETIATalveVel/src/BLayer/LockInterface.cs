@@ -245,7 +245,7 @@ namespace EVVETIA.TalveVel.BLayer
                 m_IrDAClient = new InTheHand.Net.Sockets.IrDAClient();
                 // Sets an IrLMP-level socket option (option 22) on the client before discovery, so
                 // it applies to the connection made below.
-                m_IrDAClient.Client.SetSocketOption(SocketOptionLevel.IrLmp, (SocketOptionName)22, 1);
+                m_IrDAClient.Client.SetSocketOption(IrDASocketOptionLevel.IrLmp, (SocketOptionName)22, 1);
 
                 // discover available IR clients for a period of time
                 DateTime StartTime = System.DateTime.Now;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using System.Net;
@@ -7,8 +8,6 @@ using System.Text;
 using System.Threading;
 using System.Diagnostics;
 using EVVETIA.EPLEX.BLayer;
-
-using System.Runtime.InteropServices;
 
 namespace EVVETIA.TalveVel.BLayer
 {
@@ -331,6 +330,10 @@ namespace EVVETIA.TalveVel.BLayer
 			m_ListenPort=PortNo;
 			SendThread=null;
 			thisHost=Dns.GetHostEntry(Dns.GetHostName());
+			// Loopback is served too, so a client on this machine reaches the listener. Not
+			// IPAddress.Any: that would also take this port on the other loopback addresses.
+			if(Array.IndexOf(thisHost.AddressList, IPAddress.Loopback)<0)
+				thisHost.AddressList=new List<IPAddress>(thisHost.AddressList){IPAddress.Loopback}.ToArray();
 			ListenThread=new Thread[thisHost.AddressList.Length];
 			tcpServer=new TcpListener[thisHost.AddressList.Length];
 			MustExit=new bool[thisHost.AddressList.Length];
@@ -385,7 +388,7 @@ namespace EVVETIA.TalveVel.BLayer
 			tcpSocket.LingerState=new LingerOption(true, 3);
 			tcpSocket.NoDelay=true;
 			tcpSocket.ReceiveBufferSize=8192;
-			tcpSocket.ReceiveTimeout=1000;
+			// No ReceiveTimeout: on Linux it also ends AcceptTcpClient, and with it the listener.
 			tcpSocket.SendBufferSize=8192;
 			tcpSocket.SendTimeout=1000;
 			tcpSocket.Ttl=(short)42;
@@ -695,6 +698,9 @@ namespace EVVETIA.TalveVel.BLayer
 						return;
 					}
 
+					// A handler that sets no response answers with an empty one.
+					this.ResponseMessageCMD=string.Empty;
+					this.ResponseMessageDATA=new byte[0];
 					if(RequestFromMobileEvent!=null)
 					{
 						RequestFromMobileEvent(sMessageReceivedCMD, sMessageReceivedDATA, ProcessMessageEvent);
@@ -754,9 +760,9 @@ namespace EVVETIA.TalveVel.BLayer
 				sr.Close();
 				input.Close();
 			}
-			catch
+			catch(Exception ex)
 			{
-				ErrorCode=GetLastError();
+				ErrorCode=ex.HResult&0xFFFF;
 				return false;
 			}
 			ErrorCode=0;
@@ -839,7 +845,8 @@ namespace EVVETIA.TalveVel.BLayer
 
 		private void WriteIPMessageRequest(out bool Error)
 		{
-			Error=false;
+			// Every path fails until a whole reply has been read.
+			Error=true;
 			string MessageDataCMD;
 			MessageDataCMD=this.RequestMessageCMD;
 
@@ -960,12 +967,13 @@ namespace EVVETIA.TalveVel.BLayer
 						}
 
 				// Notify the form to process the response.
+						Error=false;
 						this.InitiateProcessMessage(receivedstr, RecvMessageDATA, false);
 			}
 			catch(ArgumentNullException e)
 			{
 				this.SetGlobalError();
-				errstr=string.Format("Invalid Argument: {0}", e.InnerException.ToString());
+				errstr=string.Format("Invalid Argument: {0}", e.Message);
 				this.ProcessErrorMessage(EVVETIA.EPLEX.BLayer.EPLEXTools.ConduitRemoting.Send.ToString(), System.Text.Encoding.ASCII.GetBytes(errstr.ToCharArray()));
 				return;
 			}
@@ -1033,9 +1041,6 @@ namespace EVVETIA.TalveVel.BLayer
 				return;
 			}
 		}
-
-		[DllImport("kernel32.dll")]
-		static extern int GetLastError();
 
 	}
 

@@ -390,18 +390,18 @@ namespace EVVETIA.TalveVel.BLayer
                     {
                         //Convert the Card chars to BCD required by terminal;
                         //EPLEX Card Format;
-                        i = 0;
+                        int c = 0;
 
                         // Packs two hex characters per byte, high nibble first; e.g. "A3" becomes
                         // 0xA3. A non-hex character throws FormatException.
-                        while (i < cardstr.Length)
+                        while (c < cardstr.Length)
                         {
-                            s = cardstr.Substring(i++, 1);
+                            s = cardstr.Substring(c++, 1);
                             tzo = Convert.ToInt32(s, 16);
                             m_Buf[index] = Convert.ToByte(tzo);
                             m_Buf[index] <<= 4;
                             m_Buf[index] &= 0xF0;
-                            s = cardstr.Substring(i++, 1);
+                            s = cardstr.Substring(c++, 1);
                             tzo = Convert.ToInt32(s, 16);
                             m_Buf[index++] |= Convert.ToByte(tzo);
                         }

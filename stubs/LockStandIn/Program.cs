@@ -1,0 +1,71 @@
+// Stand-in for the door lock device: a process that answers TalveVel over the IrDA stand-in's TCP
+// link until it is killed.
+//   LockStandIn [--port 7000] [--audit-file events.txt] [--state-file lock.xml] [--lock-id N]
+//               [--lock-function Entry|Residence|Privacy|LatchHoldback]
+// A state file that exists is loaded first; --lock-id and --lock-function then override it.
+using System;
+using System.IO;
+using System.Threading;
+
+namespace LockStandIn
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            int port = 7000;
+            string auditFile = null, stateFile = null, function = null;
+            uint? lockId = null;
+            try
+            {
+                if (args.Length % 2 != 0)
+                    throw new FormatException();
+                for (int i = 0; i < args.Length; i += 2)
+                {
+                    switch (args[i])
+                    {
+                        case "--port": port = int.Parse(args[i + 1]); break;
+                        case "--audit-file": auditFile = args[i + 1]; break;
+                        case "--state-file": stateFile = args[i + 1]; break;
+                        case "--lock-id": lockId = uint.Parse(args[i + 1]); break;
+                        case "--lock-function": function = args[i + 1]; break;
+                        default: throw new FormatException();
+                    }
+                }
+                if (function != null && Array.IndexOf(FipsLock.Functions, function) < 0)
+                    throw new FormatException();
+            }
+            catch (Exception ex) when (ex is FormatException || ex is OverflowException)
+            {
+                Console.Error.WriteLine("usage: LockStandIn [--port 7000] [--audit-file <path>] [--state-file <path>] [--lock-id N] [--lock-function "
+                    + string.Join("|", FipsLock.Functions) + "]");
+                return 2;
+            }
+
+            try
+            {
+                LockState state = (stateFile != null && File.Exists(stateFile)) ? LockState.Load(stateFile) : new LockState();
+                state.StateFile = stateFile;
+                if (lockId.HasValue)
+                    state.LockId = lockId.Value;
+                if (function != null)
+                    state.LockFunction = function;
+                if (auditFile != null)
+                    state.LoadAuditFile(auditFile);
+                state.Save();
+
+                LockServer server = new LockServer(new FipsLock(state));
+                server.Start(port);
+                Console.WriteLine("Lock {0} ({1}, {2} audit events) listening on 127.0.0.1:{3}",
+                    state.LockId, state.LockFunction, state.AuditTrail().Count, server.Port);
+                Thread.Sleep(Timeout.Infinite);
+                return 0;
+            }
+            catch (Exception ex)
+            {
+                Console.Error.WriteLine("LockStandIn: " + ex.Message);
+                return 1;
+            }
+        }
+    }
+}
