@@ -48,7 +48,7 @@ namespace EVVETIA.TalveVel
 		private delUpdateTaskProgress m_delUpdateTaskProgress;
 		protected Thread m_ProgramDoorThread = null;
 		protected delSignalProgrammingCompleted m_SignalProgrammingCompleted;
-		protected LockConfig m_LC = new LockConfig();
+		protected LockConfig m_LC;
 		private bool ThreadStopRequested;
 		protected static ErrorInfo ThreadEI = new ErrorInfo();
 
@@ -243,11 +243,11 @@ namespace EVVETIA.TalveVel
 			}
 			catch ( ArgumentOutOfRangeException )
 			{
-				GEN.DebugTrace.Append( "UCProgramDoor ArgumentOutOfRangeException in InvokeUpdateTaskProgress" );
+				GEN.Tools.DebugTrace.Append( "UCProgramDoor ArgumentOutOfRangeException in InvokeUpdateTaskProgress" );
 			}
 			catch ( InvalidOperationException )
 			{
-				GEN.DebugTrace.Append( "UCProgramDoor InvalidOperationException in InvokeUpdateTaskProgress" );
+				GEN.Tools.DebugTrace.Append( "UCProgramDoor InvalidOperationException in InvokeUpdateTaskProgress" );
 
 			}
 		}
@@ -287,7 +287,7 @@ namespace EVVETIA.TalveVel
 			}
 			catch ( InvalidOperationException )
 			{
-				GEN.DebugTrace.Append( "UCProgramDoor InvalidOperationException in InvokeUpdateOverallProgress" );
+				GEN.Tools.DebugTrace.Append( "UCProgramDoor InvalidOperationException in InvokeUpdateOverallProgress" );
 			}
 
 			return retVal;
@@ -361,7 +361,7 @@ namespace EVVETIA.TalveVel
 			if ( ( EI.ErrorDetected == false ) && ( m_ProgramDoorThread != null ) )
 			{
 				EI.SetIfClear("Attempted to launch duplicate programming thread");
-				GEN.DebugTrace.Append("Attempted to launch duplicate programming thread");
+				GEN.Tools.DebugTrace.Append("Attempted to launch duplicate programming thread");
 			}
 
 			if ( EI.ErrorDetected == false )
