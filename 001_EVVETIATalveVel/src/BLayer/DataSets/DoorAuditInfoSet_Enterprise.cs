@@ -45,82 +45,10 @@ namespace EVVETIA.TalveVel.BLayer
             }
         }
 
-        public class _TableRow : TypedRow
+        public class _TableRow : DoorAuditInfoSet_FIPS._TableRow
         {
             internal _TableRow(DataRowBuilder builder) : base(builder)
             {
-            }
-
-            public int LOCKAUDITCARDTYPE
-            {
-                get { return this.Get<int>("LOCKAUDITCARDTYPE"); }
-                set { this.Set("LOCKAUDITCARDTYPE", value); }
-            }
-
-            public long SEQNO
-            {
-                get { return this.Get<long>("SEQNO"); }
-                set { this.Set("SEQNO", value); }
-            }
-
-            public int LOCKEVENTID
-            {
-                get { return this.Get<int>("LOCKEVENTID"); }
-                set { this.Set("LOCKEVENTID", value); }
-            }
-
-            public int LOCKEVENTGROUPID
-            {
-                get { return this.Get<int>("LOCKEVENTGROUPID"); }
-                set { this.Set("LOCKEVENTGROUPID", value); }
-            }
-
-            public DateTime EVENTTIMESTAMP
-            {
-                get { return this.Get<DateTime>("EVENTTIMESTAMP"); }
-                set { this.Set("EVENTTIMESTAMP", value); }
-            }
-
-            public int PIN
-            {
-                get { return this.Get<int>("PIN"); }
-                set { this.Set("PIN", value); }
-            }
-
-            public string FASCN
-            {
-                get { return this.Get<string>("FASCN"); }
-                set { this.Set("FASCN", value); }
-            }
-
-            public long USERID
-            {
-                get { return this.Get<long>("USERID"); }
-                set { this.Set("USERID", value); }
-            }
-
-            public int LOCKEVENTTYPEID
-            {
-                get { return this.Get<int>("LOCKEVENTTYPEID"); }
-                set { this.Set("LOCKEVENTTYPEID", value); }
-            }
-
-            public int USERCARDSEQ
-            {
-                get { return this.Get<int>("USERCARDSEQ"); }
-                set { this.Set("USERCARDSEQ", value); }
-            }
-
-            public int LOCKAUDITID
-            {
-                get { return this.Get<int>("LOCKAUDITID"); }
-                set { this.Set("LOCKAUDITID", value); }
-            }
-
-            public int RawAuditData
-            {
-                get { return this.Get<int>("RawAuditData"); }
-                set { this.Set("RawAuditData", value); }
             }
 
             public int LOCK_TYPE

@@ -77,94 +77,10 @@ namespace EVVETIA.TalveVel.BLayer
             }
         }
 
-        public class _TableRow : TypedRow
+        public class _TableRow : DoorConfigSet_FIPS._TableRow
         {
             internal _TableRow(DataRowBuilder builder) : base(builder)
             {
-            }
-
-            public int DOORID
-            {
-                get { return this.Get<int>("DOORID"); }
-                set { this.Set("DOORID", value); }
-            }
-
-            public string DOORGROUPNAME
-            {
-                get { return this.Get<string>("DOORGROUPNAME"); }
-                set { this.Set("DOORGROUPNAME", value); }
-            }
-
-            public string DOORNAME
-            {
-                get { return this.Get<string>("DOORNAME"); }
-                set { this.Set("DOORNAME", value); }
-            }
-
-            public int LOCKTYPEID
-            {
-                get { return this.Get<int>("LOCKTYPEID"); }
-                set { this.Set("LOCKTYPEID", value); }
-            }
-
-            public int LOCKFUNCTIONTYPEID
-            {
-                get { return this.Get<int>("LOCKFUNCTIONTYPEID"); }
-                set { this.Set("LOCKFUNCTIONTYPEID", value); }
-            }
-
-            public int PINLENGTH
-            {
-                get { return this.Get<int>("PINLENGTH"); }
-                set { this.Set("PINLENGTH", value); }
-            }
-
-            public int MANUALPASSAGEMODEDURATION
-            {
-                get { return this.Get<int>("MANUALPASSAGEMODEDURATION"); }
-                set { this.Set("MANUALPASSAGEMODEDURATION", value); }
-            }
-
-            public int ASSURANCELEVELID
-            {
-                get { return this.Get<int>("ASSURANCELEVELID"); }
-                set { this.Set("ASSURANCELEVELID", value); }
-            }
-
-            public int BUZZERVOL
-            {
-                get { return this.Get<int>("BUZZERVOL"); }
-                set { this.Set("BUZZERVOL", value); }
-            }
-
-            public int UNLOCKTIME
-            {
-                get { return this.Get<int>("UNLOCKTIME"); }
-                set { this.Set("UNLOCKTIME", value); }
-            }
-
-            public int TAMPERTIME
-            {
-                get { return this.Get<int>("TAMPERTIME"); }
-                set { this.Set("TAMPERTIME", value); }
-            }
-
-            public int TAMPERCOUNT
-            {
-                get { return this.Get<int>("TAMPERCOUNT"); }
-                set { this.Set("TAMPERCOUNT", value); }
-            }
-
-            public bool REMOTEUNLOCK
-            {
-                get { return this.Get<bool>("REMOTEUNLOCK"); }
-                set { this.Set("REMOTEUNLOCK", value); }
-            }
-
-            public bool PASSAGEMODEENABLED
-            {
-                get { return this.Get<bool>("PASSAGEMODEENABLED"); }
-                set { this.Set("PASSAGEMODEENABLED", value); }
             }
 
             public int MASTERUSERCREDENTIALTYPEID

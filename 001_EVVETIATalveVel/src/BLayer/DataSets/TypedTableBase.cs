@@ -176,4 +176,34 @@ namespace EVVETIA.TalveVel.BLayer
             this[column] = value ?? DBNull.Value;
         }
     }
+
+    /// <summary>
+    /// A set that is only declared: its "Table" has no columns.
+    /// </summary>
+    public abstract class DeclaredOnlySet : TypedTableSet<DeclaredOnlySet._TableDataTable>
+    {
+        [Serializable]
+        public class _TableDataTable : TypedTable<_TableRow>
+        {
+            public _TableDataTable()
+            {
+            }
+
+            protected _TableDataTable(SerializationInfo info, StreamingContext context) : base(info, context)
+            {
+            }
+
+            protected override _TableRow CreateRow(DataRowBuilder builder)
+            {
+                return new _TableRow(builder);
+            }
+        }
+
+        public class _TableRow : TypedRow
+        {
+            internal _TableRow(DataRowBuilder builder) : base(builder)
+            {
+            }
+        }
+    }
 }
