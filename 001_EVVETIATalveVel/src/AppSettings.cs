@@ -37,7 +37,8 @@ namespace EVVETIA.TalveVel
 
         public static string strCOMPort
         {
-            get { return Read("strCOMPort", string.Empty); }
+            // Prefs.xml's IRModuleCOMPort950 names the port until one is stored here.
+            get { return Read("strCOMPort", PrefsXML.IRModuleCOMPort950); }
             set { Write("strCOMPort", value); }
         }
 

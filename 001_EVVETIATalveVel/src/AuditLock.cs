@@ -99,8 +99,7 @@ namespace EVVETIA.TalveVel
 
                     FipsLockInterface.ShowOverallProgress = this.AuditThreadUpdateProgress;
 
-                    // The lock family passed here is the default value, not m_eLockType.
-                    FipsLockInterface.PerformLockAudit(m_EventsRequested, m_Offset, ref ErrInfo, default(EVVETIA.EPLEX.BLayer.EPLEXTools.EPLEXLockFamilies));
+                    FipsLockInterface.PerformLockAudit(m_EventsRequested, m_Offset, ref ErrInfo, m_eLockType);
 
                     if (ErrInfo.ErrorDetected == true)
                     {

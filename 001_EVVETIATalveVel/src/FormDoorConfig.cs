@@ -745,7 +745,7 @@ namespace EVVETIA.TalveVel
 						tbDiagnosticInfo.Text += NewLine;
 						tbDiagnosticInfo.Text += "Lock Time: " + tmpLCI.LockCfg950.dtCurrentLockTime.ToString();
 						tbDiagnosticInfo.Text += NewLine;
-						tbDiagnosticInfo.Text += "Download Time: " + tmpLCI.LockCfg950.dtCurrentLockTime.ToString();
+						tbDiagnosticInfo.Text += "Download Time: " + tmpLCI.LockCfg950.dtDownloadTime.ToString();
 						tbDiagnosticInfo.Text += NewLine;
 						tbDiagnosticInfo.Text += NewLine;
 						
@@ -801,12 +801,13 @@ namespace EVVETIA.TalveVel
 							tbDiagnosticInfo.Text += NewLine;
 						}
 						
-						if( ( tmpLCI.LockCfg950.locktype & 3 ) == 2 )
+						// Bits 1 and 2 (mask 6) hold the passage method; bit 0 is the deadbolt.
+						if( ( tmpLCI.LockCfg950.locktype & 6 ) == 2 )
 						{
 							tbDiagnosticInfo.Text += "Passage Method: Thumbturn";
 							tbDiagnosticInfo.Text += NewLine;
 						}
-						else if( ( tmpLCI.LockCfg950.locktype & 3 ) == 4 )
+						else if( ( tmpLCI.LockCfg950.locktype & 6 ) == 4 )
 						{
 							tbDiagnosticInfo.Text += "Passage Method: Keycard";
 							tbDiagnosticInfo.Text += NewLine;
@@ -868,7 +869,7 @@ namespace EVVETIA.TalveVel
 							tbDiagnosticInfo.Text += "Su:Y,";
 						else
 							tbDiagnosticInfo.Text += "Su:N,";
-						if((tmpLCI.LockCfg950.passage & 0x7F & ( 1 << 7 )) == ( 1 << 7 ))
+						if((tmpLCI.LockCfg950.passage & ( 1 << 7 )) == ( 1 << 7 ))
 							tbDiagnosticInfo.Text += "Hol:Y";
 						else
 							tbDiagnosticInfo.Text += "Hol:N";
@@ -956,7 +957,7 @@ namespace EVVETIA.TalveVel
 
 								// iMonth is always 1 to 12 by now, so sMonth[iMonth - 1] stays in
 								// range.
-								tbDiagnosticInfo.Text += String.Format( "{0:d2} ", iDate.ToString() ) + sMonth[iMonth - 1];
+								tbDiagnosticInfo.Text += String.Format( "{0:d2} ", iDate ) + sMonth[iMonth - 1];
 								tbDiagnosticInfo.Text += NewLine;
 							}
 						}

@@ -29,6 +29,18 @@ namespace EVVETIA.TalveVel
             AddEntry("Doors", "Door Configuration (Enterprise 950)", delegate { ShowScreen(new UCViewDoor_Enterprise_950()); });
             AddEntry("Doors", "Door Configuration (FIPS)", delegate { ShowScreen(new UCViewDoor_FIPS()); });
             AddEntry("Doors", "Download Doors from Host PC", delegate { ShowScreen(new UCDownloadDoorsFromClient(new MobileTalkToServer(null, GlobalValues.SessionConduit).DownloadDoorInfo, true)); });
+            AddEntry("Locks", "Program Door (FIPS)", delegate { ShowScreen(new UCProgramDoor_FIPS()); });
+            AddEntry("Locks", "Audit Lock (FIPS)", delegate { ShowScreen(new UCAuditLock_FIPS()); });
+            AddEntry("Locks", "Stored Audits (FIPS)", delegate { ShowScreen(new UCViewLockAudits_FIPS()); });
+            AddEntry("Locks", "Program Door (Standard)", delegate { ShowScreen(new UCProgramDoor_Standard()); });
+            AddEntry("Locks", "Audit Lock (Standard)", delegate { ShowScreen(new UCAuditLock_Standard()); });
+            AddEntry("Locks", "Stored Audits (Standard)", delegate { ShowScreen(new UCViewLockAudits_Standard()); });
+            AddEntry("Locks", "Audit Lock (Enterprise)", delegate { ShowScreen(new UCAuditLock_Enterprise()); });
+            AddEntry("Locks", "Lock Configuration", delegate { ShowDialogForm(new FormDoorConfig()); });
+            AddEntry("Locks", "Lock Diagnostic", delegate { ShowDialogForm(new FormDiagnosticDisplay()); });
+            AddEntry("Host PC", "Synchronize PC M-Unit Data with Host PC (Standard)", delegate { ShowScreen(new UCImportFrom_Standard()); });
+            AddEntry("Host PC", "Synchronize PC M-Unit Data with Host PC (Enterprise)", delegate { ShowScreen(new UCImportFrom_Enterprise()); });
+            AddEntry("Host PC", "Synchronize PC M-Unit Data with Host PC (FIPS)", delegate { ShowScreen(new UCImportFrom_FIPS()); });
             AddEntry("Help", "About", delegate { ShowScreen(new UCAbout()); });
         }
 

@@ -31,6 +31,14 @@ namespace EVVETIA.TalveVel
 		protected Semaphore m_CancelAuditSem;				// Sems used on events to synchronize
 
 		#endregion
+		/// <summary>
+		/// Whether the screen audits Enterprise locks and so offers the lock-family choice: on an
+		/// Enterprise system, and on the Enterprise audit screen.
+		/// </summary>
+		protected virtual bool AuditsEnterpriseLocks
+		{
+			get { return GlobalValues.SystemType == SystemTypes.Enterprise; }
+		}
 		#region Abstract Methods
 		abstract protected void UCAuditLock_Load(object sender, EventArgs e);
 		abstract protected void btnDisplay_Click(object sender, EventArgs e);
@@ -94,7 +102,7 @@ namespace EVVETIA.TalveVel
 				// The Abort button takes the hidden Display button's place so that no gap is left.
 				this.btnAbort.Location = btnDisplay.Location;
 			}
-			else if (GlobalValues.SystemType == SystemTypes.Enterprise)
+			else if (AuditsEnterpriseLocks)
 			{
 				tmpInt = AppSettings.AuditLockFamily;
 				// A stored lock family that is not a valid combo index is ignored, and the combo
@@ -230,9 +238,9 @@ namespace EVVETIA.TalveVel
 		//R2.15. 2014.November.13 - Window Slam Task. Added to hide new parms groupbox.
 		private void comboBoxAuditLockType_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			// Lock type changes are saved only after loading has finished and only on enterprise
-			// systems, which matches where the load code restores them.
-			if (m_LoadComplete && GlobalValues.SystemType == SystemTypes.Enterprise)
+			// Lock type changes are saved only after loading has finished and only where Enterprise
+			// locks are audited, which matches where the load code restores them.
+			if (m_LoadComplete && AuditsEnterpriseLocks)
 			{
 				if (this.comboBoxAuditLockType.SelectedIndex == 0)
 					this.groupBox5700AuditParameters.Visible = true;

@@ -10,8 +10,8 @@ using EVVETIA.GEN.Tools;
 namespace EVVETIA.TalveVel
 {
     /// <summary>
-    /// Audit screen for secure-mode locks. The lock ID label is hidden, and loading and display are
-    /// left empty on purpose.
+    /// Audit screen for secure-mode locks. The lock ID label is hidden and loading is left empty;
+    /// Display shows the audit just read.
     /// </summary>
     public class UCAuditLock_FIPS : UCAuditLock
     {
@@ -30,7 +30,10 @@ namespace EVVETIA.TalveVel
                                              string TimeStamp,
                                              uint LockID)
         {
+            m_DoorName = Doorname;
+            m_DoorGroupName = DoorGroupName;
             m_LockID = LockID;
+            btnDisplay.Enabled = true;
         }
 
         protected override void btnGet_Click(System.Object sender, System.EventArgs e)
@@ -55,6 +58,17 @@ namespace EVVETIA.TalveVel
         }
         protected override void btnDisplay_Click(object sender, System.EventArgs e)
         {
+            // The audit is read back from the store it was saved to, named by the lock ID.
+            m_UCViewCurrentAudit = new UCViewCurrentAudit_FIPS(m_LockID, m_DoorName, m_DoorGroupName);
+            m_UCViewCurrentAudit.LoadInfoProgressEvt += ShowLoadProgress;
+            m_UCViewCurrentAudit.Size = Size;
+            m_UCViewCurrentAudit.Location = new System.Drawing.Point(0, 0);
+            m_UCViewCurrentAudit.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top;
+            m_UCViewCurrentAudit.CloseUC = CloseAuditDisplay;
+            EnableAllControls(false);
+            m_UCViewCurrentAudit.Enabled = true;
+            Controls.Add(m_UCViewCurrentAudit);
+            m_UCViewCurrentAudit.BringToFront();
         }
 
     }

@@ -51,7 +51,7 @@ namespace EVVETIA.TalveVel
             try
             {
                 string sDestPath = GlobalValues.DataPath;
-                FileInfo[] aFiles = di.GetFiles("MUGet*.enc");
+                FileInfo[] aFiles = di.GetFiles("MUGet*.Enc");
 
                 // The data folder is created if it is missing, so the first copy has a target.
                 if (!(System.IO.Directory.Exists(sDestPath)))
@@ -69,6 +69,15 @@ namespace EVVETIA.TalveVel
                     if (aFiles.Length > 0)
                     {
                         FileTools.CopyFiles(aFiles, sDestPath);
+                    }
+                    else
+                    {
+                        // Without a login file in the folder the user points at the one the
+                        // Host PC exported; Cancel goes on without it.
+                        PLayer.FormBrowseForOperatorFile frmLogin = new PLayer.FormBrowseForOperatorFile();
+                        if (frmLogin.ShowDialog(this) == DialogResult.OK)
+                            FileTools.CopyFiles(frmLogin.OperatorFilePath, sDestPath);
+                        frmLogin.Dispose();
                     }
                 }
                 

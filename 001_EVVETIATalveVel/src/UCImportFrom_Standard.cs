@@ -24,7 +24,7 @@ namespace EVVETIA.TalveVel
         /// 0x1C" to "Event 0x1F" entries hold IDs 28 to 31 so that later IDs keep their index.
         /// There are 62 entries (IDs 0 to 0x3D); ID 62 prints as "Unknown Event (0x3E)".
         /// </summary>
-        private string[] AuditEventDescriptions = new string[] 
+        internal static readonly string[] AuditEventDescriptions = new string[] 
         {
             "Add access code",
             "Enable access code",
@@ -139,25 +139,25 @@ namespace EVVETIA.TalveVel
                     File.Delete(sFile);
                 }
 
-                sFiles = Directory.GetFiles(GlobalValues.DataPath, "MUGetDoorListResponse.enc");
+                sFiles = Directory.GetFiles(GlobalValues.DataPath, "MUGetDoorListResponse.Enc");
                 foreach (string sFile in sFiles)
                 {
                     File.Delete(sFile);
                 }
 
-                sFiles = Directory.GetFiles(GlobalValues.DataPath, "MUGetDoorInfoResponseCFG*.enc");
+                sFiles = Directory.GetFiles(GlobalValues.DataPath, "MUGetDoorInfoResponseCFG*.Enc");
                 foreach (string sFile in sFiles)
                 {
                     File.Delete(sFile);
                 }
 
-                sFiles = Directory.GetFiles(GlobalValues.DataPath, "MUGetDoorUsersResponse*.enc");
+                sFiles = Directory.GetFiles(GlobalValues.DataPath, "MUGetDoorUsersResponse*.Enc");
                 foreach (string sFile in sFiles)
                 {
                     File.Delete(sFile);
                 }
 
-                sFiles = Directory.GetFiles(GlobalValues.DataPath, "MUGetDoorUsersResponse*.enc");
+                sFiles = Directory.GetFiles(GlobalValues.DataPath, "MUGetDoorUsersResponse*.Enc");
                 foreach (string sFile in sFiles)
                 {
                     File.Delete(sFile);
@@ -353,7 +353,7 @@ namespace EVVETIA.TalveVel
 
                 if (System.IO.Directory.Exists(GlobalValues.DataPath))
                 {
-                    string[] pFiles = System.IO.Directory.GetFiles(GlobalValues.DataPath, "*.enc");
+                    string[] pFiles = System.IO.Directory.GetFiles(GlobalValues.DataPath, "*.Enc");
                     foreach (string sName in pFiles)
                     {
                         FileInfo pFile = new FileInfo(sName);
@@ -596,7 +596,7 @@ namespace EVVETIA.TalveVel
 
 
                                         string sTimeDate = string.Format("{0:s} {1:s} {2:d2} {3:d2}:{4:d2}:{5:d2} {6:d4}",
-                                            sDayOfWeek, sMonth, dt.Day,
+                                            dt.DayOfWeek.ToString().Substring(0, 3), System.Globalization.CultureInfo.InvariantCulture.DateTimeFormat.GetAbbreviatedMonthName(dt.Month), dt.Day,
                                             dt.Hour, dt.Minute, dt.Second, dt.Year);
                                         pOutput.Write(sTimeDate + "\t");
                                         // Lock Voltage

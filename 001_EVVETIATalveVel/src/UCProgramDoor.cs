@@ -462,6 +462,10 @@ namespace EVVETIA.TalveVel
 					// Blocks a second close request while the first is still being handled.
 					btnCloseProgUC.Enabled = false;
 					m_bOpenForm = false;
+
+					// The run can end while the question is open; then nothing else closes the form.
+					if ( m_ProgramDoorThread == null )
+						CloseUC();
 				}
 			}
 		}

@@ -88,7 +88,6 @@ namespace EVVETIA.TalveVel
 				dgvLockAudit.Columns["LOG_INDEX"].HeaderText = "#";
 				dgvLockAudit.Columns["LOG_INDEX"].Width = 30;
 				dgvLockAudit.Columns["ACCESS_TYPE"].HeaderText = "Keycard Type/Event Type";
-				dgvLockAudit.Columns["ACCESS_TYPE"].Width = 0;
 				dgvLockAudit.Columns["ACCESS_TYPE"].Visible = false; ;
 				dgvLockAudit.Columns["ACCESS_DESC"].HeaderText = "Keycard/Event Type";
 				dgvLockAudit.Columns["ACCESS_DESC"].Width = 150;

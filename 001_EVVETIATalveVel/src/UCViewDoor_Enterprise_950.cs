@@ -570,7 +570,7 @@ namespace EVVETIA.TalveVel
 
 				string tfAppIncomingDataPath = BLayer.GlobalValues.DataPath;
 
-				FileInfo[] eplexEncFiles = di.GetFiles("MU*.enc");
+				FileInfo[] eplexEncFiles = di.GetFiles("MU*.Enc");
 				FileInfo[] tfResEncFiles = null;
 
 				FileInfo[] eplexResEncFilesSystem = null;
@@ -585,7 +585,7 @@ namespace EVVETIA.TalveVel
 
 				DirectoryInfo diTFToRead = new DirectoryInfo(tfAppIncomingDataPath);
 
-				// Step 1 copies every request file (MU*.enc) from the chosen folder into the data
+				// Step 1 copies every request file (MU*.Enc) from the chosen folder into the data
 				// folder. If this copy returns false, no response file is looked up, copied or
 				// deleted.
 				transferCancelled = !GEN.Tools.FileTools.CopyFiles(eplexEncFiles, tfAppIncomingDataPath);
@@ -596,7 +596,7 @@ namespace EVVETIA.TalveVel
 					// Step 2 copies the door audit responses back to the chosen folder.
 					// tfResEncFiles stays null if step 1 failed, which the delete loop below
 					// relies on.
-					tfResEncFiles = diTFToRead.GetFiles("MUSaveDoorsAuditsResponse*.enc");
+					tfResEncFiles = diTFToRead.GetFiles("MUSaveDoorsAuditsResponse*.Enc");
 					transferCancelled = !GEN.Tools.FileTools.CopyFiles(tfResEncFiles, di.FullName);
 				}
 
@@ -605,7 +605,7 @@ namespace EVVETIA.TalveVel
 					// Step 3 matches the single fixed system audit response name. GetFiles returns
 					// an empty array when it is absent, so the copy and the delete loop then have
 					// nothing to do.
-					eplexResEncFilesSystem = diTFToRead.GetFiles("MUSaveSystemAuditsResponse.enc");
+					eplexResEncFilesSystem = diTFToRead.GetFiles("MUSaveSystemAuditsResponse.Enc");
 					transferCancelled = !GEN.Tools.FileTools.CopyFiles(eplexResEncFilesSystem, di.FullName);
 				}
 				

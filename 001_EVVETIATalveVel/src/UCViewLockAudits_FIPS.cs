@@ -11,6 +11,11 @@ namespace EVVETIA.TalveVel
 	#region UCViewLockAudits_FIPS
 	internal class UCViewLockAudits_FIPS : UCViewLockAudits
 	{
+		public UCViewLockAudits_FIPS()
+			: base(new UCDoorsTree_FIPS())
+		{
+		}
+
 		protected override void btnView_Click(object sender, System.EventArgs e)
 		{
 			// The door ID from the grid is converted to UInt32; a value that is not numeric or is

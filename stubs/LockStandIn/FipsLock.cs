@@ -48,7 +48,7 @@ namespace LockStandIn
         /// Lock functions by their index in the configuration, and their BHMA numbers.
         /// </summary>
         public static readonly string[] Functions = { "Entry", "Residence", "Privacy", "LatchHoldback" };
-        private static readonly byte[] BhmaValues = { 0x04, 0x08, 0x0F, 0x54 };
+        internal static readonly byte[] BhmaValues = { 0x04, 0x08, 0x0F, 0x54 };
 
         public readonly LockState State;
 
@@ -318,7 +318,7 @@ namespace LockStandIn
 
         #region Framing and numbers
 
-        private static byte[] ReadFrame(Stream stream)
+        internal static byte[] ReadFrame(Stream stream)
         {
             byte[] head = ReadExactly(stream, 2);
             if (head == null)
@@ -337,7 +337,7 @@ namespace LockStandIn
             return data;
         }
 
-        private static byte[] Reply(byte cmd, byte status, params byte[] data)
+        internal static byte[] Reply(byte cmd, byte status, params byte[] data)
         {
             int length = data.Length + 6;
             byte[] reply = new byte[length];

@@ -38,6 +38,8 @@ namespace LockStandIn
         [XmlAttribute] public string CardData;
         [XmlAttribute] public DateTime ValidFrom;
         [XmlAttribute] public DateTime ValidTo;
+        /// <summary>Standard locks: the service user's expiry as the PC writes it (two digits).</summary>
+        [XmlAttribute] public int Expiry;
     }
 
     /// <summary>
@@ -110,6 +112,21 @@ namespace LockStandIn
         public bool PrivacyEngaged;
         public bool RemoteUnlockEngaged;
         public string LastKeyPressed = "#";
+
+        // Standard locks (StandardLock): the model, the firmware version "N.NN" and the
+        // configuration fields only they have.
+        public string Model = "5000";
+        public string StandardFirmware = "1.05";
+        public bool PassageModePermitted;
+        public bool LockoutEnabled;
+        public bool LatchHoldbackEnabled;
+        public uint AuditEventMask = 0xFFFFFFFF;
+
+        // E-Plex 5700 locks (Lock5700): the names of the identity file. Solitaire 950 locks
+        // (Lock950): all they hold but the clock.
+        public string DoorGroupName = string.Empty;
+        public string DoorName = string.Empty;
+        public Solitaire950 Solitaire = new Solitaire950();
 
         [XmlIgnore] public string StateFile;
 

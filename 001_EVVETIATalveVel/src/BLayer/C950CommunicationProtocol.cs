@@ -1,8 +1,9 @@
 #region Using directives
 using System;
-
+using System.IO;
 using System.IO.Ports;
 using System.Threading;
+using System.Windows.Forms;
 
 using EVVETIA.GEN.Tools;
 #endregion
@@ -114,6 +115,18 @@ namespace EVVETIA.TalveVel.BLayer
         /// </summary>
         private static SerialPort _SP = null;
 
+        /// <summary>
+        /// The bytes to and from the lock: the port's BaseStream once InitPort has opened it.
+        /// </summary>
+        private static Stream _Link = null;
+
+        /// <summary>
+        /// A stream InitPort takes in place of opening the serial port, and Dispose closes. Mono's
+        /// SerialPort cannot open a pty (it fails setting the modem lines), so the tests reach the lock
+        /// stand-in this way.
+        /// </summary>
+        internal static Stream LinkInPlaceOfPort = null;
+
         #endregion
 
         public C950CommunicationProtocol()
@@ -131,6 +144,13 @@ namespace EVVETIA.TalveVel.BLayer
             try
             {
                 sCOMPort = EVVETIA.TalveVel.AppSettings.strCOMPort;
+                if (LinkInPlaceOfPort != null)
+                {
+                    _SP = null;
+                    _Link = LinkInPlaceOfPort;
+                    LinkInPlaceOfPort = null;
+                    return true;
+                }
                 _SP = new SerialPort();
                 _SP.PortName = sCOMPort;
                 _SP.BaudRate = 9600;
@@ -143,6 +163,7 @@ namespace EVVETIA.TalveVel.BLayer
                 _SP.ReadTimeout = 10000;
                 _SP.WriteTimeout = 500;
                 _SP.Open();
+                _Link = _SP.BaseStream;
                 // After opening, the code waits briefly and then clears anything already on the
                 // line, so the first exchange does not read left-over bytes.
                 Thread.Sleep(100);
@@ -162,7 +183,10 @@ namespace EVVETIA.TalveVel.BLayer
         {
             try
             {
-                _SP.Close();
+                if (_SP != null)
+                    _SP.Close();
+                else
+                    _Link.Close();
                 return true;
             }
             catch (Exception e)
@@ -216,8 +240,11 @@ namespace EVVETIA.TalveVel.BLayer
             {
                 // Stale bytes from an earlier exchange would be taken as the SOH/0x55 reply, so
                 // both buffers are cleared first. The pause lets the lock settle before SOH.
-                _SP.DiscardInBuffer();
-                _SP.DiscardOutBuffer();
+                if (_SP != null)
+                {
+                    _SP.DiscardInBuffer();
+                    _SP.DiscardOutBuffer();
+                }
                 Thread.Sleep(100);
                 bool retval = true;
                 byte opByte = 0;
@@ -281,8 +308,11 @@ namespace EVVETIA.TalveVel.BLayer
         {
             try
             {
-                _SP.DiscardInBuffer();
-                _SP.DiscardOutBuffer();
+                if (_SP != null)
+                {
+                    _SP.DiscardInBuffer();
+                    _SP.DiscardOutBuffer();
+                }
                 Thread.Sleep(100);
 
                 bool retval = true;
@@ -699,33 +729,7 @@ namespace EVVETIA.TalveVel.BLayer
                     string strLogMessage = "\r\n______________________ AUDIT #: " + (i + 1).ToString() + "\r\n\r\n";
                     strLogMessage += "ACCESS TYPE = ";
 
-                    // Access types 0 to 24 index AuditDefinitions directly. Five other codes have
-                    // their own text. Any other value leaves the ACCESS TYPE line empty.
-                    if (AuditRecord.access_type >= 0 && AuditRecord.access_type <= 24)
-                    {
-                        C950AuditInfo TXTs = new C950AuditInfo();
-                        strLogMessage += TXTs.AuditDefinitions[AuditRecord.access_type];
-                    }
-                    else if (AuditRecord.access_type == 0x4d)
-                    {
-                        strLogMessage += TalveVel.PLayer.Properties.Resources.StrLockAuditMechOverride;
-                    }
-                    else if (AuditRecord.access_type == 0x41)
-                    {
-                        strLogMessage += TalveVel.PLayer.Properties.Resources.StrLockAuditAutoLock;
-                    }
-                    else if (AuditRecord.access_type == 0x4c)
-                    {
-                        strLogMessage += TalveVel.PLayer.Properties.Resources.StrLockAuditLockMode;
-                    }
-                    else if (AuditRecord.access_type == 0x4f)
-                    {
-                        strLogMessage += TalveVel.PLayer.Properties.Resources.StrLockAuditOpenMode;
-                    }
-                    else if (AuditRecord.access_type == 0xff)
-                    {
-                        strLogMessage += TalveVel.PLayer.Properties.Resources.StrLockAuditUnprogrammed;
-                    }
+                    strLogMessage += AccessTypeText(AuditRecord.access_type);
                     strLogMessage += "\r\n";
                     strLogMessage += "INS_NO = ";
 
@@ -821,6 +825,41 @@ namespace EVVETIA.TalveVel.BLayer
                 Logger.LogError("C950CommunicationProtocol GetLockConfiguration failed: " + e.Message);
                 return false;
             }
+        }
+
+        /// <summary>
+        /// The text of an audit record's access type. Access types 0 to 24 index AuditDefinitions
+        /// directly. Five other codes have their own text. Any other value gives an empty text.
+        /// </summary>
+        public static string AccessTypeText(byte access_type)
+        {
+            string strText = string.Empty;
+            if (access_type >= 0 && access_type <= 24)
+            {
+                C950AuditInfo TXTs = new C950AuditInfo();
+                strText = TXTs.AuditDefinitions[access_type];
+            }
+            else if (access_type == 0x4d)
+            {
+                strText = TalveVel.PLayer.Properties.Resources.StrLockAuditMechOverride;
+            }
+            else if (access_type == 0x41)
+            {
+                strText = TalveVel.PLayer.Properties.Resources.StrLockAuditAutoLock;
+            }
+            else if (access_type == 0x4c)
+            {
+                strText = TalveVel.PLayer.Properties.Resources.StrLockAuditLockMode;
+            }
+            else if (access_type == 0x4f)
+            {
+                strText = TalveVel.PLayer.Properties.Resources.StrLockAuditOpenMode;
+            }
+            else if (access_type == 0xff)
+            {
+                strText = TalveVel.PLayer.Properties.Resources.StrLockAuditUnprogrammed;
+            }
+            return strText;
         }
 
         //--G3-950
@@ -953,10 +992,23 @@ namespace EVVETIA.TalveVel.BLayer
             catch (Exception e)
             {
                 Logger.LogError("C950CommunicationProtocol GetLockAudit failed: " + e.Message);
-                EVVETIA.TalveVel.ACSNetEPlexMessageBox msgBox = new EVVETIA.TalveVel.ACSNetEPlexMessageBox();
-                msgBox.Show("Failed to audit lock");
+                ShowMessage("Failed to audit lock");
                 return false;
             }
+        }
+
+        /// <summary>
+        /// Shows the message on the thread of the program's window: the audit runs on a worker
+        /// thread, where a box of its own would hang the program. Like the box itself, it returns
+        /// once the box is closed.
+        /// </summary>
+        private static void ShowMessage(string sMesg)
+        {
+            Form owner = Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
+            if (owner != null && owner.InvokeRequired)
+                owner.Invoke(new Action(() => new EVVETIA.TalveVel.ACSNetEPlexMessageBox().Show(sMesg)));
+            else
+                new EVVETIA.TalveVel.ACSNetEPlexMessageBox().Show(sMesg);
         }
 
         private void ClearBuf(ref byte[] buf)
@@ -976,8 +1028,11 @@ namespace EVVETIA.TalveVel.BLayer
         private bool GetLockID()
         {
             PCMUDebugTrace.Append("GetLockID Start");
-            _SP.DiscardInBuffer();
-            _SP.DiscardOutBuffer();
+            if (_SP != null)
+            {
+                _SP.DiscardInBuffer();
+                _SP.DiscardOutBuffer();
+            }
             byte[] buf = new byte[16];
             ClearBuf(ref buf);
 
@@ -1342,18 +1397,17 @@ namespace EVVETIA.TalveVel.BLayer
                 if (LockConfig.UserCount > iMaxUsers)
                 {
                     this.WriteByte(0x00);
-                    EVVETIA.TalveVel.ACSNetEPlexMessageBox msgBox = new EVVETIA.TalveVel.ACSNetEPlexMessageBox();
                     if (lockType == G3_950_TYPE_8k)
                     {
-                        msgBox.Show("Too many users for this 8K lock type");
+                        ShowMessage("Too many users for this 8K lock type");
                     }
                     else if (lockType == G3_950_TYPE_32k)
                     {
-                        msgBox.Show("Too many users for this 32K lock type");
+                        ShowMessage("Too many users for this 32K lock type");
                     }
                     else
                     {
-                        msgBox.Show("Too many users for this lock type");
+                        ShowMessage("Too many users for this lock type");
                     }
                     return false;
                 }
@@ -1467,7 +1521,7 @@ namespace EVVETIA.TalveVel.BLayer
             {
                 byte[] TxBytes = new byte[1];
                 TxBytes[0] = Val;
-                _SP.Write(TxBytes, 0, 1);
+                _Link.Write(TxBytes, 0, 1);
                 PCMUDebugTrace.Append("Send1: " + Val.ToString("X02"));
                 return true;
             }
@@ -1489,7 +1543,7 @@ namespace EVVETIA.TalveVel.BLayer
                 TxBytes[0] = (byte)((Val >> 8) & 0xFF);
                 TxBytes[1] = (byte)(Val & 0xFF);
 
-                _SP.Write(TxBytes, 0, 2);
+                _Link.Write(TxBytes, 0, 2);
                 PCMUDebugTrace.Append(String.Format("Send2: {0:X02},{1:X02}", TxBytes[0], TxBytes[1]));
                 return true;
             }
@@ -1554,7 +1608,7 @@ namespace EVVETIA.TalveVel.BLayer
                 TxBytes[1] = (byte)((Val >> 8) & 0xFF);
                 TxBytes[2] = (byte)(Val & 0xFF);
 
-                _SP.Write(TxBytes, 0, 3);
+                _Link.Write(TxBytes, 0, 3);
                 PCMUDebugTrace.Append(String.Format("Send3: {0:X02},{1:X02},{2:X02}", TxBytes[0], TxBytes[1], TxBytes[2]));
                 return true;
             }
@@ -1575,7 +1629,7 @@ namespace EVVETIA.TalveVel.BLayer
                 TxBytes[2] = (byte)((Val >> 8) & 0xFF);
                 TxBytes[3] = (byte)(Val & 0xFF);
 
-                _SP.Write(TxBytes, 0, 4);
+                _Link.Write(TxBytes, 0, 4);
                 PCMUDebugTrace.Append(String.Format("Send4: {0:X02},{1:X02},{2:X02},{3:X02}", TxBytes[0], TxBytes[1], TxBytes[2], TxBytes[3]));
                 return true;
             }
@@ -1590,7 +1644,7 @@ namespace EVVETIA.TalveVel.BLayer
         {
             try
             {
-                _SP.Write(Val, 0, Val.Length);
+                _Link.Write(Val, 0, Val.Length);
                 string txMessage = "SendN: ";
                 for (int i = 0; i < Val.Length; i++)
                 {
@@ -1618,7 +1672,7 @@ namespace EVVETIA.TalveVel.BLayer
         {
             try
             {
-                int i = _SP.ReadByte();
+                int i = _Link.ReadByte();
                 Val = (byte)i;
                 PCMUDebugTrace.Append("        Read: " + Val.ToString("X02"));
                 return true;
@@ -1648,8 +1702,8 @@ namespace EVVETIA.TalveVel.BLayer
                 byte a = 0;
                 byte b = 0;
 
-                a = Convert.ToByte(_SP.ReadByte());
-                b = Convert.ToByte(_SP.ReadByte());
+                a = Convert.ToByte(_Link.ReadByte());
+                b = Convert.ToByte(_Link.ReadByte());
                 Val |= (UInt16)((a << 8) & 0xff00);
                 Val |= (UInt16)(b & 0x00ff);
                 PCMUDebugTrace.Append(String.Format("        Read2: {0:X02},{1:X02}", a, b));
@@ -1675,9 +1729,9 @@ namespace EVVETIA.TalveVel.BLayer
                 byte b = 0;
                 byte c = 0;
 
-                a = Convert.ToByte(_SP.ReadByte());
-                b = Convert.ToByte(_SP.ReadByte());
-                c = Convert.ToByte(_SP.ReadByte());
+                a = Convert.ToByte(_Link.ReadByte());
+                b = Convert.ToByte(_Link.ReadByte());
+                c = Convert.ToByte(_Link.ReadByte());
                 Val |= (UInt32)((a << 16) & 0xff0000);
                 Val |= (UInt32)((b << 8) & 0x00ff00);
                 Val |= (UInt32)(c & 0x0000ff);
@@ -1703,10 +1757,10 @@ namespace EVVETIA.TalveVel.BLayer
                 byte b = 0;
                 byte c = 0;
                 byte d = 0;
-                a = Convert.ToByte(_SP.ReadByte());
-                b = Convert.ToByte(_SP.ReadByte());
-                c = Convert.ToByte(_SP.ReadByte());
-                d = Convert.ToByte(_SP.ReadByte());
+                a = Convert.ToByte(_Link.ReadByte());
+                b = Convert.ToByte(_Link.ReadByte());
+                c = Convert.ToByte(_Link.ReadByte());
+                d = Convert.ToByte(_Link.ReadByte());
 
                 Val |= (UInt32)((a << 24) & 0xff000000);
                 Val |= (UInt32)((b << 16) & 0x00ff0000);
@@ -1736,11 +1790,11 @@ namespace EVVETIA.TalveVel.BLayer
         {
             try
             {
-                int iRead = _SP.Read(Val, 0, len);
+                int iRead = _Link.Read(Val, 0, len);
                 if (iRead < len)
                 {
                     Thread.Sleep(100);
-                    iRead += _SP.Read(Val, iRead, len - iRead);
+                    iRead += _Link.Read(Val, iRead, len - iRead);
                 }
                 if (iRead < len)
                 {

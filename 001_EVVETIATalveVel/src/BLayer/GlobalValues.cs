@@ -284,8 +284,7 @@ namespace EVVETIA.TalveVel.BLayer
 		{
 			get
 			{
-				// Only the getter creates the semaphore lazily. The setter dereferences it
-				// directly, so writing before any read or reset fails.
+				// The semaphore is created on first use, by the getter or the setter.
 				if (SemLockCommThreadControl == null)
 				{
 					ResetThreadCounter();
@@ -304,6 +303,11 @@ namespace EVVETIA.TalveVel.BLayer
 			}
 			set
 			{
+				if (SemLockCommThreadControl == null)
+				{
+					ResetThreadCounter();
+				}
+
 				if (SemLockCommThreadControl.WaitOne(1000, false))
 				{
 					m_AuditThreadCount = value;

@@ -61,6 +61,7 @@ namespace EVVETIA.TalveVel.BLayer {
                 this.DoorGrpName = Convert.ToString(GlobalValues.CurrentDoorConfigSet_Standard._Table[0].DOORGROUPNAME);
                 this.DoorName = Convert.ToString(GlobalValues.CurrentDoorConfigSet_Standard._Table[0].DOORNAME);
                 this.LatchHoldbackEnabled = Convert.ToBoolean(GlobalValues.CurrentDoorConfigSet_Standard._Table[0].LATCHHOLDBACKENABLED);
+                this.RemoteUnlockEnabled = GlobalValues.CurrentDoorConfigSet_Standard._Table[0].REMOTEUNLOCK;
                 this.PassageHrs = Convert.ToInt32(GlobalValues.CurrentDoorConfigSet_Standard._Table[0].MANUALPASSAGEMODEDURATION);
 
                 // LOCKTYPE may be null in the store; in that case the lock is treated as an
@@ -140,7 +141,11 @@ namespace EVVETIA.TalveVel.BLayer {
             get { return m_LockoutEnabled; }
             set { m_LockoutEnabled = value; }
         }
-        public PCMULockTypes LockType {
+        /// <summary>
+        /// The Standard model (DBLOCKTYPES, the base's LockType, has no Standard models and stays
+        /// Unknown for a Standard door).
+        /// </summary>
+        public new PCMULockTypes LockType {
             get { return m_LockType; }
             set { m_LockType = value; }
         }

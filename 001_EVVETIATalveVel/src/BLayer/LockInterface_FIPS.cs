@@ -37,6 +37,13 @@ namespace EVVETIA.TalveVel.BLayer
                 
         LockConfig_FIPS m_LC;   //<-- the config written by PerformProgramLock
         LogMessages m_EventLogger = null;
+
+        /// <summary>
+        /// Asks the user an OK/Cancel question and returns true for OK. Set by the screen, which
+        /// shows it on its own thread, as it does ShowOverallProgress.
+        /// </summary>
+        public delegate bool ConfirmDelegate(string msg);
+        public ConfirmDelegate Confirm;
         #endregion
 
         #region constructors 
@@ -302,8 +309,7 @@ namespace EVVETIA.TalveVel.BLayer
                     DoorAuditInfoSet_FIPS doorAuditInfoSet = new DoorAuditInfoSet_FIPS();
 
                     MsgGetLockAuditStartRequest MsgAuditStartReq = new MsgGetLockAuditStartRequest(ref doorAuditInfoSet);
-                    // Audit reading always starts at the first record, whatever Offset is.
-                    MsgAuditStartReq.setFirstAudit(0);
+                    MsgAuditStartReq.setFirstAudit(Offset);
                     MsgAuditStartReq.setNumberOfAudits((Int32)EventsRequested);
                     MsgAuditStartReq.Send(ref m_IrStream, ref EI);
 
@@ -613,10 +619,9 @@ namespace EVVETIA.TalveVel.BLayer
             }
             catch (Exception ex)
             {
-                // Only EPlexException sets EI. Any other exception is only logged, and the caller
-                // carries on with Firmware.
                 LogMessages LogErr = new LogMessages("E-Plex PCMU", "E-Plex PCMU");
                 LogErr.LogError("Unknown exception in IrDA_LockHandshake: " + ex.Message);
+                EI.SetIfClear("Unknown exception in IrDA_LockHandshake: " + ex.Message, ErrorInfo.ErrorTypes.Unspecified);
             }
             ShowTaskProgressIfEnabled(100);
             return Ret;
@@ -636,19 +641,19 @@ namespace EVVETIA.TalveVel.BLayer
 
                 if (!EI.ErrorDetected)
                 {
-                    ShowOverallProgressIfNotNull(0, "Opening IR...");
+                    ShowOverallProgressIfEnabled(0, "Opening IR...", ref EI);
                     IrDASocketConnect(ref EI);
                 }
 
                 if (!EI.ErrorDetected)
                 {
-                    ShowOverallProgressIfNotNull(11, "Connecting IR...");
+                    ShowOverallProgressIfEnabled(11, "Connecting IR...", ref EI);
                     IrDA_LockHandshake(false, ref EI);
                 }
 
                 if (!EI.ErrorDetected)
                 {
-                    ShowOverallProgressIfNotNull(22, "Reading Lock config...");
+                    ShowOverallProgressIfEnabled(22, "Reading Lock config...", ref EI);
                     ReadLockInfo(ref EI);
                 }
 
@@ -665,12 +670,9 @@ namespace EVVETIA.TalveVel.BLayer
                         if (OverwriteDoorID)
                         {
                             strMessage = string.Format(EVVETIA.TalveVel.PLayer.Properties.Resources.StrFmtWarnOverwriteLF, TalveVelConvert.ToString(m_LF), TalveVelConvert.ToString(m_LC.LockFunction));
-                            if (System.Windows.Forms.MessageBox.Show(strMessage,
-                                GlobalValues.AppHeader,
-                                System.Windows.Forms.MessageBoxButtons.OKCancel,
-                                System.Windows.Forms.MessageBoxIcon.Warning,
-                                System.Windows.Forms.MessageBoxDefaultButton.Button2)
-                                != System.Windows.Forms.DialogResult.OK)
+                            // The question is asked on the screen's thread; with no one to ask,
+                            // the answer is no.
+                            if (Confirm == null || !Confirm(strMessage))
                             {
                                 EI.SetIfClear(EVVETIA.TalveVel.PLayer.Properties.Resources.StrInfoOperationAborted,
                                     ErrorInfo.ErrorTypes.Unspecified);
@@ -697,46 +699,48 @@ namespace EVVETIA.TalveVel.BLayer
                 // leaves every later table unsent. Overall progress advances in steps of 11.
                 if (!EI.ErrorDetected)
                 {
-                    ShowOverallProgressIfNotNull(33, "Sending Time...");
+                    ShowOverallProgressIfEnabled(33, "Sending Time...", ref EI);
                     SetClock(ref EI);
                 }
 
                 if (!EI.ErrorDetected)
                 {
-                    ShowOverallProgressIfNotNull(44, "Sending Config...");
+                    ShowOverallProgressIfEnabled(44, "Sending Config...", ref EI);
                     SetConfig(ref EI);
                 }
 
                 if (!EI.ErrorDetected)
                 {
-                    ShowOverallProgressIfNotNull(55, "Sending CA Certificates...");
+                    ShowOverallProgressIfEnabled(55, "Sending CA Certificates...", ref EI);
                     SendCACertificates(ref EI);
                 }
 
                 if (!EI.ErrorDetected)
                 {
-                    ShowOverallProgressIfNotNull(66, "Sending Holidays...");
+                    ShowOverallProgressIfEnabled(66, "Sending Holidays...", ref EI);
                     SendHolidays(ref EI);
                 }
                 
                 if (!EI.ErrorDetected)
                 {
-                    ShowOverallProgressIfNotNull(77, "Sending Schedules...");
+                    ShowOverallProgressIfEnabled(77, "Sending Schedules...", ref EI);
                     SendSchedules(ref EI);
                 }
                 if (!EI.ErrorDetected)
                 {
-                    ShowOverallProgressIfNotNull(88, "Sending Users...");
+                    ShowOverallProgressIfEnabled(88, "Sending Users...", ref EI);
                     SendUsers(ref EI);
                 }
             }
             catch (NullReferenceException ex)
             {
                 PCMUUtilities.LogError("NullReferenceException in LockInterface_FIPS.PerformProgramLock: " + ex.Message);
+                EI.SetIfClear("NullReferenceException in PerformProgramLock: " + ex.Message, ErrorInfo.ErrorTypes.NullReferenceException);
             }
             catch (Exception ex)
             {
                 PCMUUtilities.LogError("Exception in LockInterface_FIPS.PerformProgramLock: " + ex.Message);
+                EI.SetIfClear("Exception in PerformProgramLock: " + ex.Message, ErrorInfo.ErrorTypes.Unspecified);
             }
             finally
             {
@@ -885,6 +889,7 @@ namespace EVVETIA.TalveVel.BLayer
             {
                 LogMessages LogErr = new LogMessages("E-Plex PCMU", "E-Plex PCMU");
                 LogErr.LogError("Unknown exception in SendUsers: " + ex.Message);
+                EI.SetIfClear("Unknown exception in SendUsers: " + ex.Message, ErrorInfo.ErrorTypes.Unspecified);
             }
 
             if (!EI.ErrorDetected)
@@ -949,7 +954,8 @@ namespace EVVETIA.TalveVel.BLayer
             catch (Exception ex)
             {
                 LogMessages LogErr = new LogMessages("E-Plex PCMU", "E-Plex PCMU");
-                LogErr.LogError("Unknown exception in IrDA_LockHandshake: " + ex.Message);
+                LogErr.LogError("Unknown exception in SendSchedules: " + ex.Message);
+                EI.SetIfClear("Unknown exception in SendSchedules: " + ex.Message, ErrorInfo.ErrorTypes.Unspecified);
             }
             if (!EI.ErrorDetected)
             {
@@ -1000,6 +1006,7 @@ namespace EVVETIA.TalveVel.BLayer
             {
                 LogMessages LogErr = new LogMessages("E-Plex PCMU", "E-Plex PCMU");
                 LogErr.LogError("Unknown exception in SendHolidays: " + ex.Message);
+                EI.SetIfClear("Unknown exception in SendHolidays: " + ex.Message, ErrorInfo.ErrorTypes.Unspecified);
             }
             if (!EI.ErrorDetected)
             {
@@ -1054,7 +1061,7 @@ namespace EVVETIA.TalveVel.BLayer
                         Cert.IssuerID = System.Convert.ToInt64(GlobalValues.CurrentCACertsSet._Table.Rows[i]["ISSUERID"]);
                         o = GlobalValues.CurrentCACertsSet._Table.Rows[i]["ISSUERPUBLICKEY"];
                         // A DBNull key or hash cell fails the byte[] cast. That exception reaches
-                        // the last handler, which only logs it.
+                        // the last handler, which logs it and sets the error.
                         Cert.PublicKey = (byte[])o;
                         o = GlobalValues.CurrentCACertsSet._Table.Rows[i]["ISSUERNAMESHA1HASH"];
                         Cert.IssuerNameHash = (byte[])o;
@@ -1096,6 +1103,7 @@ namespace EVVETIA.TalveVel.BLayer
             {
                 LogMessages LogErr = new LogMessages("E-Plex PCMU", "E-Plex PCMU");
                 LogErr.LogError("Unknown exception in SendCACertificates: " + ex.Message);
+                EI.SetIfClear("Unknown exception in SendCACertificates: " + ex.Message, ErrorInfo.ErrorTypes.Unspecified);
             }
             if (!EI.ErrorDetected)
             {
@@ -1131,6 +1139,7 @@ namespace EVVETIA.TalveVel.BLayer
             {
                 LogMessages LogErr = new LogMessages("E-Plex PCMU", "E-Plex PCMU");
                 LogErr.LogError("Unknown exception in SetConfig: " + ex.Message);
+                EI.SetIfClear("Unknown exception in SetConfig: " + ex.Message, ErrorInfo.ErrorTypes.Unspecified);
             }
             if (!EI.ErrorDetected)
             {
@@ -1167,6 +1176,7 @@ namespace EVVETIA.TalveVel.BLayer
             {
                 LogMessages LogErr = new LogMessages("E-Plex PCMU", "E-Plex PCMU");
                 LogErr.LogError("Unknown exception in SetClock: " + ex.Message);
+                EI.SetIfClear("Unknown exception in SetClock: " + ex.Message, ErrorInfo.ErrorTypes.Unspecified);
             }
             if (!EI.ErrorDetected)
             {

@@ -1951,9 +1951,8 @@ namespace EVVETIA.TalveVel.BLayer
             return (IndexToLockFunction(Convert.ToByte(IndexByte)));
         }
         /// <summary>
-        /// Accepts indexes 0 to 3, and 4 to 255 throw EPlexException. Index 3 decodes as
-        /// LatchHoldback, but LockFunctionToIndexByte encodes LearnLock as 3 and has no index for
-        /// LatchHoldback, so index 3 does not round trip.
+        /// Accepts indexes 0 to 3, and 4 to 255 throw EPlexException. LockFunctionToIndexByte is
+        /// the inverse.
         /// </summary>
         public static PCMU.LockFunctions IndexToLockFunction(byte IndexByte)
         {
@@ -1987,7 +1986,7 @@ namespace EVVETIA.TalveVel.BLayer
             return (retVal);
         }
         /// <summary>
-        /// Functions not listed, including LatchHoldback, Swingbolt, Storeroom and ExitTrim, give
+        /// Functions not listed, including LearnLock, Swingbolt, Storeroom and ExitTrim, give
         /// 0xFF and set an error in EI.
         /// </summary>
         public static byte LockFunctionToIndexByte(PCMU.LockFunctions LF, ref ErrorInfo EI)
@@ -2006,7 +2005,7 @@ namespace EVVETIA.TalveVel.BLayer
                 case PCMU.LockFunctions.Privacy:
                     retVal = (byte)(0x02);
                     break;
-                case PCMU.LockFunctions.LearnLock:
+                case PCMU.LockFunctions.LatchHoldback:
                     retVal = (byte)(0x03);
                     break;
                 default:

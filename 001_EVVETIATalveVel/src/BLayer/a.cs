@@ -19,6 +19,10 @@ namespace EVVETIA.TalveVel.BLayer
     EPlex2000PS,
     EPlex1500,
     Unknown,
+    // Names the display code uses for the first 5000 phase; they come after Unknown so that no
+    // positional value moves.
+    EPlex5000 = EPlex5000PhaseI,
+    Undefined = EPlex5000PhaseI,
   }
 
   /// <summary>
@@ -53,6 +57,7 @@ namespace EVVETIA.TalveVel.BLayer
     CMD_STORE_CODE = 5,
     CMD_RUN_BOOTLOADER = 0,
     CMD_GET_CLOCK = 0,
+    CMD_READ_FILE = 5,
   }
 
   /// <summary>
@@ -169,6 +174,10 @@ namespace EVVETIA.TalveVel.BLayer
     CMD_RUN_BOOTLOADER = 23, // 0x00000017
     CMD_RESET = 22, // 0x00000016
     CMD_GET_CLOCK = 24, // 0x00000018
+    /// <summary>
+    /// 5700 locks: reads records of one of the lock's files (MsgReadFile5700Request).
+    /// </summary>
+    CMD_READ_FILE = 26, // 0x0000001A
     /// <summary>
     /// Shares the value 127 with CMD_MASK. Because two names have one value, Enum.ToString or
     /// Enum.GetName on 127 may give either name, so compare the values, not the names.

@@ -66,10 +66,10 @@ namespace EVVETIA.TalveVel.PLayer
 			}
 			if ((error == false))
 			{
-				// Setting OK here is what lets the caller accept the chosen file; any earlier
-				// failure leaves the dialog open.
+				// Setting OK here is what lets the caller accept the chosen file and closes the modal
+				// dialog (a second Close would start the base form's fade-out again and lose the
+				// OK under Mono); any earlier failure leaves the dialog open.
 				this.DialogResult = DialogResult.OK;
-				this.Close(); 
 			}
 		}
 

@@ -1,0 +1,47 @@
+using System;
+using System.Threading;
+
+using EVVETIA.EPLEX.BLayer.EPLEXTools;
+using EVVETIA.TalveVel.BLayer;
+
+namespace EVVETIA.TalveVel
+{
+    /// <summary>
+    /// Audit screen for Standard locks: Get reads the lock's audit on a worker thread
+    /// (AuditThreadDelegateWrapper_Standard), which saves it for the stored audits.
+    /// </summary>
+    public class UCAuditLock_Standard : UCAuditLock
+    {
+        override protected void UCAuditLock_Load(object sender, EventArgs e)
+        {
+        }
+
+        override public void SaveAuditedLockInfoDelegate(string Doorname,
+                                             string DoorGroupName,
+                                             string TimeStamp,
+                                             uint LockID)
+        {
+            m_AuditTimestamp = TimeStamp;
+        }
+
+        protected override void btnGet_Click(System.Object sender, System.EventArgs e)
+        {
+            if (GlobalValues.AuditThreadCount == 0)
+            {
+                GlobalValues.AuditThreadCount = 1;
+                pbAuditProgress.Show();
+                pbAuditProgress.Minimum = 0;
+                pbAuditProgress.Maximum = 100;
+                pbAuditProgress.Value = 0;
+
+                ATDW = new AuditThreadDelegateWrapper_Standard(this, Convert.ToInt32(knuNumEvents.Value), Convert.ToInt32(knuAuditOffset.Value), EPLEXLockFamilies.EP1);
+                m_AuditThread = new Thread(new ParameterizedThreadStart(ATDW.AuditThreadProc));
+                m_AuditThread.Start(m_CancelAuditSem);
+            }
+        }
+
+        protected override void btnDisplay_Click(object sender, System.EventArgs e)
+        {
+        }
+    }
+}

@@ -1,0 +1,82 @@
+using System;
+using System.Windows.Forms;
+using EVVETIA.TalveVel.BLayer;
+
+namespace EVVETIA.TalveVel
+{
+	/// <summary>
+	/// Standard variant of the door programming control: the Standard door tree, and the lock
+	/// interface built from a LockConfig_Standard, which reads the door's users.
+	/// </summary>
+	public class UCProgramDoor_Standard: UCProgramDoor
+	{
+        public UCProgramDoor_Standard()
+        {
+            m_LC = new LockConfig_Standard();
+
+            dtProgramDoors = new UCDoorsTree_Standard();
+            dtProgramDoors.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            dtProgramDoors.BackColor = System.Drawing.SystemColors.InactiveCaptionText;
+            dtProgramDoors.KeyPressNotification = null;
+            dtProgramDoors.Location = new System.Drawing.Point(23, 53);
+            dtProgramDoors.Name = "dtProgramDoors";
+            dtProgramDoors.Operation = DoorTreeOperation.Download;
+            dtProgramDoors.Size = new System.Drawing.Size(501, 193);
+            dtProgramDoors.TabIndex = 2;
+            dtProgramDoors.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.UCProgramDoor_KeyPress);
+            kegDoorSelection.Controls.Add(dtProgramDoors);
+        }
+
+        /// <summary>
+        /// Runs on the programming thread; the lock interface's constructor throws when the door's
+        /// users cannot be read, which ends the run as an error.
+        /// </summary>
+        protected override void ProgramDoorThreadProc(Object SelectedLockConfig)
+        {
+            ThreadEI = new ErrorInfo();
+            try
+            {
+                this.m_LI = new LockInterface_Standard((LockConfig_Standard)SelectedLockConfig);
+                this.m_LI.ShowOverallProgress = new LockInterface.OverallFeedbackDelegate(InvokeUpdateOverallProgress);
+                this.m_LI.ShowTaskProgress = new LockInterface.TaskFeedbackDelegate(InvokeUpdateTaskProgress);
+                this.m_LI.PerformProgramLock(this.m_OverwriteID, this.m_OverwriteModel, this.m_OverwriteFunction, ref UCProgramDoor.ThreadEI);
+            }
+            catch (Exception ex)
+            {
+                ThreadEI.SetIfClear(ex.Message);
+            }
+            finally
+            {
+                if (m_LI != null)
+                    m_LI.CloseIR();
+            }
+
+            try
+            {
+                this.Invoke(m_SignalProgrammingCompleted, 0);
+            }
+            catch (InvalidOperationException)
+            {
+                PCMUUtilities.LogError("UCProgramDoor InvalidOperationException in ProgramDoorThreadProc");
+            }
+
+            this.m_ProgramDoorThread = null;
+        }
+
+        /// <summary>
+        /// Called by the base with all false only: there is no Standard overwrite-criteria screen,
+        /// so Edit does nothing and the criteria stay at None.
+        /// </summary>
+        protected override void UpdateOverwriteCriteria(bool pOverwriteID, bool pOverwriteModel, bool pOverwriteFunction, bool SendAllUsers)
+        {
+            this.m_OverwriteID = pOverwriteID;
+            this.m_OverwriteModel = pOverwriteModel;
+            this.m_OverwriteFunction = pOverwriteFunction;
+            this.lblCriteria.Text = "Current Overwrite Selection: None";
+        }
+
+        protected override void btnSetOverrideCriteria_Click(Object sender, EventArgs e)
+        {
+        }
+	}
+}
