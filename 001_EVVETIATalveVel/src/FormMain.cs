@@ -68,7 +68,8 @@ namespace EVVETIA.TalveVel
             screen.CloseUC = new CloseRequest(CloseScreen);
             screen.AdjustUCSize(new Size(ClientSize.Width, ClientSize.Height - m_Menu.Height));
             screen.Location = new Point(0, m_Menu.Height);
-            screen.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            // Filling the window keeps the screen to its size when it scales itself to the font.
+            screen.Dock = DockStyle.Fill;
             Controls.Add(screen);
             screen.BringToFront();
             screen.Focus();

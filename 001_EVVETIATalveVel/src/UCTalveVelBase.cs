@@ -151,8 +151,8 @@ namespace EVVETIA.TalveVel
             // 
             // UCTalveVelBase
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            // Each screen's designer code sets the font scaling; setting it here as well would
+            // scale the title, icon and Close button a second time.
             this.Controls.Add(this.btnClose);
             this.Controls.Add(this.picbUCIcon);
             this.Controls.Add(this.lblUCTitle);
