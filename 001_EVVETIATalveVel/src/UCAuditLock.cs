@@ -183,6 +183,37 @@ namespace EVVETIA.TalveVel
 		protected void ShowLoadProgress(object sender, ProgressReportEvt e)
 		{
 		}
+
+		/// <summary>
+		/// Starts the wrapper's audit on its own thread, with the progress bar at 0.
+		/// </summary>
+		protected void StartAuditThread(AuditThreadDelegateWrapper Wrapper)
+		{
+			pbAuditProgress.Show();
+			pbAuditProgress.Minimum = 0;
+			pbAuditProgress.Maximum = 100;
+			pbAuditProgress.Value = 0;
+			ATDW = Wrapper;
+			m_AuditThread = new Thread(new ParameterizedThreadStart(ATDW.AuditThreadProc));
+			m_AuditThread.Start(m_CancelAuditSem);
+		}
+
+		/// <summary>
+		/// Shows the audit just read over this screen until it is closed.
+		/// </summary>
+		protected void ShowAuditView(UCViewCurrentAudit View)
+		{
+			m_UCViewCurrentAudit = View;
+			m_UCViewCurrentAudit.LoadInfoProgressEvt += ShowLoadProgress;
+			m_UCViewCurrentAudit.Size = Size;
+			m_UCViewCurrentAudit.Location = new System.Drawing.Point(0, 0);
+			m_UCViewCurrentAudit.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top;
+			m_UCViewCurrentAudit.CloseUC = CloseAuditDisplay;
+			EnableAllControls(false);
+			m_UCViewCurrentAudit.Enabled = true;
+			Controls.Add(m_UCViewCurrentAudit);
+			m_UCViewCurrentAudit.BringToFront();
+		}
 		#endregion
 		#region Events
 

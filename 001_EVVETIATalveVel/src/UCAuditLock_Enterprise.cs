@@ -1,6 +1,4 @@
 using System;
-using System.Windows.Forms;
-using System.Threading;
 
 using EVVETIA.EPLEX.BLayer.EPLEXTools;
 using EVVETIA.TalveVel.BLayer;
@@ -47,17 +45,11 @@ namespace EVVETIA.TalveVel
             if (GlobalValues.AuditThreadCount == 0)
             {
                 GlobalValues.AuditThreadCount = 1;
-                pbAuditProgress.Show();
-                pbAuditProgress.Minimum = 0;
-                pbAuditProgress.Maximum = 100;
-                pbAuditProgress.Value = 0;
                 btnDisplay.Enabled = false;
 
                 // Combo index 0 is "E-Plex Lock", 1 "Solitaire Lock".
                 m_eLockFamily = (comboBoxAuditLockType.SelectedIndex == 1) ? EPLEXLockFamilies.Solitaire : EPLEXLockFamilies.EPLEX5700;
-                ATDW = new AuditThreadDelegateWrapper_Enterprise(this, Convert.ToInt32(knuNumEvents.Value), Convert.ToInt32(knuAuditOffset.Value), m_eLockFamily);
-                m_AuditThread = new Thread(new ParameterizedThreadStart(ATDW.AuditThreadProc));
-                m_AuditThread.Start(m_CancelAuditSem);
+                StartAuditThread(new AuditThreadDelegateWrapper_Enterprise(this, Convert.ToInt32(knuNumEvents.Value), Convert.ToInt32(knuAuditOffset.Value), m_eLockFamily));
             }
         }
 
@@ -65,18 +57,9 @@ namespace EVVETIA.TalveVel
         {
             // The audit is read back from the store it was saved to, named by group and door.
             if (m_eLockFamily == EPLEXLockFamilies.Solitaire)
-                m_UCViewCurrentAudit = new UCViewCurrentAudit_Enterprise_950(m_DoorName, m_DoorGroupName);
+                ShowAuditView(new UCViewCurrentAudit_Enterprise_950(m_DoorName, m_DoorGroupName));
             else
-                m_UCViewCurrentAudit = new UCViewCurrentAudit_Enterprise(m_DoorName, m_DoorGroupName);
-            m_UCViewCurrentAudit.LoadInfoProgressEvt += ShowLoadProgress;
-            m_UCViewCurrentAudit.Size = Size;
-            m_UCViewCurrentAudit.Location = new System.Drawing.Point(0, 0);
-            m_UCViewCurrentAudit.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top;
-            m_UCViewCurrentAudit.CloseUC = CloseAuditDisplay;
-            EnableAllControls(false);
-            m_UCViewCurrentAudit.Enabled = true;
-            Controls.Add(m_UCViewCurrentAudit);
-            m_UCViewCurrentAudit.BringToFront();
+                ShowAuditView(new UCViewCurrentAudit_Enterprise(m_DoorName, m_DoorGroupName));
         }
     }
 }

@@ -43,32 +43,15 @@ namespace EVVETIA.TalveVel
             if (GlobalValues.AuditThreadCount == 0)
             {
                 GlobalValues.AuditThreadCount = 1;
-                //set up progress bar
-                pbAuditProgress.Show();
-                pbAuditProgress.Minimum = 0;
-                pbAuditProgress.Maximum = 100;
-                pbAuditProgress.Value = 0;
-
                 // The lock family is given as unknown. The numbers of events and the offset come
                 // from the two spin controls.
-                ATDW = new AuditThreadDelegateWrapper_FIPS(this, Convert.ToInt32(knuNumEvents.Value), Convert.ToInt32(knuAuditOffset.Value), EPLEXLockFamilies.FamilyUnknown);
-                m_AuditThread = new Thread(new ParameterizedThreadStart(ATDW.AuditThreadProc));
-                m_AuditThread.Start(m_CancelAuditSem);
+                StartAuditThread(new AuditThreadDelegateWrapper_FIPS(this, Convert.ToInt32(knuNumEvents.Value), Convert.ToInt32(knuAuditOffset.Value), EPLEXLockFamilies.FamilyUnknown));
             }
         }
         protected override void btnDisplay_Click(object sender, System.EventArgs e)
         {
             // The audit is read back from the store it was saved to, named by the lock ID.
-            m_UCViewCurrentAudit = new UCViewCurrentAudit_FIPS(m_LockID, m_DoorName, m_DoorGroupName);
-            m_UCViewCurrentAudit.LoadInfoProgressEvt += ShowLoadProgress;
-            m_UCViewCurrentAudit.Size = Size;
-            m_UCViewCurrentAudit.Location = new System.Drawing.Point(0, 0);
-            m_UCViewCurrentAudit.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top;
-            m_UCViewCurrentAudit.CloseUC = CloseAuditDisplay;
-            EnableAllControls(false);
-            m_UCViewCurrentAudit.Enabled = true;
-            Controls.Add(m_UCViewCurrentAudit);
-            m_UCViewCurrentAudit.BringToFront();
+            ShowAuditView(new UCViewCurrentAudit_FIPS(m_LockID, m_DoorName, m_DoorGroupName));
         }
 
     }

@@ -1,5 +1,4 @@
 using System;
-using System.Threading;
 
 using EVVETIA.EPLEX.BLayer.EPLEXTools;
 using EVVETIA.TalveVel.BLayer;
@@ -29,14 +28,7 @@ namespace EVVETIA.TalveVel
             if (GlobalValues.AuditThreadCount == 0)
             {
                 GlobalValues.AuditThreadCount = 1;
-                pbAuditProgress.Show();
-                pbAuditProgress.Minimum = 0;
-                pbAuditProgress.Maximum = 100;
-                pbAuditProgress.Value = 0;
-
-                ATDW = new AuditThreadDelegateWrapper_Standard(this, Convert.ToInt32(knuNumEvents.Value), Convert.ToInt32(knuAuditOffset.Value), EPLEXLockFamilies.EP1);
-                m_AuditThread = new Thread(new ParameterizedThreadStart(ATDW.AuditThreadProc));
-                m_AuditThread.Start(m_CancelAuditSem);
+                StartAuditThread(new AuditThreadDelegateWrapper_Standard(this, Convert.ToInt32(knuNumEvents.Value), Convert.ToInt32(knuAuditOffset.Value), EPLEXLockFamilies.EP1));
             }
         }
 

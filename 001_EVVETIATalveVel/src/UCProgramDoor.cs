@@ -65,6 +65,26 @@ namespace EVVETIA.TalveVel
 			m_UCSetOverwriteCriteria = null;
 		}
 
+		/// <summary>
+		/// Places the lock type's door tree in the door selection group. The tree is built in
+		/// code, so these layout values stand in for designer settings and must fit inside
+		/// kegDoorSelection; its key presses go to the same handler as the control's.
+		/// </summary>
+		protected void AddDoorsTree(UCDoorsTree Tree)
+		{
+			dtProgramDoors = Tree;
+			dtProgramDoors.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+			dtProgramDoors.BackColor = System.Drawing.SystemColors.InactiveCaptionText;
+			dtProgramDoors.KeyPressNotification = null;
+			dtProgramDoors.Location = new System.Drawing.Point(23, 53);
+			dtProgramDoors.Name = "dtProgramDoors";
+			dtProgramDoors.Operation = DoorTreeOperation.Download;
+			dtProgramDoors.Size = new System.Drawing.Size(501, 193);
+			dtProgramDoors.TabIndex = 2;
+			dtProgramDoors.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.UCProgramDoor_KeyPress);
+			kegDoorSelection.Controls.Add(dtProgramDoors);
+		}
+
 		private void ResetOverwriteCriteria()
 		{
 			// Every new selection returns all overwrite options to false, so choices made for one

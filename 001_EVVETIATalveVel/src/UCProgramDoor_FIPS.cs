@@ -22,23 +22,7 @@ namespace EVVETIA.TalveVel
 
             // Initialize strings
             this.lblOverwriteCriteria.Text = "By default, the lock prevents you from changing its ID and Function.\r\nClick <Edit> if you wish to overwrite these settings.";
-            // The FIPS door tree is built in code, so the layout values below stand in for
-            // designer settings and must fit inside kegDoorSelection.
-            dtProgramDoors = new UCDoorsTree_FIPS();
-
-            dtProgramDoors.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            dtProgramDoors.BackColor = System.Drawing.SystemColors.InactiveCaptionText;
-            dtProgramDoors.KeyPressNotification = null;
-            dtProgramDoors.Location = new System.Drawing.Point(23, 53);
-            dtProgramDoors.Name = "dtProgramDoors";
-            dtProgramDoors.Operation = DoorTreeOperation.Download;
-            dtProgramDoors.Size = new System.Drawing.Size(501, 193);
-            dtProgramDoors.TabIndex = 2;
-
-            // Key presses in the tree go to the same handler the base control uses.
-            dtProgramDoors.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.UCProgramDoor_KeyPress);
-
-            kegDoorSelection.Controls.Add(dtProgramDoors);
+            AddDoorsTree(new UCDoorsTree_FIPS());
         }
 
 

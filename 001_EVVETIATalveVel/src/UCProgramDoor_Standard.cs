@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Forms;
 using EVVETIA.TalveVel.BLayer;
 
 namespace EVVETIA.TalveVel
@@ -14,17 +13,7 @@ namespace EVVETIA.TalveVel
         {
             m_LC = new LockConfig_Standard();
 
-            dtProgramDoors = new UCDoorsTree_Standard();
-            dtProgramDoors.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            dtProgramDoors.BackColor = System.Drawing.SystemColors.InactiveCaptionText;
-            dtProgramDoors.KeyPressNotification = null;
-            dtProgramDoors.Location = new System.Drawing.Point(23, 53);
-            dtProgramDoors.Name = "dtProgramDoors";
-            dtProgramDoors.Operation = DoorTreeOperation.Download;
-            dtProgramDoors.Size = new System.Drawing.Size(501, 193);
-            dtProgramDoors.TabIndex = 2;
-            dtProgramDoors.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.UCProgramDoor_KeyPress);
-            kegDoorSelection.Controls.Add(dtProgramDoors);
+            AddDoorsTree(new UCDoorsTree_Standard());
         }
 
         /// <summary>
