@@ -112,67 +112,6 @@ namespace TalveVel.Tests
         }
 
         /// <summary>
-        /// Opens a dialog from the main window's menu and drives it from inside its modal loop;
-        /// the dialog is closed afterwards.
-        /// </summary>
-        private static void InDialog<T>(FormMain main, string entry, Action<T> drive) where T : Form
-        {
-            Exception error = null;
-            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
-            {
-                timer.Tick += delegate
-                {
-                    T dialog = Application.OpenForms.OfType<T>().FirstOrDefault();
-                    if (dialog == null)
-                        return;
-                    timer.Stop();
-                    try
-                    {
-                        MainWindowTests.Pump();
-                        // Enterprise is the first system type (offered when working offline).
-                        ((ComboBox)dialog.Controls.Find("kcbSelectSystemType", true).Single()).SelectedIndex = 0;
-                        drive(dialog);
-                    }
-                    catch (Exception ex)
-                    {
-                        error = ex;
-                    }
-                    dialog.Close();
-                };
-                timer.Start();
-                GlobalValues.SkippedLogin = true;
-                main.MainMenuStrip.Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<ToolStripItem>()).Single(i => i.Text == entry).PerformClick();
-            }
-            if (error != null)
-                throw new Exception("in " + typeof(T).Name, error);
-        }
-
-        /// <summary>
-        /// Pumps messages until done() holds; message boxes shown meanwhile are closed and their
-        /// texts (or types) returned.
-        /// </summary>
-        private static List<string> WaitFor(Func<bool> done)
-        {
-            List<string> boxes = new List<string>();
-            using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 200 })
-            {
-                closer.Tick += delegate
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
-                    {
-                        boxes.Add(box is SymelorMessageBox ? ((SymelorMessageBox)box).MessageToShow : box.GetType().Name);
-                        box.Close();
-                    }
-                };
-                closer.Start();
-                for (DateTime end = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < end; Thread.Sleep(20))
-                    MainWindowTests.Pump();
-            }
-            Assert.True(done());
-            return boxes;
-        }
-
-        /// <summary>
         /// Pumps messages until done() holds, as a dialog's modal loop does.
         /// </summary>
         private static void PumpUntil(Func<bool> done)
@@ -182,28 +121,16 @@ namespace TalveVel.Tests
             Assert.True(done());
         }
 
-        private static void Click(Control screen, string button)
-        {
-            ((Button)screen.Controls.Find(button, true).Single()).PerformClick();
-            MainWindowTests.Pump();
-        }
-
         private static string Text(Control form, string name)
         {
             return form.Controls.Find(name, true).Single().Text;
-        }
-
-        private static DataGridView AuditGrid(Control screen)
-        {
-            UCViewCurrentAudit view = MainWindowTests.Descendants(screen).OfType<UCViewCurrentAudit>().Single();
-            return MainWindowTests.Descendants(view).OfType<DataGridView>().Single();
         }
 
         private static UCAuditLock_Enterprise AuditFromScreen(FormMain main, int lockType)
         {
             UCAuditLock_Enterprise audit = MainWindowTests.Open<UCAuditLock_Enterprise>(main, "Audit Lock (Enterprise)");
             ((ComboBox)audit.Controls.Find("comboBoxAuditLockType", true).Single()).SelectedIndex = lockType;
-            Click(audit, "btnGet");
+            MainWindowTests.Click(audit, "btnGet");
             return audit;
         }
 
@@ -216,9 +143,9 @@ namespace TalveVel.Tests
             string text = null;
             string[][] users = null;
             using (FormMain main = MainWindowTests.StartMainWindow())
-                InDialog<FormDoorConfig>(main, "Lock Configuration", dialog =>
+                MainWindowTests.InDialog<FormDoorConfig>(main, "Lock Configuration", 0, dialog =>
                 {
-                    Click(dialog, "btnGetConfig");
+                    MainWindowTests.Click(dialog, "btnGetConfig");
                     text = Text(dialog, "tbDiagnosticInfo");
                     users = MainWindowTests.Descendants(dialog).OfType<ListView>().Single().Items.Cast<ListViewItem>()
                         .Select(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(x => x.Text).ToArray()).ToArray();
@@ -248,9 +175,9 @@ namespace TalveVel.Tests
             Start5700();
             string text = null;
             using (FormMain main = MainWindowTests.StartMainWindow())
-                InDialog<FormDoorConfig>(main, "Lock Configuration", dialog =>
+                MainWindowTests.InDialog<FormDoorConfig>(main, "Lock Configuration", 0, dialog =>
                 {
-                    Click(dialog, "btnGetConfig");
+                    MainWindowTests.Click(dialog, "btnGetConfig");
                     text = Text(dialog, "tbDiagnosticInfo");
                 });
 
@@ -267,16 +194,16 @@ namespace TalveVel.Tests
             Start5700();
             string before = null, after = null;
             using (FormMain main = MainWindowTests.StartMainWindow())
-                InDialog<FormDiagnosticDisplay>(main, "Lock Diagnostic", dialog =>
+                MainWindowTests.InDialog<FormDiagnosticDisplay>(main, "Lock Diagnostic", 0, dialog =>
                 {
                     TextBox info = (TextBox)dialog.Controls.Find("tbDiagnosticInfo", true).Single();
-                    Click(dialog, "btnStart");
+                    MainWindowTests.Click(dialog, "btnStart");
                     PumpUntil(() => info.Text.Length > 0);
                     before = info.Text;
                     m_Lock.PrivacyEngaged = true;
                     PumpUntil(() => info.Text.Contains("Privacy Switch: Engaged"));
                     after = info.Text;
-                    Click(dialog, "btnStart");
+                    MainWindowTests.Click(dialog, "btnStart");
                 });
 
             Assert.Contains("Battery: 5.87 V", before);
@@ -294,9 +221,9 @@ namespace TalveVel.Tests
             {
                 UCAuditLock_Enterprise audit = AuditFromScreen(main, 0);
                 Button display = (Button)audit.Controls.Find("btnDisplay", true).Single();
-                Assert.Empty(WaitFor(() => display.Enabled));
-                Click(audit, "btnDisplay");
-                DataGridView grid = AuditGrid(audit);
+                Assert.Empty(MainWindowTests.WaitFor(() => display.Enabled));
+                MainWindowTests.Click(audit, "btnDisplay");
+                DataGridView grid = MainWindowTests.AuditGrid(audit);
                 Assert.Equal("Lobby", Text(audit, "lblLockName"));
                 Assert.Equal(6, grid.Rows.Count);
                 Assert.Equal(new object[] { "Locked by user", null, "Opened with PIN", null, "Opened with PIN", "Battery connected" },
@@ -337,9 +264,9 @@ namespace TalveVel.Tests
             {
                 UCAuditLock_Enterprise audit = AuditFromScreen(main, 1);
                 Button display = (Button)audit.Controls.Find("btnDisplay", true).Single();
-                Assert.Empty(WaitFor(() => display.Enabled));
-                Click(audit, "btnDisplay");
-                DataGridView grid = AuditGrid(audit);
+                Assert.Empty(MainWindowTests.WaitFor(() => display.Enabled));
+                MainWindowTests.Click(audit, "btnDisplay");
+                DataGridView grid = MainWindowTests.AuditGrid(audit);
                 Assert.Equal("0000950123", Text(audit, "lblLockName"));
                 Assert.Equal(Enumerable.Range(0, 8).Reverse().Select(i => (object)new DateTime(2021, 3, 2, 9, i, 0)),
                              grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["CUR_DATE"].Value));
@@ -358,7 +285,7 @@ namespace TalveVel.Tests
             {
                 UCAuditLock_Enterprise audit = AuditFromScreen(main, 1);
                 Label activity = (Label)audit.Controls.Find("lblActivity", true).Single();
-                List<string> boxes = WaitFor(() => activity.Text == "Failed to retrieve lock audit");
+                List<string> boxes = MainWindowTests.WaitFor(() => activity.Text == "Failed to retrieve lock audit");
                 Assert.Equal("Failed to audit lock", boxes.First());
                 Assert.Equal(2, boxes.Count);
                 Assert.False(((Button)audit.Controls.Find("btnDisplay", true).Single()).Enabled);

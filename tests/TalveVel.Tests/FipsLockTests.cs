@@ -46,24 +46,24 @@ namespace TalveVel.Tests
         {
             DoorListSet doors = new DoorListSet();
             doors._Table.Add_TableRow(DoorId, 3, "East Wing", "Vault", true, 2);
-            Save(ConduitRemoting.MUGetDoorListResponse, "", doors._Table, false);
+            SiteData.Save(ConduitRemoting.MUGetDoorListResponse, "", doors._Table, false);
 
             DoorConfigSet_FIPS cfg = new DoorConfigSet_FIPS();
             cfg._Table.Add_TableRow(DoorId, "East Wing", "Vault", 2, 0, 6, 2, 1, 2, 5, 30, 4, true, false);
-            Save(ConduitRemoting.MUGetDoorInfoResponse, "CFG" + DoorId, cfg._Table, false);
+            SiteData.Save(ConduitRemoting.MUGetDoorInfoResponse, "CFG" + DoorId, cfg._Table, false);
 
             SharedGlobalKeySet keys = new SharedGlobalKeySet();
             keys._Table.Add_TableRow("ABCDEFGH", "12345678", 1, false, false);
-            Save(ConduitRemoting.MUGetGlobalInfoResponse, "GK", keys._Table, false);
+            SiteData.Save(ConduitRemoting.MUGetGlobalInfoResponse, "GK", keys._Table, false);
 
             CACertsSet certs = new CACertsSet();
             certs._Table.Add_TableRow(7, "Site CA", caPublicKey, new byte[20]);
-            Save(ConduitRemoting.MUGetGlobalInfoResponse, "GCA", certs._Table, false);
+            SiteData.Save(ConduitRemoting.MUGetGlobalInfoResponse, "GCA", certs._Table, false);
 
             LockAuditTypesInfoSet texts = new LockAuditTypesInfoSet();
             texts._Table.Add_TableRow(TalveVelConvert.ToDBIntVal(PCMULockTypes.EPlex5800), 1, "Access Granted");
             texts._Table.Add_TableRow(TalveVelConvert.ToDBIntVal(PCMULockTypes.EPlex5800), 40, "Programmed");
-            Save(ConduitRemoting.MUGetGlobalInfoResponse, "LAD", texts._Table, false);
+            SiteData.Save(ConduitRemoting.MUGetGlobalInfoResponse, "LAD", texts._Table, false);
 
             DoorSchedulesSet sch = new DoorSchedulesSet();
             foreach (string name in new[] { "Always", "Office Hours" })
@@ -76,11 +76,11 @@ namespace TalveVel.Tests
                 r["SCHEDULESTART"] = new DateTime(2000, 1, 1, 8, 0, 0); r["SCHEDULEEND"] = new DateTime(2000, 1, 1, 17, 30, 0);
                 sch._Table.Rows.Add(r);
             }
-            Save(ConduitRemoting.MUGetDoorInfoResponse, "SCH" + DoorId, sch._Table, false);
+            SiteData.Save(ConduitRemoting.MUGetDoorInfoResponse, "SCH" + DoorId, sch._Table, false);
 
             DoorHolVacSet hol = new DoorHolVacSet();
             hol._Table.Add_TableRow(DoorId, "New Year", new DateTime(2027, 1, 1), new DateTime(2027, 1, 2), 1, 1);
-            Save(ConduitRemoting.MUGetDoorInfoResponse, "HVAC" + DoorId, hol._Table, false);
+            SiteData.Save(ConduitRemoting.MUGetDoorInfoResponse, "HVAC" + DoorId, hol._Table, false);
 
             DoorUserListSet users = new DoorUserListSet();
             foreach (var u in new[] { new { Id = 1, Pin = "12345678", Type = 5 }, new { Id = 2, Pin = "234567", Type = 1 }, new { Id = 3, Pin = "345678", Type = 1 } })
@@ -93,16 +93,7 @@ namespace TalveVel.Tests
                 r["OVERRIDEPRIVACY"] = 0; r["OVERRIDEHOLYDAY"] = 0; r["FIRSTAUTHORIZED"] = 0;
                 users._Table.Rows.Add(r);
             }
-            Save(ConduitRemoting.MUGetDoorUsersResponse, DoorId.ToString(), users._Table, true);
-        }
-
-        private static void Save(ConduitRemoting kind, string name, DataTable table, bool compressed)
-        {
-            DBStore_FIPS store = new DBStore_FIPS(kind);
-            store.DBName = name;
-            store.DBTable = table;
-            store.UseCompression = compressed;
-            Assert.True(store.Save());
+            SiteData.Save(ConduitRemoting.MUGetDoorUsersResponse, DoorId.ToString(), users._Table, true);
         }
 
         private static LockConfig_FIPS DoorConfig()
@@ -110,31 +101,6 @@ namespace TalveVel.Tests
             LockConfig_FIPS lc = new LockConfig_FIPS();
             lc.MapFromDBStore(0, DoorId);
             return lc;
-        }
-
-        /// <summary>
-        /// Pumps the main window's messages until done() holds. A message box shown meanwhile (the
-        /// screens report failures in one) is closed and fails the test instead of blocking it.
-        /// </summary>
-        private static void WaitFor(Func<bool> done)
-        {
-            bool boxShown = false;
-            using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 200 })
-            {
-                closer.Tick += delegate
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
-                    {
-                        boxShown = true;
-                        box.Close();
-                    }
-                };
-                closer.Start();
-                for (DateTime end = DateTime.Now.AddSeconds(40); !done() && !boxShown && DateTime.Now < end; Thread.Sleep(20))
-                    MainWindowTests.Pump();
-            }
-            Assert.False(boxShown, "a message box was shown");
-            Assert.True(done());
         }
 
         /// <summary>
@@ -150,12 +116,6 @@ namespace TalveVel.Tests
             MainWindowTests.Pump();
         }
 
-        private static void Click(Control screen, string button)
-        {
-            ((Button)screen.Controls.Find(button, true).Single()).PerformClick();
-            MainWindowTests.Pump();
-        }
-
         [Fact]
         public void ProgramDoorSendsTheDoorToTheLock()
         {
@@ -165,16 +125,16 @@ namespace TalveVel.Tests
                 UCProgramDoor_FIPS screen = MainWindowTests.Open<UCProgramDoor_FIPS>(main, "Program Door (FIPS)");
                 SelectDoor(screen, "Vault");
 
-                Click(screen, "btnSetOverrideCriteria");
+                MainWindowTests.Click(screen, "btnSetOverrideCriteria");
                 UCSetOverwriteCriteria_FIPS criteria = MainWindowTests.Descendants(screen).OfType<UCSetOverwriteCriteria_FIPS>().Single();
                 ((CheckBox)criteria.Controls.Find("chbOverwriteFunction", true).Single()).Checked = true;
-                Click(criteria, "btnOK");
+                MainWindowTests.Click(criteria, "btnOK");
                 Assert.Empty(MainWindowTests.Descendants(screen).OfType<UCSetOverwriteCriteria_FIPS>());
                 Assert.Equal("Current Overwrite Selection: Function", screen.Controls.Find("lblCriteria", true).Single().Text);
 
-                Click(screen, "btnProgram");
+                MainWindowTests.Click(screen, "btnProgram");
                 Label activity = (Label)screen.Controls.Find("lblActivity", true).Single();
-                WaitFor(() => activity.Text == "Programming Complete");
+                Assert.Empty(MainWindowTests.WaitFor(() => activity.Text == "Programming Complete"));
             }
 
             Assert.Equal((uint)DoorId, m_Lock.LockId);
@@ -237,12 +197,6 @@ namespace TalveVel.Tests
                 m_Lock.FileEvents.Add(new AuditEvent { Time = new DateTime(2026, 3, 2, 9, i, 0), Event = 1, UserId = (uint)(i + 1) });
         }
 
-        private static DataGridView AuditGrid(Control screen)
-        {
-            UCViewCurrentAudit view = MainWindowTests.Descendants(screen).OfType<UCViewCurrentAudit>().Single();
-            return MainWindowTests.Descendants(view).OfType<DataGridView>().Single();
-        }
-
         [Fact]
         public void AuditIsShownInDisplayAndInTheStoredAudits()
         {
@@ -252,10 +206,10 @@ namespace TalveVel.Tests
                 UCAuditLock_FIPS audit = MainWindowTests.Open<UCAuditLock_FIPS>(main, "Audit Lock (FIPS)");
                 Button display = (Button)audit.Controls.Find("btnDisplay", true).Single();
                 Assert.False(display.Enabled);
-                Click(audit, "btnGet");
-                WaitFor(() => display.Enabled);
-                Click(audit, "btnDisplay");
-                DataGridView grid = AuditGrid(audit);
+                MainWindowTests.Click(audit, "btnGet");
+                Assert.Empty(MainWindowTests.WaitFor(() => display.Enabled));
+                MainWindowTests.Click(audit, "btnDisplay");
+                DataGridView grid = MainWindowTests.AuditGrid(audit);
                 Assert.Equal(10, grid.Rows.Count);
                 Assert.Equal("Access Granted", grid.Rows[0].Cells["EVENTNAME"].Value);
                 Assert.Equal(new DateTime(2026, 3, 2, 9, 9, 0), grid.Rows[0].Cells["EVENTTIMESTAMP"].Value);
@@ -263,9 +217,9 @@ namespace TalveVel.Tests
 
                 UCViewLockAudits_FIPS stored = MainWindowTests.Open<UCViewLockAudits_FIPS>(main, "Stored Audits (FIPS)");
                 SelectDoor(stored, "Vault");
-                Click(stored, "btnView");
+                MainWindowTests.Click(stored, "btnView");
                 Assert.Equal(Enumerable.Range(1, 10).Reverse().Select(i => (object)(long)i),
-                             AuditGrid(stored).Rows.Cast<DataGridViewRow>().Select(r => r.Cells["USERID"].Value));
+                             MainWindowTests.AuditGrid(stored).Rows.Cast<DataGridViewRow>().Select(r => r.Cells["USERID"].Value));
             }
         }
 

@@ -1,6 +1,10 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using EVVETIA.TalveVel;
+using EVVETIA.GEN.PLayer.FormsUIComponents;
 using EVVETIA.TalveVel.BLayer;
 using Xunit;
 
@@ -36,6 +40,78 @@ namespace TalveVel.Tests
             Application.DoEvents();
             Application.RaiseIdle(System.EventArgs.Empty);
             Application.DoEvents();
+        }
+
+        internal static void Click(Control screen, string button)
+        {
+            ((Button)screen.Controls.Find(button, true).Single()).PerformClick();
+            Pump();
+        }
+
+        /// <summary>
+        /// Pumps messages until done() holds; message boxes shown meanwhile are closed and their
+        /// texts (or types) returned.
+        /// </summary>
+        internal static List<string> WaitFor(Func<bool> done)
+        {
+            List<string> boxes = new List<string>();
+            using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                closer.Tick += delegate
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                    {
+                        boxes.Add(box is SymelorMessageBox ? ((SymelorMessageBox)box).MessageToShow : box.GetType().Name);
+                        box.Close();
+                    }
+                };
+                closer.Start();
+                for (DateTime end = DateTime.Now.AddSeconds(40); !done() && DateTime.Now < end; Thread.Sleep(20))
+                    Pump();
+            }
+            Assert.True(done());
+            return boxes;
+        }
+
+        /// <summary>
+        /// Opens a dialog from the main window's menu with the given system type chosen (offered
+        /// when working offline) and drives it from inside its modal loop; it is closed afterwards.
+        /// </summary>
+        internal static void InDialog<T>(FormMain main, string entry, int systemType, Action<T> drive) where T : Form
+        {
+            Exception error = null;
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += delegate
+                {
+                    T dialog = Application.OpenForms.OfType<T>().FirstOrDefault();
+                    if (dialog == null)
+                        return;
+                    timer.Stop();
+                    try
+                    {
+                        Pump();
+                        ((ComboBox)dialog.Controls.Find("kcbSelectSystemType", true).Single()).SelectedIndex = systemType;
+                        drive(dialog);
+                    }
+                    catch (Exception ex)
+                    {
+                        error = ex;
+                    }
+                    dialog.Close();
+                };
+                timer.Start();
+                GlobalValues.SkippedLogin = true;
+                main.MainMenuStrip.Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<ToolStripItem>()).Single(i => i.Text == entry).PerformClick();
+            }
+            if (error != null)
+                throw new Exception("in " + typeof(T).Name, error);
+        }
+
+        internal static DataGridView AuditGrid(Control screen)
+        {
+            UCViewCurrentAudit view = Descendants(screen).OfType<UCViewCurrentAudit>().Single();
+            return Descendants(view).OfType<DataGridView>().Single();
         }
 
         internal static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)

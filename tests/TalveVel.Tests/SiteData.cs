@@ -70,7 +70,7 @@ namespace TalveVel.Tests
             set._Table.Rows.Add(r);
         }
 
-        private static void Save(ConduitRemoting kind, string name, DataTable table, bool compressed)
+        internal static void Save(ConduitRemoting kind, string name, DataTable table, bool compressed)
         {
             DBStore_Standard store = new DBStore_Standard(kind);
             store.DBName = name;

@@ -30,13 +30,13 @@ namespace TalveVel.Tests
             SiteData.Clear();
             DoorConfigSet_Standard cfg = new DoorConfigSet_Standard();
             cfg._Table.Add_TableRow("Front Door", 5, 4, 2, 30, false, true, "Main Site", true, DoorId, 0x00FF00FF, 15, true, 3, "Privacy", 6, 8);
-            Save(ConduitRemoting.MUGetDoorListResponse, "", cfg._Table, false);
-            Save(ConduitRemoting.MUGetDoorInfoResponse, "CFG" + DoorId, cfg._Table, false);
+            SiteData.Save(ConduitRemoting.MUGetDoorListResponse, "", cfg._Table, false);
+            SiteData.Save(ConduitRemoting.MUGetDoorInfoResponse, "CFG" + DoorId, cfg._Table, false);
             DoorUserListSet_Standard users = new DoorUserListSet_Standard();
             users._Table.Add_TableRow(DoorId, 12345678, "Ann", 1, "Master", 0, 0, "N/A");
             users._Table.Add_TableRow(DoorId, 23456789, "Ben", 2, "Manager", 4, 0, "N/A");
             users._Table.Add_TableRow(DoorId, 34567890, "Cat", 4, "Service", 0, 12, "12");
-            Save(ConduitRemoting.MUGetDoorUsersResponse, DoorId.ToString(), users._Table, true);
+            SiteData.Save(ConduitRemoting.MUGetDoorUsersResponse, DoorId.ToString(), users._Table, true);
 
             m_Lock.LockFunction = "Privacy";
             StartServer(new StandardLock(m_Lock));
@@ -57,46 +57,6 @@ namespace TalveVel.Tests
             m_Server.Start(int.Parse(address.Substring(address.LastIndexOf(':') + 1)));
         }
 
-        private static void Save(ConduitRemoting kind, string name, DataTable table, bool compressed)
-        {
-            DBStore_Standard store = new DBStore_Standard(kind);
-            store.DBName = name;
-            store.DBTable = table;
-            store.UseCompression = compressed;
-            Assert.True(store.Save());
-        }
-
-        /// <summary>
-        /// Pumps the main window until done() holds; a message box shown meanwhile is closed and
-        /// fails the test instead of blocking it.
-        /// </summary>
-        private static void WaitFor(Func<bool> done)
-        {
-            bool boxShown = false;
-            using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 200 })
-            {
-                closer.Tick += delegate
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
-                    {
-                        boxShown = true;
-                        box.Close();
-                    }
-                };
-                closer.Start();
-                for (DateTime end = DateTime.Now.AddSeconds(40); !done() && !boxShown && DateTime.Now < end; Thread.Sleep(20))
-                    MainWindowTests.Pump();
-            }
-            Assert.False(boxShown, "a message box was shown");
-            Assert.True(done());
-        }
-
-        private static void Click(Control screen, string button)
-        {
-            ((Button)screen.Controls.Find(button, true).Single()).PerformClick();
-            MainWindowTests.Pump();
-        }
-
         [Fact]
         public void ProgramDoorLeavesTheDoorsConfigurationAndUsersInTheLock()
         {
@@ -104,9 +64,9 @@ namespace TalveVel.Tests
             {
                 UCProgramDoor_Standard screen = MainWindowTests.Open<UCProgramDoor_Standard>(main, "Program Door (Standard)");
                 DoorViewTests.SelectDoor(screen, "Front Door");
-                Click(screen, "btnProgram");
+                MainWindowTests.Click(screen, "btnProgram");
                 Label activity = (Label)screen.Controls.Find("lblActivity", true).Single();
-                WaitFor(() => activity.Text == "Programming Complete");
+                Assert.Empty(MainWindowTests.WaitFor(() => activity.Text == "Programming Complete"));
             }
 
             Assert.Equal((uint)DoorId, m_Lock.LockId);
@@ -131,16 +91,16 @@ namespace TalveVel.Tests
             using (FormMain main = MainWindowTests.StartMainWindow())
             {
                 UCAuditLock_Standard audit = MainWindowTests.Open<UCAuditLock_Standard>(main, "Audit Lock (Standard)");
-                Click(audit, "btnGet");
+                MainWindowTests.Click(audit, "btnGet");
                 Label activity = (Label)audit.Controls.Find("lblActivity", true).Single();
-                WaitFor(() => activity.Text == "Audit Complete" && GlobalValues.AuditThreadCount == 0);
+                Assert.Empty(MainWindowTests.WaitFor(() => activity.Text == "Audit Complete" && GlobalValues.AuditThreadCount == 0));
                 Assert.Equal("Lock ID: 42", audit.Controls.Find("lblLockID", true).Single().Text);
                 audit.CloseUC();
 
                 UCViewLockAudits_Standard stored = MainWindowTests.Open<UCViewLockAudits_Standard>(main, "Stored Audits (Standard)");
                 TreeView tree = MainWindowTests.Descendants(stored).OfType<TreeView>().First();
                 tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "42");
-                Click(stored, "btnView");
+                MainWindowTests.Click(stored, "btnView");
                 DataGridView grid = MainWindowTests.Descendants(stored).OfType<DataGridView>().Single();
                 Assert.Equal(12, grid.Rows.Count);
                 Assert.Equal(Enumerable.Range(0, 12).Select(i => new DateTime(2026, 3, 2, 9, i, 0)),
@@ -151,42 +111,6 @@ namespace TalveVel.Tests
             }
         }
 
-        /// <summary>
-        /// Opens a dialog from the main window's menu with the Standard lock type chosen (offered
-        /// when working offline) and drives it from inside its modal loop; it is closed afterwards.
-        /// </summary>
-        private static void InDialog(string entry, Action<Form> drive)
-        {
-            Exception error = null;
-            using (FormMain main = MainWindowTests.StartMainWindow())
-            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
-            {
-                timer.Tick += delegate
-                {
-                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
-                    if (dialog == null)
-                        return;
-                    timer.Stop();
-                    try
-                    {
-                        MainWindowTests.Pump();
-                        ((ComboBox)dialog.Controls.Find("kcbSelectSystemType", true).Single()).SelectedIndex = 2;
-                        drive(dialog);
-                    }
-                    catch (Exception ex)
-                    {
-                        error = ex;
-                    }
-                    dialog.Close();
-                };
-                timer.Start();
-                GlobalValues.SkippedLogin = true;
-                main.MainMenuStrip.Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<ToolStripItem>()).Single(i => i.Text == entry).PerformClick();
-            }
-            if (error != null)
-                throw new Exception("in " + entry, error);
-        }
-
         [Fact]
         public void LockConfigurationShowsWhatTheLockHolds()
         {
@@ -195,11 +119,12 @@ namespace TalveVel.Tests
             m_Lock.PinLength = 7;
             m_Lock.RemoteUnlockEnabled = true;
             string text = null;
-            InDialog("Lock Configuration", dialog =>
-            {
-                Click(dialog, "btnGetConfig");
-                text = dialog.Controls.Find("tbDiagnosticInfo", true).Single().Text;
-            });
+            using (FormMain main = MainWindowTests.StartMainWindow())
+                MainWindowTests.InDialog<FormDoorConfig>(main, "Lock Configuration", 2, dialog =>
+                {
+                    MainWindowTests.Click(dialog, "btnGetConfig");
+                    text = dialog.Controls.Find("tbDiagnosticInfo", true).Single().Text;
+                });
             string[] lines = text.Split(new[] { "\r\n" }, StringSplitOptions.None);
             Assert.Equal(new[] { "Function: Privacy", "Model: E-Plex 5000", "Lock ID: 4321", "Tamper Count: 6", "Shutdown: 0 s",
                 "Passage: 0 hrs", "PIN Length: 7", "Unlock Time: 2 s", "Remote: Enabled", "Buzzer Volume: Off" }, lines.Take(10));
@@ -213,15 +138,16 @@ namespace TalveVel.Tests
             m_Lock.BatteryMillivolts = 5870;
             m_Lock.StandardFirmware = "2.13";
             string text = null;
-            InDialog("Lock Diagnostic", dialog =>
-            {
-                TextBox info = (TextBox)dialog.Controls.Find("tbDiagnosticInfo", true).Single();
-                Click(dialog, "btnStart");
-                for (DateTime end = DateTime.Now.AddSeconds(10); info.Text.Length == 0 && DateTime.Now < end; Thread.Sleep(20))
-                    Application.DoEvents();
-                text = info.Text;
-                Click(dialog, "btnStart");
-            });
+            using (FormMain main = MainWindowTests.StartMainWindow())
+                MainWindowTests.InDialog<FormDiagnosticDisplay>(main, "Lock Diagnostic", 2, dialog =>
+                {
+                    TextBox info = (TextBox)dialog.Controls.Find("tbDiagnosticInfo", true).Single();
+                    MainWindowTests.Click(dialog, "btnStart");
+                    for (DateTime end = DateTime.Now.AddSeconds(10); info.Text.Length == 0 && DateTime.Now < end; Thread.Sleep(20))
+                        Application.DoEvents();
+                    text = info.Text;
+                    MainWindowTests.Click(dialog, "btnStart");
+                });
             string[] lines = text.Split(new[] { "\r\n" }, StringSplitOptions.None);
             Assert.Contains("Model: E-Plex 3000", lines);
             Assert.Contains("Battery Voltage: 5.87 V", lines);
