@@ -63,13 +63,14 @@ namespace TalveVel.Tests
         }
 
         [Fact]
-        public void MissingFileIsNotRead()
+        public void MissingFileIsNotReadAndLeavesNoRowOfAnotherDoor()
         {
             DBStore_Standard reader = new DBStore_Standard(ConduitRemoting.MUGetDoorInfoResponse);
             reader.DBName = "HVACnone";
-            reader.DBTable = new DoorHolVacSet()._Table;
+            reader.DBTable = Holidays(76)._Table;
             Assert.False(reader.FileExist());
             Assert.False(reader.Read());
+            Assert.Equal(0, reader.DBTable.Rows.Count);
         }
     }
 }
