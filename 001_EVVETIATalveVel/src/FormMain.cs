@@ -38,6 +38,7 @@ namespace EVVETIA.TalveVel
             AddEntry("Locks", "Audit Lock (Enterprise)", delegate { ShowScreen(new UCAuditLock_Enterprise()); });
             AddEntry("Locks", "Lock Configuration", delegate { ShowDialogForm(new FormDoorConfig()); });
             AddEntry("Locks", "Lock Diagnostic", delegate { ShowDialogForm(new FormDiagnosticDisplay()); });
+            AddEntry("Locks", "Update Lock Firmware", delegate { ShowDialogForm(new FormUpdateFirmware()); });
             AddEntry("Host PC", "Synchronize PC M-Unit Data with Host PC (Standard)", delegate { ShowScreen(new UCImportFrom_Standard()); });
             AddEntry("Host PC", "Synchronize PC M-Unit Data with Host PC (Enterprise)", delegate { ShowScreen(new UCImportFrom_Enterprise()); });
             AddEntry("Host PC", "Synchronize PC M-Unit Data with Host PC (FIPS)", delegate { ShowScreen(new UCImportFrom_FIPS()); });

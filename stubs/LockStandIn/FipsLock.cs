@@ -17,6 +17,13 @@
 //   GetAuditsCont   type1 (0x10|cardtype for a user ID, 0x20|cardtype for card data), event1,
 //                   time4, sequence4, card number2, user ID4 or card data25; 0 records = the end
 //   SetSchedule, SetHoliday, SetUsers, SetCACert: status only.
+// Firmware update: RunBootloader (unlocked) answers its status, drops the connection and leaves the
+// lock in its bootstrapper, where Open reports mode 0 and only UpdateFirmware (packets2, size4) and
+// StoreCode (packet2, length2, code) are taken, no unlock needed. The last StoreCode packet gets no
+// reply: the lock takes the first 4 bytes of the image as its new firmware version (the diagnostics'
+// [major][0x21][minor][build]) and restarts into its firmware, dropping the connection. A
+// bootloader update is UpdateBootloader then StoreCode packets, each answered, while unlocked.
+// A packet out of order or past the size gets INVALID_CODEPACKET.
 // Numbers are low byte first.
 using System;
 using System.Collections.Generic;
@@ -30,11 +37,12 @@ namespace LockStandIn
         // Command codes and statuses, as in the program's MessageTypes and MessageStatuses.
         private const byte Open = 1, Close = 2, Unlock = 3, SetClock = 4, SetConfig = 5, GetConfig = 6,
             SetSchedule = 7, SetHoliday = 9, SetUsers = 11, SetCACert = 15, GetAudits = 17,
-            GetDiagnostics = 18, GetClock = 24, GetAuditsCont = 25;
+            GetDiagnostics = 18, GetClock = 24, GetAuditsCont = 25, UpdateFirmware = 19, UpdateBootloader = 20,
+            StoreCode = 21, RunBootloader = 23;
         private const byte StatusOk = 0, InvalidLength = 2, UnknownCommand = 7, CommLocked = 18,
             InvalidKey = 19, InvalidLockFunction = 52, InvalidPinLength = 58, InvalidFipsLevel = 59,
-            InvalidMasterCredential = 60;
-        private const byte FirmwareMode = 1;
+            InvalidMasterCredential = 60, InvalidCodePacket = 36;
+        private const byte FirmwareMode = 1, BootstrapperMode = 0;
         private const int AuditsPerReply = 20;
         private const int UserRecordSize = 59;
 
@@ -52,6 +60,11 @@ namespace LockStandIn
 
         public readonly LockState State;
 
+        /// <summary>
+        /// Set by RunBootloader, cleared when the new firmware is stored.
+        /// </summary>
+        private bool m_Bootstrapper;
+
         public FipsLock(LockState state)
         {
             State = state;
@@ -64,6 +77,10 @@ namespace LockStandIn
         {
             public bool Unlocked;
             public Queue<byte[]> Audits = new Queue<byte[]>();
+            public bool Drop;
+            public List<byte> Code;
+            public int Packets, NextPacket;
+            public uint CodeSize;
         }
 
         public void Serve(Stream stream)
@@ -78,6 +95,8 @@ namespace LockStandIn
                 if (reply == null)
                     return;
                 stream.Write(reply, 0, reply.Length);
+                if (session.Drop)
+                    return;
             }
         }
 
@@ -86,9 +105,11 @@ namespace LockStandIn
             byte cmd = req[2];
             try
             {
+                if (m_Bootstrapper && cmd != Open && cmd != Close)
+                    return cmd == UpdateFirmware ? StartCode(req, session) : cmd == StoreCode ? TakeCode(req, session) : Reply(cmd, UnknownCommand);
                 switch (cmd)
                 {
-                    case Open: return Reply(cmd, StatusOk, FirmwareMode);
+                    case Open: return Reply(cmd, StatusOk, m_Bootstrapper ? BootstrapperMode : FirmwareMode);
                     case Close: return null;
                     case GetDiagnostics: return Reply(cmd, StatusOk, Diagnostics());
                     case Unlock:
@@ -113,6 +134,11 @@ namespace LockStandIn
                     case SetHoliday: WriteHolidays(req); break;
                     case SetUsers: WriteUsers(req); break;
                     case SetCACert: WriteCertificates(req); break;
+                    case RunBootloader:
+                        m_Bootstrapper = session.Drop = true;
+                        return Reply(cmd, StatusOk);
+                    case UpdateBootloader: return StartCode(req, session);
+                    case StoreCode: return TakeCode(req, session);
                     default: return Reply(cmd, UnknownCommand);
                 }
                 if (status == StatusOk)
@@ -312,6 +338,34 @@ namespace LockStandIn
             if ((req[3] | req[4] << 8) == 0)
                 State.Certificates.Clear();
             State.Certificates.AddRange(keys);
+        }
+
+        private static byte[] StartCode(byte[] req, Session session)
+        {
+            session.Packets = req[3] | req[4] << 8;
+            session.CodeSize = ToUInt32(req, 5);
+            session.NextPacket = 0;
+            session.Code = new List<byte>();
+            return Reply(req[2], StatusOk);
+        }
+
+        /// <summary>
+        /// One StoreCode packet; the last one of a firmware image installs it (no reply).
+        /// </summary>
+        private byte[] TakeCode(byte[] req, Session session)
+        {
+            int length = req[5] | req[6] << 8;
+            if (session.Code == null || (req[3] | req[4] << 8) != session.NextPacket || session.NextPacket >= session.Packets
+                || session.Code.Count + length > session.CodeSize)
+                return Reply(StoreCode, InvalidCodePacket);
+            session.Code.AddRange(Slice(req, 7, length));
+            if (++session.NextPacket < session.Packets || !m_Bootstrapper)
+                return Reply(StoreCode, StatusOk);
+            if (session.Code.Count >= 4)
+                State.FirmwareVersion = session.Code.Take(4).ToArray();
+            m_Bootstrapper = false;
+            State.Save();
+            return null;
         }
 
         #endregion

@@ -20,6 +20,8 @@
 //   AuditRequest 36     -> (count 2) the newest count events, oldest first, in AuditRecord 30
 //                          frames of up to 6 events [n][event, time 4, user 4]..., then 0F.
 //   ProtocolVersion 3B, UserLimit 37 -> ACK. EndComm 12: no answer. Others: NACK.
+//   Firmware update: UpdateBootloader 16, FWRecord 0B (one S19 record, from its byte count on) and
+//   UpdateFirmware 0A -> ACK each; the records are taken, not kept.
 // A configuration written is recorded as event 18 (MUnit communication started).
 using System;
 using System.Collections.Generic;
@@ -35,7 +37,7 @@ namespace LockStandIn
         private const byte UserUpdate = 0x04, ConfigRequest = 0x05, Diagnostic = 0x08, EndOfRecord = 0x0F,
             Ack = 0x10, Nack = 0x11, EndComm = 0x12, AuditRecord = 0x30, UserRecord = 0x31, ConfigFromLock = 0x32,
             ConfigUpdate = 0x33, LockDiagnostic = 0x34, AuditRequest = 0x36, UserLimit = 0x37, NackInfo = 0x3A,
-            ProtocolVersion = 0x3B;
+            ProtocolVersion = 0x3B, UpdateFirmware = 0x0A, FWRecord = 0x0B, UpdateBootloader = 0x16;
         private const byte AccessCodeConflict = 0x01, InvalidLockFunction = 0x03;
         private const int EventsPerRecord = 6;
 
@@ -95,7 +97,10 @@ namespace LockStandIn
                     case Diagnostic: replies.Add(Frame(LockDiagnostic, DiagnosticData())); break;
                     case ConfigRequest: replies.Add(Frame(ConfigFromLock, ConfigData())); break;
                     case ProtocolVersion:
-                    case UserLimit: replies.Add(Frame(Ack)); break;
+                    case UserLimit:
+                    case UpdateBootloader:
+                    case FWRecord:
+                    case UpdateFirmware: replies.Add(Frame(Ack)); break;
                     case ConfigUpdate: replies.Add(WriteConfig(req)); break;
                     case UserUpdate:
                         State.Users.Clear();

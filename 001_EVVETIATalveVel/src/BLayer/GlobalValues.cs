@@ -60,11 +60,7 @@ namespace EVVETIA.TalveVel.BLayer
 		public const string FindFilter2KPSFW = "FW files (FW-513362*.enc)|FW-513362*.enc";
 
 		public const string FindFilter3000Boot = "BFW files (BFW-511975*.enc)|BFW-511975*.enc";
-		/// <summary>
-		/// The displayed description here names BFW while the wildcard after the bar matches FW
-		/// files.
-		/// </summary>
-		public const string FindFilter3000FW = "FW files (BFW-511975*.enc)|FW-511975*.enc";
+		public const string FindFilter3000FW = "FW files (FW-511975*.enc)|FW-511975*.enc";
 
 		public const string FindFilter5000Boot = "BFW files (BFW-510952*.enc)|BFW-510952*.enc";
 		public const string FindFilter5000FW = "FW files (FW-510952*.enc)|FW-510952*.enc";

@@ -397,10 +397,13 @@ namespace EVVETIA.TalveVel.BLayer
         /// <summary>
         /// Perform an FW Update operation
         /// </summary>
-        /// <param name="FileIndex"></param>
+        /// <param name="FileIndex">The index of the firmware file kind chosen (PrefsXML.FWFilesIndex); the file itself is strFilePath.</param>
         /// <param name="EI"></param>
+        /// <param name="strFilePath">The firmware file (FW-512215*.bin); when empty, s19FWFilePath.</param>
         public override void PerformUpdateFW(int FileIndex, ref ErrorInfo EI, string strFilePath)
         {
+            if (!string.IsNullOrEmpty(strFilePath))
+                s19FWFilePath = strFilePath;
             Int32 FileSize = 0;
             Int32 NumPackets =0;
            
@@ -512,9 +515,9 @@ namespace EVVETIA.TalveVel.BLayer
 
             Int32 i = 0;
             bool bRetVal = true;
-            // A false return from the progress handler ends the transfer without setting EI. With
-            // no handler, ShowOverallProgressIfNotNull returns true, so only EI or the packet
-            // count stop the loop.
+            // A false return from the progress handler ends the transfer as cancelled. With no
+            // handler, ShowOverallProgressIfNotNull returns true, so only EI or the packet count
+            // stop the loop.
             while (i < NumPackets && !EI.ErrorDetected && bRetVal != false)
             {
                 //StoreCode
@@ -536,8 +539,10 @@ namespace EVVETIA.TalveVel.BLayer
                 // packets the bar shows 25, 50, 75 and 100.
                 i++;
                 StringBuilder ProgressMsg = new StringBuilder();
-                ProgressMsg.AppendFormat("Sending {0:d} of {1:d} records", i + 1, NumPackets + 1);
+                ProgressMsg.AppendFormat("Sending {0:d} of {1:d} records", i, NumPackets);
                 bRetVal = ShowOverallProgressIfNotNull((i * 100) / NumPackets, ProgressMsg.ToString());
+                if (!bRetVal && i < NumPackets)
+                    EI.SetIfClear("Operation Cancelled", ErrorInfo.ErrorTypes.CancelledByOperator);
             }
             if (null != fs)
                 fs.Close();

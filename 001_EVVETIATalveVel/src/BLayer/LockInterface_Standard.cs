@@ -77,7 +77,7 @@ namespace EVVETIA.TalveVel.BLayer
 		private void ValidateEPlex2000(ref ErrorInfo EI)
 		{
 			string pattern = @"^BFW-511691.*\.enc";
-			string val = System.IO.Path.GetFileName(s19FWFilePath);
+			string val = System.IO.Path.GetFileName(s19BLFilePath);
 			Regex r = new Regex(pattern,RegexOptions.IgnoreCase);
 			MatchCollection m;
 			m = r.Matches(val);
@@ -533,7 +533,8 @@ namespace EVVETIA.TalveVel.BLayer
 				EI.SetIfClear(ex.Message);
 			}
 
-			this.ThreadComplete(EI);
+			if (this.ThreadComplete != null)
+				this.ThreadComplete(EI);
 		}
 
 		/// <summary>
@@ -1614,7 +1615,8 @@ namespace EVVETIA.TalveVel.BLayer
 
 			if (!EI.ErrorDetected)
 			{
-				SetLabel(true, "Lock ID: " + System.Convert.ToString(m_LockCfgFromLock.LockID));
+				if (SetLabel != null)
+					SetLabel(true, "Lock ID: " + System.Convert.ToString(m_LockCfgFromLock.LockID));
 				ShowOverallProgressIfEnabled(0, "Reading Audit Events");
 				StartAudit(EventsRequested, ref EI);
 			}
