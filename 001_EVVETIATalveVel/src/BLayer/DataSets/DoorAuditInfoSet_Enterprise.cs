@@ -15,18 +15,7 @@ namespace EVVETIA.TalveVel.BLayer
         {
             public _TableDataTable()
             {
-                Col<int>("LOCKAUDITCARDTYPE");
-                Col<long>("SEQNO");
-                Col<int>("LOCKEVENTID");
-                Col<int>("LOCKEVENTGROUPID");
-                Col<DateTime>("EVENTTIMESTAMP");
-                Col<int>("PIN");
-                Col<string>("FASCN");
-                Col<long>("USERID");
-                Col<int>("LOCKEVENTTYPEID");
-                Col<int>("USERCARDSEQ");
-                Col<int>("LOCKAUDITID");
-                Col<int>("RawAuditData");
+                DoorAuditInfoSet_FIPS._TableDataTable.AddColumns(this);
                 Col<int>("LOCK_TYPE");
             }
 

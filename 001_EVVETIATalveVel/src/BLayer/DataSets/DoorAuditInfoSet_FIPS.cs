@@ -16,18 +16,26 @@ namespace EVVETIA.TalveVel.BLayer
         {
             public _TableDataTable()
             {
-                Col<int>("LOCKAUDITCARDTYPE");
-                Col<long>("SEQNO");
-                Col<int>("LOCKEVENTID");
-                Col<int>("LOCKEVENTGROUPID");
-                Col<DateTime>("EVENTTIMESTAMP");
-                Col<int>("PIN");
-                Col<string>("FASCN");
-                Col<long>("USERID");
-                Col<int>("LOCKEVENTTYPEID");
-                Col<int>("USERCARDSEQ");
-                Col<int>("LOCKAUDITID");
-                Col<int>("RawAuditData");
+                AddColumns(this);
+            }
+
+            /// <summary>
+            /// The columns, which the Enterprise set's table starts with too.
+            /// </summary>
+            internal static void AddColumns<TRow>(TypedTable<TRow> table) where TRow : DataRow
+            {
+                table.Col<int>("LOCKAUDITCARDTYPE");
+                table.Col<long>("SEQNO");
+                table.Col<int>("LOCKEVENTID");
+                table.Col<int>("LOCKEVENTGROUPID");
+                table.Col<DateTime>("EVENTTIMESTAMP");
+                table.Col<int>("PIN");
+                table.Col<string>("FASCN");
+                table.Col<long>("USERID");
+                table.Col<int>("LOCKEVENTTYPEID");
+                table.Col<int>("USERCARDSEQ");
+                table.Col<int>("LOCKAUDITID");
+                table.Col<int>("RawAuditData");
             }
 
             protected _TableDataTable(SerializationInfo info, StreamingContext context) : base(info, context)

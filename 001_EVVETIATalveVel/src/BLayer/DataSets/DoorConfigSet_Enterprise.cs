@@ -16,20 +16,7 @@ namespace EVVETIA.TalveVel.BLayer
         {
             public _TableDataTable()
             {
-                Col<int>("DOORID");
-                Col<string>("DOORGROUPNAME");
-                Col<string>("DOORNAME");
-                Col<int>("LOCKTYPEID");
-                Col<int>("LOCKFUNCTIONTYPEID");
-                Col<int>("PINLENGTH");
-                Col<int>("MANUALPASSAGEMODEDURATION");
-                Col<int>("ASSURANCELEVELID");
-                Col<int>("BUZZERVOL");
-                Col<int>("UNLOCKTIME");
-                Col<int>("TAMPERTIME");
-                Col<int>("TAMPERCOUNT");
-                Col<bool>("REMOTEUNLOCK");
-                Col<bool>("PASSAGEMODEENABLED");
+                DoorConfigSet_FIPS._TableDataTable.AddColumns(this);
                 Col<int>("MASTERUSERCREDENTIALTYPEID");
                 Col<int>("DeviceID");
                 Col<int>("PROXMODEID");

@@ -14,20 +14,28 @@ namespace EVVETIA.TalveVel.BLayer
         {
             public _TableDataTable()
             {
-                Col<int>("DOORID");
-                Col<string>("DOORGROUPNAME");
-                Col<string>("DOORNAME");
-                Col<int>("LOCKTYPEID");
-                Col<int>("LOCKFUNCTIONTYPEID");
-                Col<int>("PINLENGTH");
-                Col<int>("MANUALPASSAGEMODEDURATION");
-                Col<int>("ASSURANCELEVELID");
-                Col<int>("BUZZERVOL");
-                Col<int>("UNLOCKTIME");
-                Col<int>("TAMPERTIME");
-                Col<int>("TAMPERCOUNT");
-                Col<bool>("REMOTEUNLOCK");
-                Col<bool>("PASSAGEMODEENABLED");
+                AddColumns(this);
+            }
+
+            /// <summary>
+            /// The columns, which the Enterprise set's table starts with too.
+            /// </summary>
+            internal static void AddColumns<TRow>(TypedTable<TRow> table) where TRow : DataRow
+            {
+                table.Col<int>("DOORID");
+                table.Col<string>("DOORGROUPNAME");
+                table.Col<string>("DOORNAME");
+                table.Col<int>("LOCKTYPEID");
+                table.Col<int>("LOCKFUNCTIONTYPEID");
+                table.Col<int>("PINLENGTH");
+                table.Col<int>("MANUALPASSAGEMODEDURATION");
+                table.Col<int>("ASSURANCELEVELID");
+                table.Col<int>("BUZZERVOL");
+                table.Col<int>("UNLOCKTIME");
+                table.Col<int>("TAMPERTIME");
+                table.Col<int>("TAMPERCOUNT");
+                table.Col<bool>("REMOTEUNLOCK");
+                table.Col<bool>("PASSAGEMODEENABLED");
             }
 
             protected _TableDataTable(SerializationInfo info, StreamingContext context) : base(info, context)

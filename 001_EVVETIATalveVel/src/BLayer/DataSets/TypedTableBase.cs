@@ -70,7 +70,7 @@ namespace EVVETIA.TalveVel.BLayer
         }
 
         /// <summary>Adds a column; every column allows DBNull, as in the designer sets.</summary>
-        protected DataColumn Col<T>(string name)
+        protected internal DataColumn Col<T>(string name)
         {
             DataColumn column = new DataColumn(name, typeof(T), null, MappingType.Element);
             column.AllowDBNull = true;
