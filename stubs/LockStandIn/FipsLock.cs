@@ -374,21 +374,12 @@ namespace LockStandIn
 
         internal static byte[] ReadFrame(Stream stream)
         {
-            byte[] head = ReadExactly(stream, 2);
+            byte[] head = LockServer.ReadExactly(stream, 2);
             if (head == null)
                 return null;
             int length = head[0] | head[1] << 8;
-            byte[] rest = length < 5 ? null : ReadExactly(stream, length - 2);
+            byte[] rest = length < 5 ? null : LockServer.ReadExactly(stream, length - 2);
             return rest == null ? null : head.Concat(rest).ToArray();
-        }
-
-        private static byte[] ReadExactly(Stream stream, int count)
-        {
-            byte[] data = new byte[count];
-            for (int read = 0, n; read < count; read += n)
-                if ((n = stream.Read(data, read, count - read)) <= 0)
-                    return null;
-            return data;
         }
 
         internal static byte[] Reply(byte cmd, byte status, params byte[] data)

@@ -18,6 +18,18 @@ namespace LockStandIn
 
     public class LockServer
     {
+        /// <summary>
+        /// Reads count bytes, or returns null when the connection ends first.
+        /// </summary>
+        internal static byte[] ReadExactly(Stream stream, int count)
+        {
+            byte[] data = new byte[count];
+            for (int read = 0, n; read < count; read += n)
+                if ((n = stream.Read(data, read, count - read)) <= 0)
+                    return null;
+            return data;
+        }
+
         private readonly ILockProtocol m_Protocol;
         private TcpListener m_Listener;
 

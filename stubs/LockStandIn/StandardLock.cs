@@ -266,20 +266,11 @@ namespace LockStandIn
         /// </summary>
         private static byte[] ReadFrame(Stream stream)
         {
-            byte[] head = ReadExactly(stream, 1);
+            byte[] head = LockServer.ReadExactly(stream, 1);
             if (head == null)
                 return null;
-            byte[] rest = ReadExactly(stream, Math.Max(0, head[0] - 1));
+            byte[] rest = LockServer.ReadExactly(stream, Math.Max(0, head[0] - 1));
             return rest == null ? null : head.Concat(rest).ToArray();
-        }
-
-        private static byte[] ReadExactly(Stream stream, int count)
-        {
-            byte[] data = new byte[count];
-            for (int read = 0, n; read < count; read += n)
-                if ((n = stream.Read(data, read, count - read)) <= 0)
-                    return null;
-            return data;
         }
 
         /// <summary>

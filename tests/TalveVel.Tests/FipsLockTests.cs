@@ -268,12 +268,11 @@ namespace TalveVel.Tests
             Assert.Equal("No IrDA connection was detected", EI.ErrorMsg);
         }
 
-        [Fact]
-        public void DiagnosticsReadTheLocksState()
+        /// <summary>
+        /// Begin, Continue and End of the FIPS diagnostics, as Lock Diagnostic runs them.
+        /// </summary>
+        internal static LockDiagnostic5800 ReadDiagnostics()
         {
-            AddEvents(10);
-            m_Lock.BatteryMillivolts = 5870;
-            m_Lock.PrivacyEngaged = true;
             LockDiagnosticBase LD = new LockDiagnostic5800();
             ErrorInfo EI = new ErrorInfo();
             bool supported = false;
@@ -282,7 +281,16 @@ namespace TalveVel.Tests
             li.PerformDiagnosticAction(ref LD, DiagnosticActions.Continue, ref EI, ref supported);
             li.PerformDiagnosticAction(ref LD, DiagnosticActions.End, ref EI, ref supported);
             Assert.False(EI.ErrorDetected, EI.ErrorMsg);
-            LockDiagnostic5800 d = (LockDiagnostic5800)LD;
+            return (LockDiagnostic5800)LD;
+        }
+
+        [Fact]
+        public void DiagnosticsReadTheLocksState()
+        {
+            AddEvents(10);
+            m_Lock.BatteryMillivolts = 5870;
+            m_Lock.PrivacyEngaged = true;
+            LockDiagnostic5800 d = ReadDiagnostics();
             Assert.Equal("5.87 V", d.Battery);
             Assert.Equal(10u, d.NumberOfAccesses);
             Assert.True(d.PrivacyEngaged);

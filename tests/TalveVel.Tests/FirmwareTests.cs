@@ -112,15 +112,7 @@ namespace TalveVel.Tests
             Assert.Equal(new[] { "Sending 1 of 3 records", "Sending 2 of 3 records", "Sending 3 of 3 records", "Update Complete" },
                 shown.Skip(shown.IndexOf("Sending 1 of 3 records")));
 
-            LockDiagnosticBase LD = new LockDiagnostic5800();
-            ErrorInfo EI = new ErrorInfo();
-            bool supported = false;
-            LockInterface_FIPS li = new LockInterface_FIPS();
-            li.PerformDiagnosticAction(ref LD, DiagnosticActions.Begin, ref EI, ref supported);
-            li.PerformDiagnosticAction(ref LD, DiagnosticActions.Continue, ref EI, ref supported);
-            li.PerformDiagnosticAction(ref LD, DiagnosticActions.End, ref EI, ref supported);
-            Assert.False(EI.ErrorDetected, EI.ErrorMsg);
-            Assert.Equal(new byte[] { 2, 0x21, 5, 12 }, ((LockDiagnostic5800)LD).FWVerBin);
+            Assert.Equal(new byte[] { 2, 0x21, 5, 12 }, FipsLockTests.ReadDiagnostics().FWVerBin);
         }
 
         [Fact]
