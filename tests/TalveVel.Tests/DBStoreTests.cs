@@ -13,6 +13,11 @@ namespace TalveVel.Tests
     /// </summary>
     public class DBStoreTests
     {
+        public DBStoreTests()
+        {
+            EVVETIA.TalveVel.Program.Initialize();
+        }
+
         private static string StoreFile(ConduitRemoting kind, string name)
         {
             return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),

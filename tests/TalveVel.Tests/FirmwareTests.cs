@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
-using Timer = System.Windows.Forms.Timer;
 using EVVETIA.TalveVel;
 using EVVETIA.TalveVel.BLayer;
 using LockStandIn;
@@ -57,36 +55,11 @@ namespace TalveVel.Tests
                     status.TextChanged += delegate { shown.Add(status.Text); };
                     dialog.Controls.Find("tbFile", true).Single().Text = file;
                     MainWindowTests.Click(dialog, "btnStart");
-                    shownBoxes = WaitForTheEnd(dialog);
+                    Control close = dialog.Controls.Find("btnClose", true).Single();
+                    shownBoxes = MainWindowTests.WaitFor(() => close.Enabled);
                 });
             boxes = shownBoxes;
             return shown;
-        }
-
-        /// <summary>
-        /// Pumps until the dialog's Close button is enabled again (the update has ended); message
-        /// boxes shown over the dialog meanwhile are closed and their types returned.
-        /// </summary>
-        private static List<string> WaitForTheEnd(Form dialog)
-        {
-            List<string> boxes = new List<string>();
-            Button close = (Button)dialog.Controls.Find("btnClose", true).Single();
-            using (Timer closer = new Timer { Interval = 200 })
-            {
-                closer.Tick += delegate
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f != dialog).ToArray())
-                    {
-                        boxes.Add(box.GetType().Name);
-                        box.Close();
-                    }
-                };
-                closer.Start();
-                for (DateTime end = DateTime.Now.AddSeconds(40); !close.Enabled && DateTime.Now < end; Thread.Sleep(20))
-                    MainWindowTests.Pump();
-            }
-            Assert.True(close.Enabled);
-            return boxes;
         }
 
         /// <summary>

@@ -4,7 +4,6 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Threading;
 using EVVETIA.EPLEX.BLayer.EPLEXTools;
 using EVVETIA.TalveVel.BLayer;
 using HostPC;
@@ -30,8 +29,7 @@ namespace TalveVel.Tests
 
         public HostPCTests()
         {
-            if (GlobalValues.SemSaveDoorListOnFile == null)
-                GlobalValues.SemSaveDoorListOnFile = new Semaphore(1, 1);
+            EVVETIA.TalveVel.Program.Initialize();
             // The site-wide stores other tests write too are put back afterwards.
             foreach (string name in new[] { "", "GK", "GCA", "LAD" })
             {

@@ -14,6 +14,7 @@ namespace TalveVel.Tests
     {
         internal static FormMain StartMainWindow()
         {
+            s_Boxes.Clear();
             Program.Initialize();
             FormMain main = new FormMain();
             main.Show();
@@ -42,35 +43,60 @@ namespace TalveVel.Tests
             Application.DoEvents();
         }
 
+        /// <summary>
+        /// The texts (or types) of the message boxes closed since the last WaitFor.
+        /// </summary>
+        private static readonly List<string> s_Boxes = new List<string>();
+
+        /// <summary>
+        /// Clicks the button and handles the pending messages; a job that ends at once may show
+        /// its message box meanwhile, which is closed and kept for the next WaitFor.
+        /// </summary>
         internal static void Click(Control screen, string button)
         {
-            ((Button)screen.Controls.Find(button, true).Single()).PerformClick();
-            Pump();
+            ClosingBoxes(delegate
+            {
+                ((Button)screen.Controls.Find(button, true).Single()).PerformClick();
+                Pump();
+            });
         }
 
         /// <summary>
-        /// Pumps messages until done() holds; message boxes shown meanwhile are closed and their
-        /// texts (or types) returned.
+        /// Pumps messages until done() holds; message boxes shown meanwhile, or during the Click
+        /// before, are closed and their texts (or types) returned.
         /// </summary>
         internal static List<string> WaitFor(Func<bool> done)
         {
-            List<string> boxes = new List<string>();
+            ClosingBoxes(delegate
+            {
+                for (DateTime end = DateTime.Now.AddSeconds(40); !done() && DateTime.Now < end; Thread.Sleep(20))
+                    Pump();
+            });
+            Assert.True(done());
+            List<string> boxes = new List<string>(s_Boxes);
+            s_Boxes.Clear();
+            return boxes;
+        }
+
+        /// <summary>
+        /// Runs action while a timer closes the modal forms opened after it started.
+        /// </summary>
+        private static void ClosingBoxes(Action action)
+        {
+            Form[] before = Application.OpenForms.Cast<Form>().ToArray();
             using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 200 })
             {
                 closer.Tick += delegate
                 {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !before.Contains(f)).ToArray())
                     {
-                        boxes.Add(box is SymelorMessageBox ? ((SymelorMessageBox)box).MessageToShow : box.GetType().Name);
+                        s_Boxes.Add(box is SymelorMessageBox ? ((SymelorMessageBox)box).MessageToShow : box.GetType().Name);
                         box.Close();
                     }
                 };
                 closer.Start();
-                for (DateTime end = DateTime.Now.AddSeconds(40); !done() && DateTime.Now < end; Thread.Sleep(20))
-                    Pump();
+                action();
             }
-            Assert.True(done());
-            return boxes;
         }
 
         /// <summary>

@@ -82,6 +82,7 @@ namespace TalveVel.Tests
 
         internal static void Clear()
         {
+            Directory.CreateDirectory(DataFolder);
             foreach (string file in Directory.GetFiles(DataFolder, "MU*.Enc"))
                 File.Delete(file);
         }

@@ -329,7 +329,17 @@ namespace EVVETIA.TalveVel.BLayer
 
 			m_ListenPort=PortNo;
 			SendThread=null;
-			thisHost=Dns.GetHostEntry(Dns.GetHostName());
+			try
+			{
+				thisHost=Dns.GetHostEntry(Dns.GetHostName());
+			}
+			catch(SocketException)
+			{
+				// A Linux host name that no name service knows: loopback alone is served.
+				thisHost=new IPHostEntry();
+				thisHost.HostName=Dns.GetHostName();
+				thisHost.AddressList=new IPAddress[0];
+			}
 			// Loopback is served too, so a client on this machine reaches the listener. Not
 			// IPAddress.Any: that would also take this port on the other loopback addresses.
 			if(Array.IndexOf(thisHost.AddressList, IPAddress.Loopback)<0)
