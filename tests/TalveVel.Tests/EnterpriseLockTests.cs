@@ -5,7 +5,6 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
-using System.Threading;
 using System.Windows.Forms;
 using EVVETIA.EPLEX.BLayer.EPLEXTools;
 using EVVETIA.GEN.PLayer.FormsUIComponents;
@@ -114,13 +113,6 @@ namespace TalveVel.Tests
         /// <summary>
         /// Pumps messages until done() holds, as a dialog's modal loop does.
         /// </summary>
-        private static void PumpUntil(Func<bool> done)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(10); !done() && DateTime.Now < end; Thread.Sleep(20))
-                Application.DoEvents();
-            Assert.True(done());
-        }
-
         private static string Text(Control form, string name)
         {
             return form.Controls.Find(name, true).Single().Text;
@@ -198,10 +190,10 @@ namespace TalveVel.Tests
                 {
                     TextBox info = (TextBox)dialog.Controls.Find("tbDiagnosticInfo", true).Single();
                     MainWindowTests.Click(dialog, "btnStart");
-                    PumpUntil(() => info.Text.Length > 0);
+                    Assert.Empty(MainWindowTests.WaitFor(() => info.Text.Length > 0));
                     before = info.Text;
                     m_Lock.PrivacyEngaged = true;
-                    PumpUntil(() => info.Text.Contains("Privacy Switch: Engaged"));
+                    Assert.Empty(MainWindowTests.WaitFor(() => info.Text.Contains("Privacy Switch: Engaged")));
                     after = info.Text;
                     MainWindowTests.Click(dialog, "btnStart");
                 });
