@@ -18,12 +18,6 @@ namespace TalveVel.Tests
             EVVETIA.TalveVel.Program.Initialize();
         }
 
-        private static string StoreFile(ConduitRemoting kind, string name)
-        {
-            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
-                                "SYMELOR", "EPLEX_STANDARD", kind + name + ".Enc");
-        }
-
         private static DoorHolVacSet Holidays(int doorId)
         {
             DoorHolVacSet set = new DoorHolVacSet();
@@ -45,7 +39,7 @@ namespace TalveVel.Tests
             try
             {
                 Assert.True(writer.Save());
-                string file = StoreFile(ConduitRemoting.MUGetDoorInfoResponse, name);
+                string file = SiteData.StoreFile(ConduitRemoting.MUGetDoorInfoResponse, name);
                 Assert.True(File.Exists(file));
                 Assert.DoesNotContain("New Year", Encoding.ASCII.GetString(File.ReadAllBytes(file)));
 
@@ -63,7 +57,7 @@ namespace TalveVel.Tests
             }
             finally
             {
-                File.Delete(StoreFile(ConduitRemoting.MUGetDoorInfoResponse, name));
+                File.Delete(SiteData.StoreFile(ConduitRemoting.MUGetDoorInfoResponse, name));
             }
         }
 

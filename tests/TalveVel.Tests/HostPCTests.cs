@@ -33,7 +33,7 @@ namespace TalveVel.Tests
             // The site-wide stores other tests write too are put back afterwards.
             foreach (string name in new[] { "", "GK", "GCA", "LAD" })
             {
-                string file = StoreFile(name == "" ? ConduitRemoting.MUGetDoorListResponse : ConduitRemoting.MUGetGlobalInfoResponse, name);
+                string file = SiteData.StoreFile(name == "" ? ConduitRemoting.MUGetDoorListResponse : ConduitRemoting.MUGetGlobalInfoResponse, name);
                 m_SiteStores[file] = File.Exists(file) ? File.ReadAllBytes(file) : null;
             }
             Directory.CreateDirectory(m_Site);
@@ -52,8 +52,8 @@ namespace TalveVel.Tests
             foreach (string door in new[] { "9101", "9201" })
             {
                 foreach (string prefix in new[] { "CFG", "SCH", "HVAC" })
-                    File.Delete(StoreFile(ConduitRemoting.MUGetDoorInfoResponse, prefix + door));
-                File.Delete(StoreFile(ConduitRemoting.MUGetDoorUsersResponse, door));
+                    File.Delete(SiteData.StoreFile(ConduitRemoting.MUGetDoorInfoResponse, prefix + door));
+                File.Delete(SiteData.StoreFile(ConduitRemoting.MUGetDoorUsersResponse, door));
             }
             foreach (KeyValuePair<string, byte[]> store in m_SiteStores)
             {
@@ -118,11 +118,6 @@ namespace TalveVel.Tests
             m_Started = true;
         }
 
-        private static string StoreFile(ConduitRemoting kind, string name)
-        {
-            return Path.Combine(SiteData.DataFolder, kind + name + ".Enc");
-        }
-
         private static DataTable ReadStore(ConduitRemoting kind, string name, DataSet set, bool compressed)
         {
             DBStore_Standard store = new DBStore_Standard(kind);
@@ -184,7 +179,7 @@ namespace TalveVel.Tests
         {
             Assert.Equal(0, Talk(m_Conduit).DownloadDoorInfo(9101));
             Assert.Contains(MobileTalkToServerEvents.ErrorConnectingWithServer, m_Events);
-            Assert.False(File.Exists(StoreFile(ConduitRemoting.MUGetDoorInfoResponse, "CFG9101")));
+            Assert.False(File.Exists(SiteData.StoreFile(ConduitRemoting.MUGetDoorInfoResponse, "CFG9101")));
         }
 
         [Fact]

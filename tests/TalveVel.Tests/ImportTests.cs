@@ -79,11 +79,6 @@ namespace TalveVel.Tests
             return texts;
         }
 
-        private static string Store(ConduitRemoting kind, string name)
-        {
-            return Path.Combine(SiteData.DataFolder, kind + name + ".Enc");
-        }
-
         private static void Save(ConduitRemoting kind, string name, DataTable table)
         {
             DBStore_Standard store = new DBStore_Standard(kind);
@@ -155,7 +150,7 @@ namespace TalveVel.Tests
                 "Site\tDoor\t12\tSun Jan 02 01:01:01 2000\tTue Feb 01 01:00:00 2000\t6.12\t1.05\t1\t00000000\t04\t08",
                 "0A0B0C0D\tLock opened on valid access code\t12345678",
             }, File.ReadAllLines(Path.Combine(m_Folder, "EPLEX5000_DOWNLOAD.txt")));
-            Assert.False(File.Exists(Store(ConduitRemoting.MUSaveDoorsAuditsResponse, "_202501021530")));
+            Assert.False(File.Exists(SiteData.StoreFile(ConduitRemoting.MUSaveDoorsAuditsResponse, "_202501021530")));
             DBStore_Standard headers = new DBStore_Standard(ConduitRemoting.MUSaveAuditHeader_Standard);
             headers.DBName = "";
             headers.DBTable = new DoorAuditHeaderSet_Standard()._Table;
@@ -179,7 +174,7 @@ namespace TalveVel.Tests
             File.WriteAllText(loginFile, "OK");
             hostFiles["MULoginResponse.Enc"] = File.ReadAllBytes(loginFile);
             Save(ConduitRemoting.MUSaveDoorsAuditsResponse, auditName, audit);
-            byte[] auditBytes = File.ReadAllBytes(Store(ConduitRemoting.MUSaveDoorsAuditsResponse, auditName));
+            byte[] auditBytes = File.ReadAllBytes(SiteData.StoreFile(ConduitRemoting.MUSaveDoorsAuditsResponse, auditName));
 
             using (FormMain main = MainWindowTests.StartMainWindow())
                 Assert.Equal(new[] { "Transfer Complete" }, Synchronize(main, entry, loginFile));
@@ -214,7 +209,7 @@ namespace TalveVel.Tests
             audit._Table.Add_TableRow(0, 1, 16, 1, new DateTime(2026, 3, 4, 5, 6, 7), 1234, "", 7, 1, 0, 55, 0);
             CheckHostPCFilesInAndAuditOut("Synchronize PC M-Unit Data with Host PC (FIPS)", audit._Table, "4711",
                 Path.Combine(m_Folder, "MULoginResponse.Enc"));
-            Assert.False(File.Exists(Store(ConduitRemoting.MUSaveDoorsAuditsResponse, "4711")));
+            Assert.False(File.Exists(SiteData.StoreFile(ConduitRemoting.MUSaveDoorsAuditsResponse, "4711")));
         }
 
         [Fact]

@@ -87,6 +87,11 @@ namespace TalveVel.Tests
                 File.Delete(file);
         }
 
+        internal static string StoreFile(ConduitRemoting kind, string name)
+        {
+            return Path.Combine(DataFolder, kind + name + ".Enc");
+        }
+
         internal static string DataFolder
         {
             get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "SYMELOR", "EPLEX_STANDARD"); }
