@@ -21,8 +21,8 @@ namespace TalveVel.Tests
         private static DoorHolVacSet Holidays(int doorId)
         {
             DoorHolVacSet set = new DoorHolVacSet();
-            set._Table.Add_TableRow(doorId, "New Year", new DateTime(2027, 1, 1), new DateTime(2027, 1, 2), 1, 9);
-            set._Table.Add_TableRow(doorId, "Summer", new DateTime(2027, 7, 1), new DateTime(2027, 7, 15), 2, 9);
+            set._Table.Rows.Add(doorId, "New Year", new DateTime(2027, 1, 1), new DateTime(2027, 1, 2), 1, 9);
+            set._Table.Rows.Add(doorId, "Summer", new DateTime(2027, 7, 1), new DateTime(2027, 7, 15), 2, 9);
             return set;
         }
 
@@ -51,9 +51,9 @@ namespace TalveVel.Tests
                 Assert.True(reader.FileExist());
                 Assert.True(reader.Read());
                 read.Merge(reader.DBTable);
-                Assert.Equal(2, read._Table.Count);
-                Assert.Equal("Summer", read._Table[1].HOLIDAYVACATIONNAME);
-                Assert.Equal(new DateTime(2027, 7, 15), read._Table[1].ENDDATE);
+                Assert.Equal(2, read._Table.Rows.Count);
+                Assert.Equal("Summer", read._Table.Rows[1]["HOLIDAYVACATIONNAME"]);
+                Assert.Equal(new DateTime(2027, 7, 15), read._Table.Rows[1]["ENDDATE"]);
             }
             finally
             {

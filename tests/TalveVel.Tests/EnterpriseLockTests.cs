@@ -36,7 +36,7 @@ namespace TalveVel.Tests
             foreach (var t in new[] { new { Event = AuditEvents5700.BATTERY_CONNECTED, Text = "Battery connected" },
                                       new { Event = AuditEvents5700.OPEN_PIN_ONLY, Text = "Opened with PIN" },
                                       new { Event = AuditEvents5700.LOCKED_BY_USER, Text = "Locked by user" } })
-                texts._Table.Add_TableRow(TalveVelConvert.ToDBIntVal(PCMULockTypes.EPlex5700), TalveVelConvert.ToDBEventVal(t.Event), t.Text);
+                texts._Table.Rows.Add(TalveVelConvert.ToDBIntVal(PCMULockTypes.EPlex5700), TalveVelConvert.ToDBEventVal(t.Event), t.Text);
             DBStore_Enterprise store = new DBStore_Enterprise(ConduitRemoting.MUGetGlobalInfoResponse);
             store.DBName = "LAD";
             store.DBTable = texts._Table;

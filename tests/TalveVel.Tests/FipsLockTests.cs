@@ -45,24 +45,24 @@ namespace TalveVel.Tests
         private static void WriteDoor(byte[] caPublicKey)
         {
             DoorListSet doors = new DoorListSet();
-            doors._Table.Add_TableRow(DoorId, 3, "East Wing", "Vault", true, 2);
+            doors._Table.Rows.Add(DoorId, 3, "East Wing", "Vault", true, 2);
             SiteData.Save(ConduitRemoting.MUGetDoorListResponse, "", doors._Table, false);
 
             DoorConfigSet_FIPS cfg = new DoorConfigSet_FIPS();
-            cfg._Table.Add_TableRow(DoorId, "East Wing", "Vault", 2, 0, 6, 2, 1, 2, 5, 30, 4, true, false);
+            cfg._Table.Rows.Add(DoorId, "East Wing", "Vault", 2, 0, 6, 2, 1, 2, 5, 30, 4, true, false);
             SiteData.Save(ConduitRemoting.MUGetDoorInfoResponse, "CFG" + DoorId, cfg._Table, false);
 
             SharedGlobalKeySet keys = new SharedGlobalKeySet();
-            keys._Table.Add_TableRow("ABCDEFGH", "12345678", 1, false, false);
+            keys._Table.Rows.Add("ABCDEFGH", "12345678", 1, false, false);
             SiteData.Save(ConduitRemoting.MUGetGlobalInfoResponse, "GK", keys._Table, false);
 
             CACertsSet certs = new CACertsSet();
-            certs._Table.Add_TableRow(7, "Site CA", caPublicKey, new byte[20]);
+            certs._Table.Rows.Add(7, "Site CA", caPublicKey, new byte[20]);
             SiteData.Save(ConduitRemoting.MUGetGlobalInfoResponse, "GCA", certs._Table, false);
 
             LockAuditTypesInfoSet texts = new LockAuditTypesInfoSet();
-            texts._Table.Add_TableRow(TalveVelConvert.ToDBIntVal(PCMULockTypes.EPlex5800), 1, "Access Granted");
-            texts._Table.Add_TableRow(TalveVelConvert.ToDBIntVal(PCMULockTypes.EPlex5800), 40, "Programmed");
+            texts._Table.Rows.Add(TalveVelConvert.ToDBIntVal(PCMULockTypes.EPlex5800), 1, "Access Granted");
+            texts._Table.Rows.Add(TalveVelConvert.ToDBIntVal(PCMULockTypes.EPlex5800), 40, "Programmed");
             SiteData.Save(ConduitRemoting.MUGetGlobalInfoResponse, "LAD", texts._Table, false);
 
             DoorSchedulesSet sch = new DoorSchedulesSet();
@@ -79,7 +79,7 @@ namespace TalveVel.Tests
             SiteData.Save(ConduitRemoting.MUGetDoorInfoResponse, "SCH" + DoorId, sch._Table, false);
 
             DoorHolVacSet hol = new DoorHolVacSet();
-            hol._Table.Add_TableRow(DoorId, "New Year", new DateTime(2027, 1, 1), new DateTime(2027, 1, 2), 1, 1);
+            hol._Table.Rows.Add(DoorId, "New Year", new DateTime(2027, 1, 1), new DateTime(2027, 1, 2), 1, 1);
             SiteData.Save(ConduitRemoting.MUGetDoorInfoResponse, "HVAC" + DoorId, hol._Table, false);
 
             DoorUserListSet users = new DoorUserListSet();

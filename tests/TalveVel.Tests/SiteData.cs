@@ -15,9 +15,9 @@ namespace TalveVel.Tests
         internal static void Write()
         {
             DoorListSet doors = new DoorListSet();
-            doors._Table.Add_TableRow(101, 1, "North Wing", "Lobby", false, 2);
-            doors._Table.Add_TableRow(102, 1, "North Wing", "Office", false, 2);
-            doors._Table.Add_TableRow(201, 2, "South Wing", "Lab", true, 2);
+            doors._Table.Rows.Add(101, 1, "North Wing", "Lobby", false, 2);
+            doors._Table.Rows.Add(102, 1, "North Wing", "Office", false, 2);
+            doors._Table.Rows.Add(201, 2, "South Wing", "Lab", true, 2);
             Save(ConduitRemoting.MUGetDoorListResponse, "", doors._Table, false);
             foreach (int id in new[] { 101, 201 })
             {
@@ -37,7 +37,7 @@ namespace TalveVel.Tests
                 Save(ConduitRemoting.MUGetDoorInfoResponse, "SCH" + id, sch._Table, false);
 
                 DoorHolVacSet hol = new DoorHolVacSet();
-                hol._Table.Add_TableRow(id, "New Year", new DateTime(2027, 1, 1), new DateTime(2027, 1, 2), 1, 1);
+                hol._Table.Rows.Add(id, "New Year", new DateTime(2027, 1, 1), new DateTime(2027, 1, 2), 1, 1);
                 Save(ConduitRemoting.MUGetDoorInfoResponse, "HVAC" + id, hol._Table, false);
 
                 DoorUserListSet users = new DoorUserListSet();

@@ -1,8 +1,6 @@
 namespace EVVETIA.TalveVel.BLayer
 {
     using System;
-    using System.Data;
-    using System.Runtime.Serialization;
 
     /// <summary>
     /// FIPS audit events (MsgGetLockAudit_FIPS Add_TableRow, UCViewCurrentAudit_FIPS). Same column
@@ -11,8 +9,7 @@ namespace EVVETIA.TalveVel.BLayer
     /// </summary>
     public class DoorAuditInfoSet_FIPS : TypedTableSet<DoorAuditInfoSet_FIPS._TableDataTable>
     {
-        [Serializable]
-        public class _TableDataTable : TypedTable<_TableRow>
+        public class _TableDataTable : SetTable
         {
             public _TableDataTable()
             {
@@ -22,7 +19,7 @@ namespace EVVETIA.TalveVel.BLayer
             /// <summary>
             /// The columns, which the Enterprise set's table starts with too.
             /// </summary>
-            internal static void AddColumns<TRow>(TypedTable<TRow> table) where TRow : DataRow
+            internal static void AddColumns(SetTable table)
             {
                 table.Col<int>("LOCKAUDITCARDTYPE");
                 table.Col<long>("SEQNO");
@@ -38,97 +35,9 @@ namespace EVVETIA.TalveVel.BLayer
                 table.Col<int>("RawAuditData");
             }
 
-            protected _TableDataTable(SerializationInfo info, StreamingContext context) : base(info, context)
+            public void Add_TableRow(int LOCKAUDITCARDTYPE, long SEQNO, int LOCKEVENTID, int LOCKEVENTGROUPID, DateTime EVENTTIMESTAMP, int PIN, string FASCN, long USERID, int LOCKEVENTTYPEID, int USERCARDSEQ, int LOCKAUDITID, int RawAuditData)
             {
-            }
-
-            protected override _TableRow CreateRow(DataRowBuilder builder)
-            {
-                return new _TableRow(builder);
-            }
-
-            public _TableRow Add_TableRow(int LOCKAUDITCARDTYPE, long SEQNO, int LOCKEVENTID, int LOCKEVENTGROUPID, DateTime EVENTTIMESTAMP, int PIN, string FASCN, long USERID, int LOCKEVENTTYPEID, int USERCARDSEQ, int LOCKAUDITID, int RawAuditData)
-            {
-                return this.AddRowValues(LOCKAUDITCARDTYPE, SEQNO, LOCKEVENTID, LOCKEVENTGROUPID, EVENTTIMESTAMP, PIN, FASCN, USERID, LOCKEVENTTYPEID, USERCARDSEQ, LOCKAUDITID, RawAuditData);
-            }
-        }
-
-        public class _TableRow : TypedRow
-        {
-            internal _TableRow(DataRowBuilder builder) : base(builder)
-            {
-            }
-
-            public int LOCKAUDITCARDTYPE
-            {
-                get { return this.Get<int>("LOCKAUDITCARDTYPE"); }
-                set { this.Set("LOCKAUDITCARDTYPE", value); }
-            }
-
-            public long SEQNO
-            {
-                get { return this.Get<long>("SEQNO"); }
-                set { this.Set("SEQNO", value); }
-            }
-
-            public int LOCKEVENTID
-            {
-                get { return this.Get<int>("LOCKEVENTID"); }
-                set { this.Set("LOCKEVENTID", value); }
-            }
-
-            public int LOCKEVENTGROUPID
-            {
-                get { return this.Get<int>("LOCKEVENTGROUPID"); }
-                set { this.Set("LOCKEVENTGROUPID", value); }
-            }
-
-            public DateTime EVENTTIMESTAMP
-            {
-                get { return this.Get<DateTime>("EVENTTIMESTAMP"); }
-                set { this.Set("EVENTTIMESTAMP", value); }
-            }
-
-            public int PIN
-            {
-                get { return this.Get<int>("PIN"); }
-                set { this.Set("PIN", value); }
-            }
-
-            public string FASCN
-            {
-                get { return this.Get<string>("FASCN"); }
-                set { this.Set("FASCN", value); }
-            }
-
-            public long USERID
-            {
-                get { return this.Get<long>("USERID"); }
-                set { this.Set("USERID", value); }
-            }
-
-            public int LOCKEVENTTYPEID
-            {
-                get { return this.Get<int>("LOCKEVENTTYPEID"); }
-                set { this.Set("LOCKEVENTTYPEID", value); }
-            }
-
-            public int USERCARDSEQ
-            {
-                get { return this.Get<int>("USERCARDSEQ"); }
-                set { this.Set("USERCARDSEQ", value); }
-            }
-
-            public int LOCKAUDITID
-            {
-                get { return this.Get<int>("LOCKAUDITID"); }
-                set { this.Set("LOCKAUDITID", value); }
-            }
-
-            public int RawAuditData
-            {
-                get { return this.Get<int>("RawAuditData"); }
-                set { this.Set("RawAuditData", value); }
+                this.Rows.Add(LOCKAUDITCARDTYPE, SEQNO, LOCKEVENTID, LOCKEVENTGROUPID, EVENTTIMESTAMP, PIN, FASCN, USERID, LOCKEVENTTYPEID, USERCARDSEQ, LOCKAUDITID, RawAuditData);
             }
         }
     }

@@ -1,14 +1,9 @@
 namespace EVVETIA.TalveVel.BLayer
 {
-    using System;
-    using System.Data;
-    using System.Runtime.Serialization;
-
     /// <summary>
     /// The "Table" table of DoorAuditInfoSet_Standard (see there).
     /// </summary>
-    [Serializable]
-    public class DoorAuditInfoTable : TypedTable<DoorAuditInfoSet_Standard._TableRow>
+    public class DoorAuditInfoTable : SetTable
     {
         public DoorAuditInfoTable()
         {
@@ -19,18 +14,9 @@ namespace EVVETIA.TalveVel.BLayer
             Col<uint>("PIN");
         }
 
-        protected DoorAuditInfoTable(SerializationInfo info, StreamingContext context) : base(info, context)
+        public void Add_TableRow(uint LOCKID, uint AUDITTIME, uint EVENTTIME, uint LOCKEVENTID, uint PIN)
         {
-        }
-
-        protected override DoorAuditInfoSet_Standard._TableRow CreateRow(DataRowBuilder builder)
-        {
-            return new DoorAuditInfoSet_Standard._TableRow(builder);
-        }
-
-        public DoorAuditInfoSet_Standard._TableRow Add_TableRow(uint LOCKID, uint AUDITTIME, uint EVENTTIME, uint LOCKEVENTID, uint PIN)
-        {
-            return this.AddRowValues(LOCKID, AUDITTIME, EVENTTIME, LOCKEVENTID, PIN);
+            this.Rows.Add(LOCKID, AUDITTIME, EVENTTIME, LOCKEVENTID, PIN);
         }
     }
 
@@ -43,41 +29,5 @@ namespace EVVETIA.TalveVel.BLayer
     /// </summary>
     public class DoorAuditInfoSet_Standard : TypedTableSet<DoorAuditInfoTable>
     {
-        public class _TableRow : TypedRow
-        {
-            internal _TableRow(DataRowBuilder builder) : base(builder)
-            {
-            }
-
-            public uint LOCKID
-            {
-                get { return this.Get<uint>("LOCKID"); }
-                set { this.Set("LOCKID", value); }
-            }
-
-            public uint AUDITTIME
-            {
-                get { return this.Get<uint>("AUDITTIME"); }
-                set { this.Set("AUDITTIME", value); }
-            }
-
-            public uint EVENTTIME
-            {
-                get { return this.Get<uint>("EVENTTIME"); }
-                set { this.Set("EVENTTIME", value); }
-            }
-
-            public uint LOCKEVENTID
-            {
-                get { return this.Get<uint>("LOCKEVENTID"); }
-                set { this.Set("LOCKEVENTID", value); }
-            }
-
-            public uint PIN
-            {
-                get { return this.Get<uint>("PIN"); }
-                set { this.Set("PIN", value); }
-            }
-        }
     }
 }

@@ -1,8 +1,6 @@
 namespace EVVETIA.TalveVel.BLayer
 {
-    using System;
     using System.Data;
-    using System.Runtime.Serialization;
 
     /// <summary>
     /// Standard door configuration (CFG&lt;lockId&gt; store, one row) and the site list of the Standard
@@ -14,7 +12,6 @@ namespace EVVETIA.TalveVel.BLayer
     /// </summary>
     public class DoorConfigSet_Standard : TypedTableSet<DoorConfigSet_Standard._TableDataTable>
     {
-        [Serializable]
         public class _TableDataTable : TypedTable<_TableRow>
         {
             public _TableDataTable()
@@ -38,18 +35,14 @@ namespace EVVETIA.TalveVel.BLayer
                 Col<int>("LOCKTYPE");
             }
 
-            protected _TableDataTable(SerializationInfo info, StreamingContext context) : base(info, context)
-            {
-            }
-
             protected override _TableRow CreateRow(DataRowBuilder builder)
             {
                 return new _TableRow(builder);
             }
 
-            public _TableRow Add_TableRow(string DOORNAME, int UNLOCKTIME, int TAMPERCOUNT, int BUZZERVOL, int TAMPERTIME, bool LATCHHOLDBACKENABLED, bool REMOTEUNLOCK, string DOORGROUPNAME, bool DIRTY, int DOORID, uint AUDITEVENTS, int LOCKFUNCTIONTYPEID, bool PASSAGEMODEENABLED, int MANUALPASSAGEMODEDURATION, string LOCKFUNCTIONTYPE, int PINLENGTH, int LOCKTYPE)
+            public void Add_TableRow(string DOORNAME, int UNLOCKTIME, int TAMPERCOUNT, int BUZZERVOL, int TAMPERTIME, bool LATCHHOLDBACKENABLED, bool REMOTEUNLOCK, string DOORGROUPNAME, bool DIRTY, int DOORID, uint AUDITEVENTS, int LOCKFUNCTIONTYPEID, bool PASSAGEMODEENABLED, int MANUALPASSAGEMODEDURATION, string LOCKFUNCTIONTYPE, int PINLENGTH, int LOCKTYPE)
             {
-                return this.AddRowValues(DOORNAME, UNLOCKTIME, TAMPERCOUNT, BUZZERVOL, TAMPERTIME, LATCHHOLDBACKENABLED, REMOTEUNLOCK, DOORGROUPNAME, DIRTY, DOORID, AUDITEVENTS, LOCKFUNCTIONTYPEID, PASSAGEMODEENABLED, MANUALPASSAGEMODEDURATION, LOCKFUNCTIONTYPE, PINLENGTH, LOCKTYPE);
+                this.Rows.Add(DOORNAME, UNLOCKTIME, TAMPERCOUNT, BUZZERVOL, TAMPERTIME, LATCHHOLDBACKENABLED, REMOTEUNLOCK, DOORGROUPNAME, DIRTY, DOORID, AUDITEVENTS, LOCKFUNCTIONTYPEID, PASSAGEMODEENABLED, MANUALPASSAGEMODEDURATION, LOCKFUNCTIONTYPE, PINLENGTH, LOCKTYPE);
             }
         }
 
@@ -63,129 +56,95 @@ namespace EVVETIA.TalveVel.BLayer
             public string DOORNAME
             {
                 get { return this.Get<string>("DOORNAME"); }
-                set { this.Set("DOORNAME", value); }
             }
 
             /// <summary>upload field 4 (nUserCode)</summary>
             public int UNLOCKTIME
             {
                 get { return this.Get<int>("UNLOCKTIME"); }
-                set { this.Set("UNLOCKTIME", value); }
             }
 
             /// <summary>upload field 6 (nMasterCode)</summary>
             public int TAMPERCOUNT
             {
                 get { return this.Get<int>("TAMPERCOUNT"); }
-                set { this.Set("TAMPERCOUNT", value); }
             }
 
             /// <summary>upload field 7 (nPenaltyCode)</summary>
             public int BUZZERVOL
             {
                 get { return this.Get<int>("BUZZERVOL"); }
-                set { this.Set("BUZZERVOL", value); }
             }
 
             /// <summary>upload field 5 (nManagerCode)</summary>
             public int TAMPERTIME
             {
                 get { return this.Get<int>("TAMPERTIME"); }
-                set { this.Set("TAMPERTIME", value); }
             }
 
             /// <summary>upload field 15 (bUsingLockoutKeypad)</summary>
             public bool LATCHHOLDBACKENABLED
             {
                 get { return this.Get<bool>("LATCHHOLDBACKENABLED"); }
-                set { this.Set("LATCHHOLDBACKENABLED", value); }
             }
 
             /// <summary>upload field 10 (bExpired)</summary>
             public bool REMOTEUNLOCK
             {
                 get { return this.Get<bool>("REMOTEUNLOCK"); }
-                set { this.Set("REMOTEUNLOCK", value); }
             }
 
             /// <summary>upload field 12 (sDataTime)</summary>
             public string DOORGROUPNAME
             {
                 get { return this.Get<string>("DOORGROUPNAME"); }
-                set { this.Set("DOORGROUPNAME", value); }
-            }
-
-            /// <summary>always true on import: the door needs programming</summary>
-            public bool DIRTY
-            {
-                get { return this.Get<bool>("DIRTY"); }
-                set { this.Set("DIRTY", value); }
             }
 
             /// <summary>upload field 8 (nLockId): the lock ID, key of the CFG store</summary>
             public int DOORID
             {
                 get { return this.Get<int>("DOORID"); }
-                set { this.Set("DOORID", value); }
             }
 
             /// <summary>upload field 9 (uFirmwareVersion): 32-bit audit event mask</summary>
             public uint AUDITEVENTS
             {
                 get { return this.Get<uint>("AUDITEVENTS"); }
-                set { this.Set("AUDITEVENTS", value); }
             }
 
             /// <summary>BHMA value of upload field 11</summary>
             public int LOCKFUNCTIONTYPEID
             {
                 get { return this.Get<int>("LOCKFUNCTIONTYPEID"); }
-                set { this.Set("LOCKFUNCTIONTYPEID", value); }
             }
 
             /// <summary>upload field 1 (bIsLocked): user passage E/D</summary>
             public bool PASSAGEMODEENABLED
             {
                 get { return this.Get<bool>("PASSAGEMODEENABLED"); }
-                set { this.Set("PASSAGEMODEENABLED", value); }
             }
 
             /// <summary>upload field 0 (nDoorID): passage hours</summary>
             public int MANUALPASSAGEMODEDURATION
             {
                 get { return this.Get<int>("MANUALPASSAGEMODEDURATION"); }
-                set { this.Set("MANUALPASSAGEMODEDURATION", value); }
-            }
-
-            /// <summary>lock function name (TalveVelConvert.ToString)</summary>
-            public string LOCKFUNCTIONTYPE
-            {
-                get { return this.Get<string>("LOCKFUNCTIONTYPE"); }
-                set { this.Set("LOCKFUNCTIONTYPE", value); }
             }
 
             /// <summary>upload field 3 (nLockCode)</summary>
             public int PINLENGTH
             {
                 get { return this.Get<int>("PINLENGTH"); }
-                set { this.Set("PINLENGTH", value); }
             }
 
             /// <summary>upload field 16, Std lock type numbering 8-12 (StdValToLockType); may be null</summary>
             public int LOCKTYPE
             {
                 get { return this.Get<int>("LOCKTYPE"); }
-                set { this.Set("LOCKTYPE", value); }
             }
 
             public bool IsLOCKTYPENull()
             {
                 return this.IsNull("LOCKTYPE");
-            }
-
-            public void SetLOCKTYPENull()
-            {
-                this["LOCKTYPE"] = DBNull.Value;
             }
         }
     }

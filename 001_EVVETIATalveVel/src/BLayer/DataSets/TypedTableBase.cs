@@ -1,12 +1,9 @@
 namespace EVVETIA.TalveVel.BLayer
 {
     using System;
-    using System.Collections;
-    using System.Collections.Generic;
     using System.ComponentModel;
     using System.Data;
     using System.Globalization;
-    using System.Runtime.Serialization;
 
     /// <summary>
     /// Shared base of the small typed DataSets (the plain form of the SolitaireTZSet pattern).
@@ -46,26 +43,15 @@ namespace EVVETIA.TalveVel.BLayer
     }
 
     /// <summary>
-    /// Shared base of the typed "Table" tables: typed row indexer, Count, typed enumeration and
-    /// the row factory that makes DataTable create TRow for every new, read, merged or imported
-    /// row.
+    /// Shared base of the "Table" tables. Derived tables add their columns in their own
+    /// parameterless constructor. DataTable.Clone (and so Copy, DataSet.Clone, DataSet.Merge of a
+    /// missing table) creates the copy through that constructor and Resets it before copying the
+    /// schema.
     /// </summary>
-    [Serializable, DesignerCategory("code"), ToolboxItem(false)]
-    public abstract class TypedTable<TRow> : DataTable, IEnumerable<TRow> where TRow : DataRow
+    [DesignerCategory("code"), ToolboxItem(false)]
+    public class SetTable : DataTable
     {
-        /// <summary>
-        /// Derived tables add their columns in their own parameterless constructor. DataTable.Clone
-        /// (and so Copy, DataSet.Clone, DataSet.Merge of a missing table) creates the copy through
-        /// that constructor and Resets it before copying the schema.
-        /// </summary>
-        protected TypedTable() : base("Table")
-        {
-        }
-
-        /// <summary>
-        /// Binary (remoting) deserialization: the columns come from the serialized schema.
-        /// </summary>
-        protected TypedTable(SerializationInfo info, StreamingContext context) : base(info, context)
+        public SetTable() : base("Table")
         {
         }
 
@@ -77,7 +63,15 @@ namespace EVVETIA.TalveVel.BLayer
             this.Columns.Add(column);
             return column;
         }
+    }
 
+    /// <summary>
+    /// Shared base of the tables whose rows are read through typed properties: typed row indexer,
+    /// Count and the row factory that makes DataTable create TRow for every new, read, merged or
+    /// imported row.
+    /// </summary>
+    public abstract class TypedTable<TRow> : SetTable where TRow : DataRow
+    {
         [Browsable(false)]
         public int Count
         {
@@ -89,57 +83,12 @@ namespace EVVETIA.TalveVel.BLayer
             get { return (TRow)this.Rows[index]; }
         }
 
-        public TRow New_TableRow()
-        {
-            return (TRow)this.NewRow();
-        }
-
-        public void Add_TableRow(TRow row)
-        {
-            this.Rows.Add(row);
-        }
-
-        public void Remove_TableRow(TRow row)
-        {
-            this.Rows.Remove(row);
-        }
-
-        /// <summary>
-        /// Helper behind the typed Add_TableRow overloads: values in column order. A null entry
-        /// leaves the column's default (used for AutoIncrement columns).
-        /// </summary>
-        protected TRow AddRowValues(params object[] values)
-        {
-            TRow row = (TRow)this.NewRow();
-            row.ItemArray = values;
-            this.Rows.Add(row);
-            return row;
-        }
-
         /// <summary>Creates the typed row; each table returns new _TableRow(builder).</summary>
         protected abstract TRow CreateRow(DataRowBuilder builder);
 
         protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
         {
             return this.CreateRow(builder);
-        }
-
-        protected override Type GetRowType()
-        {
-            return typeof(TRow);
-        }
-
-        public IEnumerator<TRow> GetEnumerator()
-        {
-            foreach (DataRow row in this.Rows)
-            {
-                yield return (TRow)row;
-            }
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return this.GetEnumerator();
         }
     }
 
@@ -170,40 +119,12 @@ namespace EVVETIA.TalveVel.BLayer
             // table merged in with another type); the value is converted instead of unboxed.
             return (T)Convert.ChangeType(value, typeof(T), CultureInfo.InvariantCulture);
         }
-
-        protected void Set(string column, object value)
-        {
-            this[column] = value ?? DBNull.Value;
-        }
     }
 
     /// <summary>
     /// A set that is only declared: its "Table" has no columns.
     /// </summary>
-    public abstract class DeclaredOnlySet : TypedTableSet<DeclaredOnlySet._TableDataTable>
+    public abstract class DeclaredOnlySet : TypedTableSet<SetTable>
     {
-        [Serializable]
-        public class _TableDataTable : TypedTable<_TableRow>
-        {
-            public _TableDataTable()
-            {
-            }
-
-            protected _TableDataTable(SerializationInfo info, StreamingContext context) : base(info, context)
-            {
-            }
-
-            protected override _TableRow CreateRow(DataRowBuilder builder)
-            {
-                return new _TableRow(builder);
-            }
-        }
-
-        public class _TableRow : TypedRow
-        {
-            internal _TableRow(DataRowBuilder builder) : base(builder)
-            {
-            }
-        }
     }
 }
