@@ -1,30 +1,23 @@
 using System;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
 namespace EVVETIA.GEN.PLayer.FormsUIComponents
 {
     /// <summary>
-    /// Modal balloon-style replacement for MessageBox: a rounded window with the caption, an
-    /// optional system icon, the message and a row of buttons. Each instance is shown once;
-    /// ShowBalloon disposes it when it closes.
+    /// Modal replacement for MessageBox: a plain window with the caption, an optional system
+    /// icon, the message and a row of buttons. Each instance is shown once; ShowBalloon disposes
+    /// it when it closes.
     /// </summary>
     public class SymelorMessageBox : Form
     {
         private const int BalloonMargin = 12;
-        private const int CornerRadius = 10;
-        private const int TailHeight = 18;
-        private const int TailOffset = 30;
-        private const int TailWidth = 20;
         private const int MaxTextWidth = 380;
         private const int MinWidth = 200;
         private const int IconSize = 32;
         private static readonly Size ButtonSize = new Size(75, 23);
 
-        private static readonly Color BalloonFromColor = Color.White;
         private static readonly Color BalloonToColor = Color.FromArgb(219, 240, 255);
-        private static readonly Color BalloonBorderColor = Color.DarkGray;
 
         private readonly string m_sCaption;
         private Font m_TitleFont;
@@ -32,7 +25,6 @@ namespace EVVETIA.GEN.PLayer.FormsUIComponents
         private Rectangle m_rcTitle;
         private Rectangle m_rcIcon;
         private Rectangle m_rcMessage;
-        private Rectangle m_rcBody;
 
         /// <param name="caption">Title shown at the top; null shows no title.</param>
         public SymelorMessageBox(string caption)
@@ -46,12 +38,10 @@ namespace EVVETIA.GEN.PLayer.FormsUIComponents
             ShowInTaskbar = false;
             TopMost = true;
             BackColor = BalloonToColor;
-            SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint |
-                ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
         }
 
         /// <summary>
-        /// True draws a tail below the lower left corner of the balloon.
+        /// Set by the callers (always false); the box has no tail.
         /// </summary>
         public bool ShowTail { get; set; }
 
@@ -62,7 +52,7 @@ namespace EVVETIA.GEN.PLayer.FormsUIComponents
         public MessageBoxButtons Buttons { get; set; }
 
         /// <summary>
-        /// Shows the balloon modally and returns the result of the button pressed.
+        /// Shows the box modally and returns the result of the button pressed.
         /// </summary>
         public DialogResult ShowBalloon()
         {
@@ -129,10 +119,7 @@ namespace EVVETIA.GEN.PLayer.FormsUIComponents
                     CancelButton = button;
             }
 
-            m_rcBody = new Rectangle(0, 0, width, y + ButtonSize.Height + BalloonMargin);
-            ClientSize = new Size(width, m_rcBody.Height + (ShowTail ? TailHeight : 0));
-            using (GraphicsPath path = BalloonPath(m_rcBody))
-                Region = new Region(path);
+            ClientSize = new Size(width, y + ButtonSize.Height + BalloonMargin);
 
             ResumeLayout(false);
         }
@@ -176,42 +163,10 @@ namespace EVVETIA.GEN.PLayer.FormsUIComponents
             }
         }
 
-        /// <summary>
-        /// Rounded outline of body, plus the tail below it when ShowTail is true.
-        /// </summary>
-        private GraphicsPath BalloonPath(Rectangle body)
-        {
-            int d = 2 * CornerRadius;
-            GraphicsPath path = new GraphicsPath();
-            path.AddArc(body.Left, body.Top, d, d, 180, 90);
-            path.AddArc(body.Right - d, body.Top, d, d, 270, 90);
-            path.AddArc(body.Right - d, body.Bottom - d, d, d, 0, 90);
-            if (ShowTail)
-            {
-                path.AddLine(body.Left + TailOffset + TailWidth, body.Bottom, body.Left + TailOffset, body.Bottom + TailHeight);
-                path.AddLine(body.Left + TailOffset, body.Bottom + TailHeight, body.Left + TailOffset, body.Bottom);
-            }
-            path.AddArc(body.Left, body.Bottom - d, d, d, 90, 90);
-            path.CloseFigure();
-            return path;
-        }
-
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            if (m_rcBody.Width <= 1 || m_rcBody.Height <= 1)
-                return;
-
             Graphics g = e.Graphics;
-            g.SmoothingMode = SmoothingMode.AntiAlias;
-            using (GraphicsPath path = BalloonPath(new Rectangle(0, 0, m_rcBody.Width - 1, m_rcBody.Height - 1)))
-            using (Brush brush = new LinearGradientBrush(ClientRectangle, BalloonFromColor, BalloonToColor, LinearGradientMode.Vertical))
-            using (Pen pen = new Pen(BalloonBorderColor))
-            {
-                g.FillPath(brush, path);
-                g.DrawPath(pen, path);
-            }
-
             if (m_sCaption.Length > 0)
                 TextRenderer.DrawText(g, m_sCaption, m_TitleFont, m_rcTitle, ForeColor, TextFormatFlags.NoPrefix);
             if (m_Icon != null)
