@@ -108,20 +108,13 @@ namespace EVVETIA.TalveVel.BLayer
         public int DownloadDoorInfo(UInt32 DoorID)
         {
             string sID = DoorID.ToString();
-            bool bOK = Fetch(MURemotingFunctions.MUGetDoorInfo, ConduitRemoting.MUGetDoorInfoResponse, MUTablePrefixes.CFG + sID, NewDoorConfigSet(), false)
+            // The configuration keeps the columns the Host PC sent (a plain DataSet), so the door
+            // views and the lock type's programming each read the columns they know.
+            bool bOK = Fetch(MURemotingFunctions.MUGetDoorInfo, ConduitRemoting.MUGetDoorInfoResponse, MUTablePrefixes.CFG + sID, new DataSet(), false)
                 && Fetch(MURemotingFunctions.MUGetDoorInfo, ConduitRemoting.MUGetDoorInfoResponse, MUTablePrefixes.SCH + sID, new DoorSchedulesSet(), false)
                 && Fetch(MURemotingFunctions.MUGetDoorInfo, ConduitRemoting.MUGetDoorInfoResponse, MUTablePrefixes.HVAC + sID, new DoorHolVacSet(), false)
                 && Fetch(MURemotingFunctions.MUGetDoorUsers, ConduitRemoting.MUGetDoorUsersResponse, sID, new DoorUserListSet(), true);
             return bOK ? 1 : 0;
-        }
-
-        /// <summary>
-        /// A door's configuration is kept with the columns the Host PC sent, so the door views and
-        /// the lock type's programming each read the columns they know.
-        /// </summary>
-        private static DataSet NewDoorConfigSet()
-        {
-            return new DataSet();
         }
 
         /// <summary>
