@@ -122,8 +122,6 @@ namespace GlacialComponents.Controls
 		private readonly ListView m_List;
 		internal GLColumnCollection(ListView list) { m_List = list; }
 
-		public int Count => m_List.Columns.Count;
-
 		public void AddRange(GLColumn[] columns)
 		{
 			foreach (GLColumn c in columns)
@@ -135,8 +133,6 @@ namespace GlacialComponents.Controls
 	{
 		private readonly ListView m_List;
 		internal GLItemCollection(ListView list) { m_List = list; }
-
-		public int Count => m_List.Items.Count;
 
 		public void Clear() { m_List.Items.Clear(); }
 
@@ -161,8 +157,6 @@ namespace GlacialComponents.Controls
 	{
 		private readonly ListViewItem m_Item;
 		internal GLSubItemCollection(ListViewItem lvi) { m_Item = lvi; }
-
-		public int Count => m_Item.SubItems.Count;
 
 		// Reaching past the last subitem adds empty ones up to the index asked for.
 		public GLSubItem this[int index]

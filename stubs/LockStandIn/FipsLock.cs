@@ -40,8 +40,7 @@ namespace LockStandIn
             GetDiagnostics = 18, GetClock = 24, GetAuditsCont = 25, UpdateFirmware = 19, UpdateBootloader = 20,
             StoreCode = 21, RunBootloader = 23;
         private const byte StatusOk = 0, InvalidLength = 2, UnknownCommand = 7, CommLocked = 18,
-            InvalidKey = 19, InvalidLockFunction = 52, InvalidPinLength = 58, InvalidFipsLevel = 59,
-            InvalidMasterCredential = 60, InvalidCodePacket = 36;
+            InvalidKey = 19, InvalidCodePacket = 36;
         private const byte FirmwareMode = 1, BootstrapperMode = 0;
         private const int AuditsPerReply = 20;
         private const int UserRecordSize = 59;
@@ -119,7 +118,6 @@ namespace LockStandIn
                 if (!session.Unlocked)
                     return Reply(cmd, CommLocked);
 
-                byte status = StatusOk;
                 switch (cmd)
                 {
                     case GetConfig: return Reply(cmd, StatusOk, Config());
@@ -128,7 +126,7 @@ namespace LockStandIn
                         StartAudits(ToUInt32(req, 3), ToUInt32(req, 7), session);
                         return AuditReply(cmd, session);
                     case GetAuditsCont: return AuditReply(cmd, session);
-                    case SetConfig: status = WriteConfig(req); break;
+                    case SetConfig: WriteConfig(req); break;
                     case SetClock: WriteClock(req); break;
                     case SetSchedule: WriteSchedules(req); break;
                     case SetHoliday: WriteHolidays(req); break;
@@ -141,9 +139,8 @@ namespace LockStandIn
                     case StoreCode: return TakeCode(req, session);
                     default: return Reply(cmd, UnknownCommand);
                 }
-                if (status == StatusOk)
-                    State.Save();
-                return Reply(cmd, status);
+                State.Save();
+                return Reply(cmd, StatusOk);
             }
             catch (ArgumentException)
             {
@@ -242,16 +239,8 @@ namespace LockStandIn
 
         #region Writes
 
-        private byte WriteConfig(byte[] req)
+        private void WriteConfig(byte[] req)
         {
-            if (req[39] >= Functions.Length)
-                return InvalidLockFunction;
-            if (req[46] < 4 || req[46] > 8)
-                return InvalidPinLength;
-            if (req[47] > 1)
-                return InvalidFipsLevel;
-            if (req[48] > 2)
-                return InvalidMasterCredential;
             State.LockId = ToUInt32(req, 3);
             State.CommKey = Slice(req, 7, 16);
             State.DesKey = Slice(req, 23, 16);
@@ -266,7 +255,6 @@ namespace LockStandIn
             State.FipsLevel = req[47];
             State.MasterCredential = req[48];
             State.Record(ProgrammedEvent);
-            return StatusOk;
         }
 
         private void WriteClock(byte[] req)

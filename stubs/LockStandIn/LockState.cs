@@ -85,7 +85,6 @@ namespace LockStandIn
         // Clock: the lock clock minus the UTC clock in seconds (a new lock shows local time), and
         // the DST rules as month, week, weekday, hour, minute, bias.
         public long ClockOffset = (long)TimeZoneInfo.Local.GetUtcOffset(DateTime.Now).TotalSeconds;
-        public DateTime ClockAtSave;
         public bool DstUsed;
         [XmlElement(DataType = "hexBinary")] public byte[] DstStart = new byte[6];
         [XmlElement(DataType = "hexBinary")] public byte[] DstEnd = new byte[6];
@@ -223,7 +222,6 @@ namespace LockStandIn
         {
             if (StateFile == null)
                 return;
-            ClockAtSave = LocalTime;
             using (StreamWriter writer = new StreamWriter(StateFile))
                 Serializer.Serialize(writer, this);
         }

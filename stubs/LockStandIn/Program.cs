@@ -25,8 +25,6 @@ namespace LockStandIn
             string protocol = "fips", model = null, firmware = null;
             try
             {
-                if (args.Length % 2 != 0)
-                    throw new FormatException();
                 for (int i = 0; i < args.Length; i += 2)
                 {
                     switch (args[i])
@@ -42,17 +40,11 @@ namespace LockStandIn
                         default: throw new FormatException();
                     }
                 }
-                if (function != null && Array.IndexOf(protocol == "standard" ? StandardLock.Functions : FipsLock.Functions, function) < 0)
-                    throw new FormatException();
-                if ((protocol != "fips" && protocol != "standard" && protocol != "5700" && protocol != "950") || (model != null && Array.IndexOf(StandardLock.Models, model) < 0)
-                    || (firmware != null && !System.Text.RegularExpressions.Regex.IsMatch(firmware, @"^\d\.\d\d$")))
-                    throw new FormatException();
             }
-            catch (Exception ex) when (ex is FormatException || ex is OverflowException)
+            catch (Exception)
             {
-                Console.Error.WriteLine("usage: LockStandIn [--port 7000] [--audit-file <path>] [--state-file <path>] [--lock-id N] [--lock-function "
-                    + string.Join("|", FipsLock.Functions) + "] [--protocol fips|standard|5700|950] [--model " + string.Join("|", StandardLock.Models)
-                    + "] [--firmware N.NN]");
+                Console.Error.WriteLine("usage: LockStandIn [--port 7000] [--audit-file <path>] [--state-file <path>] [--lock-id N] [--lock-function <name>]"
+                    + " [--protocol fips|standard|5700|950] [--model <model>] [--firmware N.NN]");
                 return 2;
             }
 
