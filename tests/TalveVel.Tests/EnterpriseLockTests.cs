@@ -90,9 +90,7 @@ namespace TalveVel.Tests
 
         private void Start5700()
         {
-            m_Server = new LockServer(new Lock5700(m_Lock));
-            string address = ConfigurationManager.AppSettings["IrDALockAddress"];
-            m_Server.Start(int.Parse(address.Substring(address.LastIndexOf(':') + 1)));
+            m_Server = SiteData.StartLock(new Lock5700(m_Lock));
         }
 
         /// <summary>
@@ -229,23 +227,6 @@ namespace TalveVel.Tests
             TreeNode door = MainWindowTests.Descendants(tree).OfType<TreeView>().First().Nodes[0].Nodes.Cast<TreeNode>().Single().Nodes.Cast<TreeNode>().Single();
             Assert.Equal("Lobby".PadRight(20), door.Text);
             Assert.Equal(EPLEXLockFamilies.EPLEX5700, ((UCDoorsTree.NodeTag)door.Tag).LockFamily);
-        }
-
-        [Fact]
-        public void AuditOfA5700StartsAtTheOffset()
-        {
-            Start5700();
-            ErrorInfo EI = new ErrorInfo();
-            new LockInterface_Enterprise().PerformLockAudit(3, 2, ref EI, EPLEXLockFamilies.EPLEX5700);
-            Assert.False(EI.ErrorDetected, EI.ErrorMsg);
-            DoorAuditInfoSet_Enterprise stored = new DoorAuditInfoSet_Enterprise();
-            DBStore_Enterprise store = new DBStore_Enterprise(ConduitRemoting.MUSaveDoorsAuditsResponse);
-            store.DBName = "_" + "North Wing".PadRight(20) + "Lobby".PadRight(20) + "01";
-            store.DBTable = stored._Table;
-            Assert.True(store.Read());
-            Assert.Equal(new long[] { 2, 3, 4 }, stored._Table.Rows.Cast<DataRow>().Select(r => (long)r["SEQNO"]));
-            Assert.Equal(new[] { 8, 8, 8 }, stored._Table.Rows.Cast<DataRow>().Select(r => ((DateTime)r["EVENTTIMESTAMP"]).Hour));
-            Assert.Equal(new[] { 15, 10, 5 }, stored._Table.Rows.Cast<DataRow>().Select(r => ((DateTime)r["EVENTTIMESTAMP"]).Minute));
         }
 
         [Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.Configuration;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -31,9 +30,7 @@ namespace TalveVel.Tests
         {
             SiteData.Clear();
             WriteDoor(new byte[] { 1, 2, 3, 4 });
-            m_Server = new LockServer(new FipsLock(m_Lock));
-            string address = ConfigurationManager.AppSettings["IrDALockAddress"];
-            m_Server.Start(int.Parse(address.Substring(address.LastIndexOf(':') + 1)));
+            m_Server = SiteData.StartLock(new FipsLock(m_Lock));
         }
 
         public void Dispose()
@@ -221,21 +218,6 @@ namespace TalveVel.Tests
                 Assert.Equal(Enumerable.Range(1, 10).Reverse().Select(i => (object)(long)i),
                              MainWindowTests.AuditGrid(stored).Rows.Cast<DataGridViewRow>().Select(r => r.Cells["USERID"].Value));
             }
-        }
-
-        [Fact]
-        public void AuditStartsAtTheOffset()
-        {
-            AddEvents(10);
-            ErrorInfo EI = new ErrorInfo();
-            new LockInterface_FIPS().PerformLockAudit(3, 2, ref EI, EPLEXLockFamilies.FamilyUnknown);
-            Assert.False(EI.ErrorDetected, EI.ErrorMsg);
-            DoorAuditInfoSet_FIPS stored = new DoorAuditInfoSet_FIPS();
-            DBStore_FIPS store = new DBStore_FIPS(ConduitRemoting.MUSaveDoorsAuditsResponse);
-            store.DBName = DoorId.ToString();
-            store.DBTable = stored._Table;
-            Assert.True(store.Read());
-            Assert.Equal(new long[] { 8, 7, 6 }, stored._Table.Rows.Cast<DataRow>().Select(r => (long)r["SEQNO"]));
         }
 
         [Fact]

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -31,13 +30,6 @@ namespace TalveVel.Tests
         {
             m_Server.Stop();
             Directory.Delete(m_Folder, true);
-        }
-
-        private void StartLock(ILockProtocol protocol)
-        {
-            m_Server = new LockServer(protocol);
-            string address = ConfigurationManager.AppSettings["IrDALockAddress"];
-            m_Server.Start(int.Parse(address.Substring(address.LastIndexOf(':') + 1)));
         }
 
         /// <summary>
@@ -78,7 +70,7 @@ namespace TalveVel.Tests
         [Fact]
         public void AFipsFirmwareFileGivesTheLockItsNewVersion()
         {
-            StartLock(new FipsLock(m_Lock));
+            m_Server = SiteData.StartLock(new FipsLock(m_Lock));
             List<string> boxes;
             List<string> shown = Update(0, FipsImage(), out boxes);
             Assert.Empty(boxes);
@@ -91,7 +83,7 @@ namespace TalveVel.Tests
         [Fact]
         public void AFalseProgressAnswerStopsTheFipsUpdateAsCancelled()
         {
-            StartLock(new FipsLock(m_Lock));
+            m_Server = SiteData.StartLock(new FipsLock(m_Lock));
             LockInterface_FIPS li = new LockInterface_FIPS();
             li.ShowOverallProgress = (percent, msg) => msg != "Sending 1 of 3 records";
             ErrorInfo EI = new ErrorInfo();
@@ -107,7 +99,7 @@ namespace TalveVel.Tests
         [Fact]
         public void AStandardFirmwareUpdateStopsAtTheFileKey()
         {
-            StartLock(new StandardLock(m_Lock));
+            m_Server = SiteData.StartLock(new StandardLock(m_Lock));
             File.WriteAllText(Path.Combine(m_Folder, "BFW-510952-0106.enc"), "S0030000FC");
             string file = Path.Combine(m_Folder, "FW-510952-0106.enc");
             File.WriteAllText(file, "S0030000FC");

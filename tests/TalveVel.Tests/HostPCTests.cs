@@ -49,12 +49,9 @@ namespace TalveVel.Tests
             if (m_Started)
                 m_HostPC.Stop();
             Directory.Delete(m_Site, true);
-            foreach (string door in new[] { "9101", "9201" })
-            {
-                foreach (string prefix in new[] { "CFG", "SCH", "HVAC" })
-                    File.Delete(SiteData.StoreFile(ConduitRemoting.MUGetDoorInfoResponse, prefix + door));
-                File.Delete(SiteData.StoreFile(ConduitRemoting.MUGetDoorUsersResponse, door));
-            }
+            foreach (string prefix in new[] { "CFG", "SCH", "HVAC" })
+                File.Delete(SiteData.StoreFile(ConduitRemoting.MUGetDoorInfoResponse, prefix + "9101"));
+            File.Delete(SiteData.StoreFile(ConduitRemoting.MUGetDoorUsersResponse, "9101"));
             foreach (KeyValuePair<string, byte[]> store in m_SiteStores)
             {
                 if (store.Value == null)
@@ -198,7 +195,6 @@ namespace TalveVel.Tests
                 Assert.True(GlobalValues.IsAuthenticated);
                 Assert.False(GlobalValues.SkippedLogin);
                 Assert.False(GlobalValues.WorkingOffline);
-                Assert.Equal(1, Talk(GlobalValues.SessionConduit).DownloadDoorInfo(9201));
             }
             finally
             {

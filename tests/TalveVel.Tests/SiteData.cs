@@ -1,8 +1,10 @@
 using System;
+using System.Configuration;
 using System.Data;
 using System.IO;
 using EVVETIA.EPLEX.BLayer.EPLEXTools;
 using EVVETIA.TalveVel.BLayer;
+using LockStandIn;
 
 namespace TalveVel.Tests
 {
@@ -78,6 +80,18 @@ namespace TalveVel.Tests
             store.UseCompression = compressed;
             if (!store.Save())
                 throw new IOException("could not save " + kind + name);
+        }
+
+        /// <summary>
+        /// Starts a lock stand-in in this process on the port of the tests' IrDALockAddress
+        /// setting, where the program's IrDA link reaches it.
+        /// </summary>
+        internal static LockServer StartLock(ILockProtocol protocol)
+        {
+            LockServer server = new LockServer(protocol);
+            string address = ConfigurationManager.AppSettings["IrDALockAddress"];
+            server.Start(int.Parse(address.Substring(address.LastIndexOf(':') + 1)));
+            return server;
         }
 
         internal static void Clear()

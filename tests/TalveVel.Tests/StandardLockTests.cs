@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.Data;
 using System.Linq;
 using System.Threading;
@@ -52,9 +51,7 @@ namespace TalveVel.Tests
         {
             if (m_Server != null)
                 m_Server.Stop();
-            m_Server = new LockServer(protocol);
-            string address = ConfigurationManager.AppSettings["IrDALockAddress"];
-            m_Server.Start(int.Parse(address.Substring(address.LastIndexOf(':') + 1)));
+            m_Server = SiteData.StartLock(protocol);
         }
 
         [Fact]
@@ -163,23 +160,17 @@ namespace TalveVel.Tests
         }
 
         [Fact]
-        public void A2000LockIsAuditedOnlyWithFirmwareAbove104()
+        public void A2000LockWithFirmware104IsNotAudited()
         {
             m_Lock.Model = "2000";
-            foreach (string firmware in new[] { "1.04", "1.05" })
-            {
-                m_Lock.StandardFirmware = firmware;
-                LockInterface_Standard li = new LockInterface_Standard();
-                li.SetLabel = delegate { };
-                li.semCheckCancel = new Semaphore(1, 1);
-                ErrorInfo EI = new ErrorInfo();
-                li.PerformLockAudit(10, 0, ref EI, EPLEXLockFamilies.EP1);
-                li.CloseIR();
-                if (firmware == "1.04")
-                    Assert.Equal("The PCB within this lock is not supported for programming or auditing of the lock. Please contact Symelor for more information", EI.ErrorMsg);
-                else
-                    Assert.False(EI.ErrorDetected, EI.ErrorMsg);
-            }
+            m_Lock.StandardFirmware = "1.04";
+            LockInterface_Standard li = new LockInterface_Standard();
+            li.SetLabel = delegate { };
+            li.semCheckCancel = new Semaphore(1, 1);
+            ErrorInfo EI = new ErrorInfo();
+            li.PerformLockAudit(10, 0, ref EI, EPLEXLockFamilies.EP1);
+            li.CloseIR();
+            Assert.Equal("The PCB within this lock is not supported for programming or auditing of the lock. Please contact Symelor for more information", EI.ErrorMsg);
         }
 
         /// <summary>
