@@ -40,8 +40,6 @@ namespace EVVETIA.TalveVel
                     new LockInterface.OverallFeedbackDelegate(InvokeUpdateOverallProgress);
                 this.m_LI.ShowTaskProgress =
                     new LockInterface.TaskFeedbackDelegate(InvokeUpdateTaskProgress);
-                ((LockInterface_FIPS)this.m_LI).Confirm =
-                    new LockInterface_FIPS.ConfirmDelegate(InvokeConfirm);
                 // A fresh ErrorInfo is made for each run so that errors from an earlier run are
                 // not reported again.
                 ThreadEI = new ErrorInfo();
@@ -65,20 +63,6 @@ namespace EVVETIA.TalveVel
             
             // Cleared last so the thread reference stays set until completion has been signalled.
             this.m_ProgramDoorThread = null;
-        }
-
-        /// <summary>
-        /// Called from the worker thread: the question is shown on the UI thread, over this screen.
-        /// </summary>
-        private bool InvokeConfirm(string msg)
-        {
-            return Convert.ToBoolean(this.Invoke(new LockInterface_FIPS.ConfirmDelegate(Confirm), new object[] { msg }));
-        }
-
-        private bool Confirm(string msg)
-        {
-            return MessageBox.Show(this, msg, GlobalValues.AppHeader, MessageBoxButtons.OKCancel,
-                MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) == DialogResult.OK;
         }
 
         /// <summary>

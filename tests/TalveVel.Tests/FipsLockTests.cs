@@ -168,6 +168,31 @@ namespace TalveVel.Tests
         }
 
         [Fact]
+        public void AnotherLockFunctionIsOverwrittenOnlyAfterTheUserSaysOK()
+        {
+            m_Lock.LockId = DoorId;
+            m_Lock.LockFunction = "Privacy";
+            int asked = 0;
+            ErrorInfo EI = new ErrorInfo();
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.DialogResult == DialogResult.None).ToArray())
+                    {
+                        asked++;
+                        box.DialogResult = DialogResult.OK;
+                    }
+                };
+                timer.Start();
+                new LockInterface_FIPS(DoorConfig()).PerformProgramLock(true, false, false, ref EI);
+            }
+            Assert.False(EI.ErrorDetected, EI.ErrorMsg);
+            Assert.Equal(1, asked);
+            Assert.Equal("Entry", m_Lock.LockFunction);
+        }
+
+        [Fact]
         public void AFailedStepReportsFailureAndStopsTheProgramming()
         {
             WriteDoor(null);   // a certificate without its key cannot be sent

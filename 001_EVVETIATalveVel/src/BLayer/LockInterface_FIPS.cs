@@ -37,13 +37,6 @@ namespace EVVETIA.TalveVel.BLayer
                 
         LockConfig_FIPS m_LC;   //<-- the config written by PerformProgramLock
         LogMessages m_EventLogger = null;
-
-        /// <summary>
-        /// Asks the user an OK/Cancel question and returns true for OK. Set by the screen, which
-        /// shows it on its own thread, as it does ShowOverallProgress.
-        /// </summary>
-        public delegate bool ConfirmDelegate(string msg);
-        public ConfirmDelegate Confirm;
         #endregion
 
         #region constructors 
@@ -80,6 +73,14 @@ namespace EVVETIA.TalveVel.BLayer
                 ret = ShowOverallProgress(percent, msg);
             }
             return ret;
+        }
+        /// <summary>
+        /// As above; a false answer (a stop request) sets EI as cancelled, which ends the steps.
+        /// </summary>
+        void ShowOverallProgressIfNotNull(int percent, string msg, ref ErrorInfo EI)
+        {
+            ShowTaskProgressIfEnabled(0);
+            ShowOverallProgressIfEnabled(percent, msg, ref EI);
         }
         #region Lock Communication
         private void ReadClock(ref ErrorInfo EI)
@@ -646,19 +647,19 @@ namespace EVVETIA.TalveVel.BLayer
 
                 if (!EI.ErrorDetected)
                 {
-                    ShowOverallProgressIfEnabled(0, "Opening IR...", ref EI);
+                    ShowOverallProgressIfNotNull(0, "Opening IR...", ref EI);
                     IrDASocketConnect(ref EI);
                 }
 
                 if (!EI.ErrorDetected)
                 {
-                    ShowOverallProgressIfEnabled(11, "Connecting IR...", ref EI);
+                    ShowOverallProgressIfNotNull(11, "Connecting IR...", ref EI);
                     IrDA_LockHandshake(false, ref EI);
                 }
 
                 if (!EI.ErrorDetected)
                 {
-                    ShowOverallProgressIfEnabled(22, "Reading Lock config...", ref EI);
+                    ShowOverallProgressIfNotNull(22, "Reading Lock config...", ref EI);
                     ReadLockInfo(ref EI);
                 }
 
@@ -675,9 +676,12 @@ namespace EVVETIA.TalveVel.BLayer
                         if (OverwriteDoorID)
                         {
                             strMessage = string.Format(EVVETIA.TalveVel.PLayer.Properties.Resources.StrFmtWarnOverwriteLF, TalveVelConvert.ToString(m_LF), TalveVelConvert.ToString(m_LC.LockFunction));
-                            // The question is asked on the screen's thread; with no one to ask,
-                            // the answer is no.
-                            if (Confirm == null || !Confirm(strMessage))
+                            if (System.Windows.Forms.MessageBox.Show(strMessage,
+                                GlobalValues.AppHeader,
+                                System.Windows.Forms.MessageBoxButtons.OKCancel,
+                                System.Windows.Forms.MessageBoxIcon.Warning,
+                                System.Windows.Forms.MessageBoxDefaultButton.Button2)
+                                != System.Windows.Forms.DialogResult.OK)
                             {
                                 EI.SetIfClear(EVVETIA.TalveVel.PLayer.Properties.Resources.StrInfoOperationAborted,
                                     ErrorInfo.ErrorTypes.Unspecified);
@@ -704,48 +708,46 @@ namespace EVVETIA.TalveVel.BLayer
                 // leaves every later table unsent. Overall progress advances in steps of 11.
                 if (!EI.ErrorDetected)
                 {
-                    ShowOverallProgressIfEnabled(33, "Sending Time...", ref EI);
+                    ShowOverallProgressIfNotNull(33, "Sending Time...", ref EI);
                     SetClock(ref EI);
                 }
 
                 if (!EI.ErrorDetected)
                 {
-                    ShowOverallProgressIfEnabled(44, "Sending Config...", ref EI);
+                    ShowOverallProgressIfNotNull(44, "Sending Config...", ref EI);
                     SetConfig(ref EI);
                 }
 
                 if (!EI.ErrorDetected)
                 {
-                    ShowOverallProgressIfEnabled(55, "Sending CA Certificates...", ref EI);
+                    ShowOverallProgressIfNotNull(55, "Sending CA Certificates...", ref EI);
                     SendCACertificates(ref EI);
                 }
 
                 if (!EI.ErrorDetected)
                 {
-                    ShowOverallProgressIfEnabled(66, "Sending Holidays...", ref EI);
+                    ShowOverallProgressIfNotNull(66, "Sending Holidays...", ref EI);
                     SendHolidays(ref EI);
                 }
                 
                 if (!EI.ErrorDetected)
                 {
-                    ShowOverallProgressIfEnabled(77, "Sending Schedules...", ref EI);
+                    ShowOverallProgressIfNotNull(77, "Sending Schedules...", ref EI);
                     SendSchedules(ref EI);
                 }
                 if (!EI.ErrorDetected)
                 {
-                    ShowOverallProgressIfEnabled(88, "Sending Users...", ref EI);
+                    ShowOverallProgressIfNotNull(88, "Sending Users...", ref EI);
                     SendUsers(ref EI);
                 }
             }
             catch (NullReferenceException ex)
             {
                 PCMUUtilities.LogError("NullReferenceException in LockInterface_FIPS.PerformProgramLock: " + ex.Message);
-                EI.SetIfClear("NullReferenceException in PerformProgramLock: " + ex.Message, ErrorInfo.ErrorTypes.NullReferenceException);
             }
             catch (Exception ex)
             {
                 PCMUUtilities.LogError("Exception in LockInterface_FIPS.PerformProgramLock: " + ex.Message);
-                EI.SetIfClear("Exception in PerformProgramLock: " + ex.Message, ErrorInfo.ErrorTypes.Unspecified);
             }
             finally
             {
@@ -894,7 +896,6 @@ namespace EVVETIA.TalveVel.BLayer
             {
                 LogMessages LogErr = new LogMessages("E-Plex PCMU", "E-Plex PCMU");
                 LogErr.LogError("Unknown exception in SendUsers: " + ex.Message);
-                EI.SetIfClear("Unknown exception in SendUsers: " + ex.Message, ErrorInfo.ErrorTypes.Unspecified);
             }
 
             if (!EI.ErrorDetected)
@@ -960,7 +961,6 @@ namespace EVVETIA.TalveVel.BLayer
             {
                 LogMessages LogErr = new LogMessages("E-Plex PCMU", "E-Plex PCMU");
                 LogErr.LogError("Unknown exception in SendSchedules: " + ex.Message);
-                EI.SetIfClear("Unknown exception in SendSchedules: " + ex.Message, ErrorInfo.ErrorTypes.Unspecified);
             }
             if (!EI.ErrorDetected)
             {
@@ -1011,7 +1011,6 @@ namespace EVVETIA.TalveVel.BLayer
             {
                 LogMessages LogErr = new LogMessages("E-Plex PCMU", "E-Plex PCMU");
                 LogErr.LogError("Unknown exception in SendHolidays: " + ex.Message);
-                EI.SetIfClear("Unknown exception in SendHolidays: " + ex.Message, ErrorInfo.ErrorTypes.Unspecified);
             }
             if (!EI.ErrorDetected)
             {
@@ -1144,7 +1143,6 @@ namespace EVVETIA.TalveVel.BLayer
             {
                 LogMessages LogErr = new LogMessages("E-Plex PCMU", "E-Plex PCMU");
                 LogErr.LogError("Unknown exception in SetConfig: " + ex.Message);
-                EI.SetIfClear("Unknown exception in SetConfig: " + ex.Message, ErrorInfo.ErrorTypes.Unspecified);
             }
             if (!EI.ErrorDetected)
             {
@@ -1181,7 +1179,6 @@ namespace EVVETIA.TalveVel.BLayer
             {
                 LogMessages LogErr = new LogMessages("E-Plex PCMU", "E-Plex PCMU");
                 LogErr.LogError("Unknown exception in SetClock: " + ex.Message);
-                EI.SetIfClear("Unknown exception in SetClock: " + ex.Message, ErrorInfo.ErrorTypes.Unspecified);
             }
             if (!EI.ErrorDetected)
             {
