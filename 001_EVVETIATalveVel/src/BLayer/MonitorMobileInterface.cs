@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using System.Net;
@@ -335,15 +334,10 @@ namespace EVVETIA.TalveVel.BLayer
 			}
 			catch(SocketException)
 			{
-				// A Linux host name that no name service knows: loopback alone is served.
+				// A host name that no name service knows: no address is served.
 				thisHost=new IPHostEntry();
-				thisHost.HostName=Dns.GetHostName();
 				thisHost.AddressList=new IPAddress[0];
 			}
-			// Loopback is served too, so a client on this machine reaches the listener. Not
-			// IPAddress.Any: that would also take this port on the other loopback addresses.
-			if(Array.IndexOf(thisHost.AddressList, IPAddress.Loopback)<0)
-				thisHost.AddressList=new List<IPAddress>(thisHost.AddressList){IPAddress.Loopback}.ToArray();
 			ListenThread=new Thread[thisHost.AddressList.Length];
 			tcpServer=new TcpListener[thisHost.AddressList.Length];
 			MustExit=new bool[thisHost.AddressList.Length];
@@ -398,7 +392,6 @@ namespace EVVETIA.TalveVel.BLayer
 			tcpSocket.LingerState=new LingerOption(true, 3);
 			tcpSocket.NoDelay=true;
 			tcpSocket.ReceiveBufferSize=8192;
-			// No ReceiveTimeout: on Linux it also ends AcceptTcpClient, and with it the listener.
 			tcpSocket.SendBufferSize=8192;
 			tcpSocket.SendTimeout=1000;
 			tcpSocket.Ttl=(short)42;
