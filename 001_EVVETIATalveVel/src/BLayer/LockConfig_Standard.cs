@@ -141,11 +141,7 @@ namespace EVVETIA.TalveVel.BLayer {
             get { return m_LockoutEnabled; }
             set { m_LockoutEnabled = value; }
         }
-        /// <summary>
-        /// The Standard model (DBLOCKTYPES, the base's LockType, has no Standard models and stays
-        /// Unknown for a Standard door).
-        /// </summary>
-        public new PCMULockTypes LockType {
+        public PCMULockTypes LockType {
             get { return m_LockType; }
             set { m_LockType = value; }
         }

@@ -533,8 +533,7 @@ namespace EVVETIA.TalveVel.BLayer
 				EI.SetIfClear(ex.Message);
 			}
 
-			if (this.ThreadComplete != null)
-				this.ThreadComplete(EI);
+			this.ThreadComplete(EI);
 		}
 
 		/// <summary>
@@ -1615,8 +1614,7 @@ namespace EVVETIA.TalveVel.BLayer
 
 			if (!EI.ErrorDetected)
 			{
-				if (SetLabel != null)
-					SetLabel(true, "Lock ID: " + System.Convert.ToString(m_LockCfgFromLock.LockID));
+				SetLabel(true, "Lock ID: " + System.Convert.ToString(m_LockCfgFromLock.LockID));
 				ShowOverallProgressIfEnabled(0, "Reading Audit Events");
 				StartAudit(EventsRequested, ref EI);
 			}
@@ -1687,15 +1685,15 @@ namespace EVVETIA.TalveVel.BLayer
 				{
 					for (i = 0; i < numAudits; i++)
 					{
-						tempEvent = System.Convert.ToUInt32(m_RawAuditBuffer[(i*9)+3]);
+						tempTime = System.Convert.ToUInt32(m_RawAuditBuffer[(i*9)+3]);
 					
-						tempTime = System.Convert.ToUInt32(m_RawAuditBuffer[(i*9)+4]);
-						tempTime *= 0x00000100;
-						tempTime += System.Convert.ToUInt32(m_RawAuditBuffer[(i*9)+5]);
-						tempTime *= 0x00000100;
-						tempTime += System.Convert.ToUInt32(m_RawAuditBuffer[(i*9)+6]);
-						tempTime *= 0x00000100;
-						tempTime += System.Convert.ToUInt32(m_RawAuditBuffer[(i*9)+7]);
+						tempEvent = System.Convert.ToUInt32(m_RawAuditBuffer[(i*9)+4]);
+						tempEvent *= 0x00000100;
+						tempEvent += System.Convert.ToUInt32(m_RawAuditBuffer[(i*9)+5]);
+						tempEvent *= 0x00000100;
+						tempEvent += System.Convert.ToUInt32(m_RawAuditBuffer[(i*9)+6]);
+						tempEvent *= 0x00000100;
+						tempEvent += System.Convert.ToUInt32(m_RawAuditBuffer[(i*9)+7]);
 
 						tempNUID = System.Convert.ToUInt32(m_RawAuditBuffer[(i*9)+8]);
 						tempNUID *= 0x00000100;
@@ -1705,7 +1703,7 @@ namespace EVVETIA.TalveVel.BLayer
 						tempNUID *= 0x00000100;
 						tempNUID += System.Convert.ToUInt32(m_RawAuditBuffer[(i*9)+11]);
 
-                        AuditSet._Table.Add_TableRow(m_LockCfgFromLock.LockID, auditLockTime, tempTime, tempEvent, tempNUID);
+                        AuditSet._Table.Add_TableRow(m_LockCfgFromLock.LockID, auditLockTime, tempEvent, tempTime, tempNUID);
 					}
 					m_RawAuditBuffer.RemoveRange(0, numBytes);
 				}
@@ -1773,7 +1771,7 @@ namespace EVVETIA.TalveVel.BLayer
 
 				if (!EI.ErrorDetected)
 				{
-					int count = (m_RawAuditBuffer.Count * 100) / Math.Max(EventsRequested * 10, 1);
+					int count = (m_RawAuditBuffer.Count * 100) / (EventsRequested * 10);
 					if (count < 0)
 					{
 						count = 0;
