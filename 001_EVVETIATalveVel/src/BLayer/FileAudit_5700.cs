@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using EVVETIA.EPLEX.BLayer.EPLEXTools;
 
 namespace EVVETIA.TalveVel.BLayer
 {

@@ -524,6 +524,29 @@ namespace EVVETIA.EPLEX.BLayer.EPLEXTools
     }
     #endregion
     
+    #region ePriorityLevel
+    /// <summary>
+    /// Medium and High sit at 127 and 255, so a priority fits one byte; compare by range rather
+    /// than expecting consecutive values.
+    /// </summary>
+    public enum ePriorityLevel
+    {
+        None = 0,
+        Low = 1,
+        Medium = 127,
+        High = 255
+    }
+    #endregion
+
+    #region eControllerType
+    public enum eControllerType
+    { 
+        Gateway = 0,
+        Router = 1,
+        None = 2
+    }
+    #endregion
+
     #region eClientMessageType
     /// <summary>
     /// Message type tags; None is 0, real messages run from 1 to 22.

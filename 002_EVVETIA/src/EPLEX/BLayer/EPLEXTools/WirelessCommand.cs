@@ -49,7 +49,7 @@ namespace EVVETIA.EPLEX.BLayer.EPLEXTools
             set { m_NbrOfAudits = value; }
         }
 
-        public EVVETIA.Wireless.BLayer.WirelessTools.ePriorityLevel Priority
+        public ePriorityLevel Priority
         {
             get { return m_PriorityLevel; }
             set { m_PriorityLevel = value; }
@@ -374,7 +374,7 @@ namespace EVVETIA.EPLEX.BLayer.EPLEXTools
         private eZigbeeNetworkStatus m_NetworkStatus;
         private string m_NetworkStatusDescription;
 
-        public EVVETIA.Wireless.BLayer.WirelessTools.eControllerType ControllerType
+        public eControllerType ControllerType
         {
             get { return m_ControllerType; }
             set { m_ControllerType = value; }

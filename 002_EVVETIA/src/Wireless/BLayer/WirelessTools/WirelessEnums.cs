@@ -40,27 +40,4 @@ namespace EVVETIA.Wireless.BLayer.WirelessTools
     {
         Register
     }
-
-    #region ePriorityLevel
-    /// <summary>
-    /// Medium and High sit at 127 and 255, so a priority fits one byte; compare by range rather
-    /// than expecting consecutive values.
-    /// </summary>
-    public enum ePriorityLevel
-    {
-        None = 0,
-        Low = 1,
-        Medium = 127,
-        High = 255
-    }
-    #endregion
-
-    #region eControllerType
-    public enum eControllerType
-    { 
-        Gateway = 0,
-        Router = 1,
-        None = 2
-    }
-    #endregion
 }

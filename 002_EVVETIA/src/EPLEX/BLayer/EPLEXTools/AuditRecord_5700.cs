@@ -1,6 +1,8 @@
 using System;
+using EVVETIA.Wireless.BLayer.WirelessTools;
+using EVVETIA.TalveVel.BLayer;
 
-namespace EVVETIA.TalveVel.BLayer
+namespace EVVETIA.EPLEX.BLayer.EPLEXTools
 {
     /// <summary>
     /// One audit record read from a lock buffer: event, user type, user PIN and timestamp.
