@@ -377,8 +377,8 @@ namespace EVVETIA.TalveVel
 
                                 DBStore_Standard cAuditDB = new DBStore_Standard(ConduitRemoting.MUSaveDoorsAuditsResponse);
                                 // The start is the prefix length minus one, so the key keeps the
-                                // underscore: "musavedoorsauditsresponse_000000000123.enc" gives
-                                // "_000000000123". Names under 38 characters throw
+                                // underscore: the name "MUSaveDoorsAuditsResponse_000000000123.Enc"
+                                // lowercased gives "_000000000123". Names under 38 characters throw
                                 // ArgumentOutOfRangeException, which the ArgumentException handler
                                 // reports and which ends the import.
                                 cAuditDB.DBName = sTemp.Substring("MUSaveDoorsAuditsResponse_".Length - 1, 13);

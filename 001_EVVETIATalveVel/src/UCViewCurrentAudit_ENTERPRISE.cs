@@ -72,8 +72,8 @@ namespace EVVETIA.TalveVel
             GlobalValues.CurrentLockAuditTypesSet = new LockAuditTypesInfoSet();
             DBStore_Enterprise gds2 =
                 new DBStore_Enterprise(ConduitRemoting.MUGetGlobalInfoResponse);
-            // Event descriptions come from the local store, while the audit itself comes from the
-            // remote one.
+            // Event descriptions come from the global info store, while the audit itself comes
+            // from the saved audits store.
             DBStore ds2 = gds2.DataStore;
             ds2.DBTable = GlobalValues.CurrentLockAuditTypesSet.Tables[0];
             ds2.DBName = MUTablePrefixes.LAD.ToString();

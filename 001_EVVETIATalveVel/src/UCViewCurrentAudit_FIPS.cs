@@ -63,8 +63,8 @@ namespace EVVETIA.TalveVel
             GlobalValues.CurrentLockAuditTypesSet = new LockAuditTypesInfoSet();
             DBStore ds2 = new DBStore_FIPS(ConduitRemoting.MUGetGlobalInfoResponse);
             ds2.DBTable = GlobalValues.CurrentLockAuditTypesSet.Tables[0];
-            // Event descriptions come from the local store, while the audit itself comes from the
-            // remote one.
+            // Event descriptions come from the global info store, while the audit itself comes
+            // from the saved audits store.
             ds2.DBName = MUTablePrefixes.LAD.ToString();
             bError = ds2.Read();
             if (!bError)

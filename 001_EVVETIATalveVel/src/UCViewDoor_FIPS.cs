@@ -445,9 +445,9 @@ namespace EVVETIA.TalveVel
         {
             GlobalValues.CurrentDoorUsersSet = new DoorUserListSet();
 
-            // Users are fetched through the download user list action, and the store name is the
-            // bare door ID with compression on, unlike the other three tabs, which use the relay
-            // action with a prefixed name.
+            // Users come from the door users store, and the store name is the bare door ID with
+            // compression on, unlike the other three tabs, which use the door info store with a
+            // prefixed name.
             DBStore_Enterprise DB = new DBStore_Enterprise(ConduitRemoting.MUGetDoorUsersResponse);
             DB.DBTable = GlobalValues.CurrentDoorUsersSet.Tables[0];
 

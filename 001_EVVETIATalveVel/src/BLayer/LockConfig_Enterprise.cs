@@ -53,8 +53,8 @@ namespace EVVETIA.TalveVel.BLayer
           
             try
             {
-                // This store sets up a new conduit. The door store below reuses it, so this read
-                // has to come first.
+                // The global info store; the door configuration below comes from the door info
+                // store.
                 DBStore_Enterprise db = new DBStore_Enterprise(EVVETIA.EPLEX.BLayer.EPLEXTools.ConduitRemoting.MUGetGlobalInfoResponse, m_DBStoreType);
     
                 //read the Global DESKey from the database

@@ -917,8 +917,8 @@ namespace EVVETIA.TalveVel.BLayer
 
                     // read schedule table from db
                     DB = new DBStore_FIPS(ConduitRemoting.MUGetDoorInfoResponse);
-                    // Schedules and holidays share DOOR_SCHED_STORE and differ only by the SCH or
-                    // HVAC prefix before the lock ID.
+                    // Schedules and holidays share the MUGetDoorInfoResponse store and differ only
+                    // by the SCH or HVAC prefix before the lock ID.
                     DB.DBName = MUTablePrefixes.SCH.ToString() + m_LC.LockID.ToString();
                     GlobalValues.CurrentDoorScheduleSet = new DoorSchedulesSet();
                     DB.DBTable = GlobalValues.CurrentDoorScheduleSet.Tables[0];

@@ -28,7 +28,7 @@ namespace EVVETIA.EPLEX.BLayer.EPLEXTools
     #region MURemotingFunctions
     /// <summary>
     /// Zero-based, unlike MUInterfaceFunctions, so the two enums cannot be cast into each other
-    /// even where names match; MUNone is the highest value, not 0.
+    /// even where names match; MUNone is 11, not 0.
     /// </summary>
     public enum MURemotingFunctions
     {
