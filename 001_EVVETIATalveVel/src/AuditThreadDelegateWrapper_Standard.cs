@@ -63,10 +63,7 @@ namespace EVVETIA.TalveVel {
 					}
 					else
 					{
-						// No battery reading is taken here, so zero is passed along with the audit
-						// time.
-						uint BattVolt = 0;
-						m_Frm.Invoke(m_SLIDel,string.Empty,string.Empty,lk.AuditTimeStamp,BattVolt);
+						m_Frm.Invoke(m_SLIDel,string.Empty,string.Empty,lk.AuditTimeStamp,lk.ConnectedDoorID);
 						m_Frm.Invoke(AIDel,Color.Black,"Audit Complete");
 					}
 				}

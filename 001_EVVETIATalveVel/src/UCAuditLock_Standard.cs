@@ -7,10 +7,12 @@ namespace EVVETIA.TalveVel
 {
     /// <summary>
     /// Audit screen for Standard locks: Get reads the lock's audit on a worker thread
-    /// (AuditThreadDelegateWrapper_Standard), which saves it for the stored audits.
+    /// (AuditThreadDelegateWrapper_Standard), which saves it for the stored audits; Display shows it.
     /// </summary>
     public class UCAuditLock_Standard : UCAuditLock
     {
+        uint m_LockID;
+
         override protected void UCAuditLock_Load(object sender, EventArgs e)
         {
         }
@@ -21,6 +23,8 @@ namespace EVVETIA.TalveVel
                                              uint LockID)
         {
             m_AuditTimestamp = TimeStamp;
+            m_LockID = LockID;
+            btnDisplay.Enabled = true;
         }
 
         protected override void btnGet_Click(System.Object sender, System.EventArgs e)
@@ -34,6 +38,7 @@ namespace EVVETIA.TalveVel
 
         protected override void btnDisplay_Click(object sender, System.EventArgs e)
         {
+            ShowAuditView(new UCViewCurrentAudit_Standard(m_LockID, m_AuditTimestamp));
         }
     }
 }

@@ -95,6 +95,9 @@ namespace TalveVel.Tests
                 Label activity = (Label)audit.Controls.Find("lblActivity", true).Single();
                 Assert.Empty(MainWindowTests.WaitFor(() => activity.Text == "Audit Complete" && GlobalValues.AuditThreadCount == 0));
                 Assert.Equal("Lock ID: 42", audit.Controls.Find("lblLockID", true).Single().Text);
+                MainWindowTests.Click(audit, "btnDisplay");
+                Assert.Equal("42", audit.Controls.Find("lblLockName", true).Single().Text);
+                Assert.Equal(12, MainWindowTests.AuditGrid(audit).Rows.Count);
                 audit.CloseUC();
 
                 UCViewLockAudits_Standard stored = MainWindowTests.Open<UCViewLockAudits_Standard>(main, "Stored Audits (Standard)");

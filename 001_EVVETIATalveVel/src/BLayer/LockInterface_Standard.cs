@@ -2452,6 +2452,9 @@ namespace EVVETIA.TalveVel.BLayer
 
 		#endregion SubClasses
 
+		///<summary>Gets the lock ID read from the lock</summary>
+		public uint ConnectedDoorID { get { return m_LockCfgFromLock.LockID; } }
+
 		///<summary>Gets the name under which the last audit uploaded from the lock was stored</summary>
 		public override string AuditTimeStamp
 		{
