@@ -576,6 +576,8 @@ namespace EVVETIA.TalveVel
                 {
                     if (SelectionNotification != null)
                         SelectionNotification();
+                    if (m_SelectionChanged != null)
+                        m_SelectionChanged(SelectedDoorID < 0 ? string.Empty : e.Node.Text);
                     if (m_CurrentNode != null)
                     {
                         m_CurrentNode.BackColor = this.BackColor;
