@@ -83,6 +83,38 @@ namespace TalveVel.Tests
         }
 
         [Fact]
+        public void ALockOfAnotherDoorIsProgrammedOnlyWhenItsIDMayBeOverwritten()
+        {
+            m_Lock.LockId = 7;
+            using (FormMain main = MainWindowTests.StartMainWindow())
+            {
+                UCProgramDoor_Standard screen = MainWindowTests.Open<UCProgramDoor_Standard>(main, "Program Door (Standard)");
+                DoorViewTests.SelectDoor(screen, "Front Door");
+                Label activity = (Label)screen.Controls.Find("lblActivity", true).Single();
+                Label door = (Label)screen.Controls.Find("lblSelectedDoor", true).Single();
+                Assert.Equal("Front Door", door.Text);
+                MainWindowTests.Click(screen, "btnProgram");
+                Assert.Equal(new[] { "This lock is currently configured with Lock ID 7, but you are attempting to overwrite it as Lock ID 42.\nTo do so, you must enable overwriting Lock ID (Overwrite criteria)" },
+                    MainWindowTests.WaitFor(() => activity.Text == "Programming Failed"));
+                TreeView tree = MainWindowTests.Descendants(screen).OfType<TreeView>().First();
+                tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                MainWindowTests.Pump();
+                Assert.Equal("", activity.Text);
+                Assert.Equal("", door.Text);
+
+                DoorViewTests.SelectDoor(screen, "Front Door");
+                MainWindowTests.Click(screen, "btnSetOverrideCriteria");
+                UCSetOverwriteCriteria criteria = MainWindowTests.Descendants(screen).OfType<UCSetOverwriteCriteria>().Single();
+                ((CheckBox)criteria.Controls.Find("chbOverrideID", true).Single()).Checked = true;
+                MainWindowTests.Click(criteria, "btnOK");
+                Assert.Equal("Current Overwrite Selection: ID", screen.Controls.Find("lblCriteria", true).Single().Text);
+                MainWindowTests.Click(screen, "btnProgram");
+                Assert.Empty(MainWindowTests.WaitFor(() => activity.Text == "Programming Complete"));
+            }
+            Assert.Equal((uint)DoorId, m_Lock.LockId);
+        }
+
+        [Fact]
         public void AuditOfTwelveEventsAppearsInTheStoredAudits()
         {
             m_Lock.LockId = DoorId;
