@@ -14,6 +14,12 @@ namespace EVVETIA.TalveVel
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // An exception that escapes an event handler is shown and the program goes on, as on .NET;
+            // under Mono it would otherwise end the program.
+            Application.ThreadException += delegate(object sender, ThreadExceptionEventArgs e)
+            {
+                MessageBox.Show(e.Exception.Message, GlobalValues.AppHeader, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            };
             Initialize();
             Application.Run(new FormMain());
         }
