@@ -181,6 +181,17 @@ namespace TalveVel.Tests
         }
 
         [Fact]
+        public void A5700SettingOutOfRangeIsNamed()
+        {
+            m_Lock.TamperCount = 2;
+            Start5700();
+            LockConfigInfo info;
+            ErrorInfo EI = new ErrorInfo();
+            new LockInterface_Enterprise().PerformReadConfig(out info, ref EI);
+            Assert.Equal("Invalid 5700 configuration: Invalid Failed Attempt Limit (2)", EI.ErrorMsg);
+        }
+
+        [Fact]
         public void LockDiagnosticOfA5700IsRefreshedEachSecond()
         {
             Start5700();

@@ -22,8 +22,7 @@ namespace EVVETIA.TalveVel.BLayer
 	#region "Identity Exception Class import"
 
 	/// <summary>
-	/// Carries its own message text; code that reads Message through a System.Exception reference
-	/// gets the base text, not this one.
+	/// Carries its own message text, also as the base exception's message.
 	/// </summary>
 	internal class EPlexException : System.Exception
 	{
@@ -35,7 +34,7 @@ namespace EVVETIA.TalveVel.BLayer
 		/// Instantiates an EPlexException instance with a specific message.
 		/// </summary>
 		/// <param name="msg">The description of the exception</param>
-		public EPlexException( string msg )
+		public EPlexException( string msg ) : base( msg )
 		{
 			this.m_Message = msg;
 		}
