@@ -183,6 +183,30 @@ namespace TalveVel.Tests
         }
 
         [Fact]
+        public void ALoginAtStartThatFailsIsToldAndWorksOffline()
+        {
+            string prefs = Path.Combine(SiteData.DataFolder, "Prefs.xml");
+            byte[] old = File.Exists(prefs) ? File.ReadAllBytes(prefs) : null;
+            File.WriteAllText(prefs, "<SystemSetupValues><LoginName>admin</LoginName><ConnectionIndex>1</ConnectionIndex><LoginPW>wrong</LoginPW>"
+                + "<IPList><IPVal>" + HostAddress + "</IPVal><IPName>Site</IPName></IPList><ServerQueryTimeout>2</ServerQueryTimeout></SystemSetupValues>");
+            try
+            {
+                MainWindowTests.ClosingBoxes(EVVETIA.TalveVel.Program.Initialize);
+                StartHostPC();
+                MainWindowTests.ClosingBoxes(EVVETIA.TalveVel.Program.Initialize);
+                Assert.Equal(new[] { "No Connection Found to the Server.", "REFUSED" }, MainWindowTests.WaitFor(() => true));
+                Assert.True(GlobalValues.WorkingOffline);
+            }
+            finally
+            {
+                if (old == null)
+                    File.Delete(prefs);
+                else
+                    File.WriteAllBytes(prefs, old);
+            }
+        }
+
+        [Fact]
         public void LoginOpensASessionForASiteOperatorOnly()
         {
             StartHostPC();

@@ -51,8 +51,6 @@ namespace TalveVel.Tests
             UCImportFrom screen = MainWindowTests.Open<UCImportFrom>(main, entry);
             List<string> texts = new List<string>();
             HashSet<Form> answered = new HashSet<Form>();
-            FieldInfo boxText = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic)
-                .GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
             using (Timer timer = new Timer())
             {
                 timer.Interval = 50;
@@ -68,7 +66,7 @@ namespace TalveVel.Tests
                             ((Button)box.Controls.Find("btnOK", true).Single()).PerformClick();
                             continue;
                         }
-                        texts.Add(boxText.DeclaringType.IsInstanceOfType(box) ? (string)boxText.GetValue(box) : box.Text);
+                        texts.Add(MainWindowTests.BoxText.DeclaringType.IsInstanceOfType(box) ? (string)MainWindowTests.BoxText.GetValue(box) : box.Text);
                         box.DialogResult = DialogResult.Yes;
                     }
                 };

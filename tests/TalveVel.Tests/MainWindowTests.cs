@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using EVVETIA.TalveVel;
@@ -49,6 +50,12 @@ namespace TalveVel.Tests
         private static readonly List<string> s_Boxes = new List<string>();
 
         /// <summary>
+        /// The text of a box MessageBox.Show shows (Mono's MessageBoxForm).
+        /// </summary>
+        internal static readonly FieldInfo BoxText = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic)
+            .GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+
+        /// <summary>
         /// Clicks the button and handles the pending messages; a job that ends at once may show
         /// its message box meanwhile, which is closed and kept for the next WaitFor.
         /// </summary>
@@ -79,9 +86,10 @@ namespace TalveVel.Tests
         }
 
         /// <summary>
-        /// Runs action while a timer closes the modal forms opened after it started.
+        /// Runs action while a timer closes the modal forms opened after it started; their texts
+        /// (or types) are kept for the next WaitFor.
         /// </summary>
-        private static void ClosingBoxes(Action action)
+        internal static void ClosingBoxes(Action action)
         {
             Form[] before = Application.OpenForms.Cast<Form>().ToArray();
             using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 200 })
@@ -90,7 +98,8 @@ namespace TalveVel.Tests
                 {
                     foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !before.Contains(f)).ToArray())
                     {
-                        s_Boxes.Add(box is SymelorMessageBox ? ((SymelorMessageBox)box).MessageToShow : box.GetType().Name);
+                        s_Boxes.Add(box is SymelorMessageBox ? ((SymelorMessageBox)box).MessageToShow
+                            : BoxText.DeclaringType.IsInstanceOfType(box) ? (string)BoxText.GetValue(box) : box.GetType().Name);
                         box.Close();
                     }
                 };

@@ -33,6 +33,11 @@ namespace EVVETIA.TalveVel.BLayer
         private AutoResetEvent m_Replied = new AutoResetEvent(false);
         private string m_ReplyCMD;
         private byte[] m_ReplyDATA;
+        /// <summary>
+        /// The Host PC's answer to the last login, or "No Connection Found to the Server." when
+        /// none came.
+        /// </summary>
+        private static string m_LoginAnswer;
 
         public MobileTalkToServer(MessageEventHandler MessageHandler, EplexMobileConduit Conduit)
         {
@@ -42,14 +47,18 @@ namespace EVVETIA.TalveVel.BLayer
 
         /// <summary>
         /// Logs in to the Host PC that Prefs.xml's connection index picks from its IP list; index 0
-        /// ("Log in without connecting to Host PC") works offline.
+        /// ("Log in without connecting to Host PC") works offline, as does a login that fails once
+        /// the user is told why.
         /// </summary>
         public static void LoginAtStart()
         {
             int index = PrefsXML.ConnectionIndex;
             List<string[]> ipList = PrefsXML.IPList;
             if (index > 0 && index < ipList.Count)
-                Login(ipList[index][0], PrefsXML.LoginName, PrefsXML.LoginPW);
+            {
+                if (!Login(ipList[index][0], PrefsXML.LoginName, PrefsXML.LoginPW))
+                    System.Windows.Forms.MessageBox.Show(m_LoginAnswer, "Connection Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning, System.Windows.Forms.MessageBoxDefaultButton.Button1);
+            }
             else
                 SetSession(null);
         }
@@ -63,7 +72,8 @@ namespace EVVETIA.TalveVel.BLayer
             EplexMobileConduit conduit = new EplexMobileConduit(ConduitInterface.UserIPConduitServer, null, null);
             conduit.m_MobileManager.ServerIp = ServerIp;
             byte[] reply = new MobileTalkToServer(null, conduit).Ask(MURemotingFunctions.MULogin, ConduitRemoting.MULoginResponse, LoginName + "\n" + LoginPW);
-            if (reply == null || Encoding.UTF8.GetString(reply) != "OK")
+            m_LoginAnswer = reply == null ? "No Connection Found to the Server." : Encoding.UTF8.GetString(reply);
+            if (m_LoginAnswer != "OK")
             {
                 conduit.Dispose();
                 conduit = null;
