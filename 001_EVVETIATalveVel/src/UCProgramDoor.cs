@@ -432,6 +432,51 @@ namespace EVVETIA.TalveVel
 		}
 
 		/// <summary>
+		/// Shows the overwrite-criteria panel over this control and disables the buttons until the
+		/// panel closes. The panel offers the selected door's lock function, read through lc.
+		/// </summary>
+		protected void ShowOverwriteCriteria(LockConfig lc)
+		{
+			try
+			{
+				//build the User Control for setting the criteria
+				this.m_UCSetOverwriteCriteria = new UCSetOverwriteCriteria_FIPS();
+
+				this.m_UCSetOverwriteCriteria.BorderStyle = BorderStyle.FixedSingle;
+
+				// Loads the selected door from the database; a bad door ID ends in the
+				// EPlexException message box below.
+				lc.MapFromDBStore(0, Convert.ToInt32(this.dtProgramDoors.SelectedDoorID));
+
+
+				this.m_UCSetOverwriteCriteria.SelectedLockFunction = lc.LockFunction;
+				this.m_UCSetOverwriteCriteria.OverwriteID = this.m_OverwriteID;
+				this.m_UCSetOverwriteCriteria.OverwriteFunction = this.m_OverwriteFunction;
+				// Sized 100 by 50 pixels smaller than this control and offset by 50 by 25, which
+				// leaves a 50 by 25 margin on each side.
+				this.m_UCSetOverwriteCriteria.Size = new System.Drawing.Size(this.Size.Width - 100, this.Size.Height - 50);
+				this.m_UCSetOverwriteCriteria.Location = new System.Drawing.Point(50, 25);
+				this.m_UCSetOverwriteCriteria.CloseUC
+					= new CloseRequest(this.CloseUCSetOverwriteCriteria);
+				// The panel reports the user's choices back through UpdateOverwriteCriteria.
+				this.m_UCSetOverwriteCriteria.SendNewCriteriaToParent
+					= new UCSetOverwriteCriteria.NewCriteriaNotification(this.UpdateOverwriteCriteria);
+				//add it to our form.
+				this.Controls.Add(this.m_UCSetOverwriteCriteria);
+				//toggle control
+				this.EnableAllButtons(false);
+
+				//BringToFront so it will be on top of everything else in the form.
+				this.m_UCSetOverwriteCriteria.BringToFront();
+
+			}
+			catch (EPlexException ePlexEx)
+			{
+				MessageBox.Show("Error loading Door Config Info:\n" + ePlexEx.Message, GlobalValues.AppHeader, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
+		}
+
+		/// <summary>
 		/// Returns true only when an editor was open and has been disposed. In that case the
 		/// buttons are re-enabled.
 		/// </summary>

@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Forms;
 using EVVETIA.TalveVel.BLayer;
 
 namespace EVVETIA.TalveVel
@@ -63,33 +62,9 @@ namespace EVVETIA.TalveVel
             this.lblCriteria.Text = "Current Overwrite Selection: " + (pOverwriteID && pOverwriteFunction ? "All" : pOverwriteID ? "ID" : pOverwriteFunction ? "Function" : "None");
         }
 
-        /// <summary>
-        /// Shows the overwrite-criteria screen over this control, with the selected door's lock
-        /// function, and disables the buttons until it closes.
-        /// </summary>
         protected override void btnSetOverrideCriteria_Click(Object sender, EventArgs e)
         {
-            try
-            {
-                m_LC.MapFromDBStore(0, this.dtProgramDoors.SelectedDoorID);
-            }
-            catch (EPlexException ePlexEx)
-            {
-                MessageBox.Show("Error loading Door Config Info:\n" + ePlexEx.Message, GlobalValues.AppHeader, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return;
-            }
-            this.m_UCSetOverwriteCriteria = new UCSetOverwriteCriteria_FIPS();
-            this.m_UCSetOverwriteCriteria.BorderStyle = BorderStyle.FixedSingle;
-            this.m_UCSetOverwriteCriteria.SelectedLockFunction = m_LC.LockFunction;
-            this.m_UCSetOverwriteCriteria.OverwriteID = this.m_OverwriteID;
-            this.m_UCSetOverwriteCriteria.OverwriteFunction = this.m_OverwriteFunction;
-            this.m_UCSetOverwriteCriteria.Size = new System.Drawing.Size(this.Size.Width - 100, this.Size.Height - 50);
-            this.m_UCSetOverwriteCriteria.Location = new System.Drawing.Point(50, 25);
-            this.m_UCSetOverwriteCriteria.CloseUC = new CloseRequest(this.CloseUCSetOverwriteCriteria);
-            this.m_UCSetOverwriteCriteria.SendNewCriteriaToParent = new UCSetOverwriteCriteria.NewCriteriaNotification(this.UpdateOverwriteCriteria);
-            this.Controls.Add(this.m_UCSetOverwriteCriteria);
-            this.EnableAllButtons(false);
-            this.m_UCSetOverwriteCriteria.BringToFront();
+            this.ShowOverwriteCriteria(m_LC);
         }
 	}
 }
