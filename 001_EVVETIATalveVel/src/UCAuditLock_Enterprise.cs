@@ -7,7 +7,7 @@ namespace EVVETIA.TalveVel
 {
     /// <summary>
     /// Audit screen for Enterprise locks. The Lock Type choice (kept in AppSettings.AuditLockFamily)
-    /// picks an E-Plex 5700 over the IrDA link, with its number of events and offset, or a
+    /// picks an Enterprise 5700 over the IrDA link, with its number of events and offset, or a
     /// Solitaire 950 over the serial port; Display shows the audit just read.
     /// </summary>
     public class UCAuditLock_Enterprise : UCAuditLock
@@ -47,7 +47,7 @@ namespace EVVETIA.TalveVel
                 GlobalValues.AuditThreadCount = 1;
                 btnDisplay.Enabled = false;
 
-                // Combo index 0 is "E-Plex Lock", 1 "Solitaire Lock".
+                // Combo index 0 picks the 5700 lock, 1 the 950.
                 m_eLockFamily = (comboBoxAuditLockType.SelectedIndex == 1) ? EPLEXLockFamilies.Solitaire : EPLEXLockFamilies.EPLEX5700;
                 StartAuditThread(new AuditThreadDelegateWrapper_Enterprise(this, Convert.ToInt32(knuNumEvents.Value), Convert.ToInt32(knuAuditOffset.Value), m_eLockFamily));
             }

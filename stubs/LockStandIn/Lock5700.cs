@@ -1,4 +1,4 @@
-// Stand-in for the door lock device: an E-Plex 5700, as TalveVel's LockInterface_Enterprise
+// Stand-in for the door lock device: an Enterprise 5700, as TalveVel's LockInterface_Enterprise
 // reads it over the (TCP) IrDA link, in the 5800 message framing (FipsLock.ReadFrame, Reply):
 //   Request: [length lo][length hi][command][payload][FF][FF]
 //   Reply:   [length lo][length hi][command][status][data][FF][FF]; status 0 is success.

@@ -121,7 +121,7 @@ namespace LockStandIn
         public bool LatchHoldbackEnabled;
         public uint AuditEventMask = 0xFFFFFFFF;
 
-        // E-Plex 5700 locks (Lock5700): the names of the identity file. Solitaire 950 locks
+        // Enterprise 5700 locks (Lock5700): the names of the identity file. 950 locks
         // (Lock950): all they hold but the clock.
         public string DoorGroupName = string.Empty;
         public string DoorName = string.Empty;

@@ -1,4 +1,4 @@
-// Stand-in for the door lock device: the Standard (E-Plex 5000/3000/2000/1500) framed protocol, as
+// Stand-in for the door lock device: the Standard (5000/3000/2000/1500) framed protocol, as
 // TalveVel's LockInterface_Standard speaks it over the (TCP) IrDA link.
 //   Frame: [length][id][payload][CRC lo][CRC hi]; the length counts every byte, the CRC is
 //   CRC-16/MCRF4XX (reflected polynomial 0x8408, start FFFF, no final XOR) over the bytes before it.

@@ -26,7 +26,7 @@ namespace TalveVel.Tests
                 DoorConfigSet_Enterprise cfg = new DoorConfigSet_Enterprise();
                 DataRow r = cfg._Table.NewRow();
                 r["DOORID"] = id; r["DOORNAME"] = id == 101 ? "Lobby" : "Lab"; r["DOORGROUPNAME"] = id == 101 ? "North Wing" : "South Wing";
-                r["LOCKTYPEID"] = 2; r["LOCKFUNCTIONTYPEID"] = 0; r["LOCKFUNCTIONTYPE"] = "Entry"; r["DESCRIPTION"] = "E-Plex 5800";
+                r["LOCKTYPEID"] = 2; r["LOCKFUNCTIONTYPEID"] = 0; r["LOCKFUNCTIONTYPE"] = "Entry"; r["DESCRIPTION"] = "FIPS 5800";
                 r["PINLENGTH"] = 5; r["MANUALPASSAGEMODEDURATION"] = 4; r["ASSURANCELEVELID"] = 1; r["BUZZERVOL"] = 2;
                 r["UNLOCKTIME"] = 6; r["TAMPERTIME"] = 30; r["TAMPERCOUNT"] = id == 101 ? 3 : 7; r["REMOTEUNLOCK"] = true;
                 r["PASSAGEMODEENABLED"] = false; r["MASTERUSERCREDENTIALTYPEID"] = 2;

@@ -15,7 +15,7 @@ namespace TalveVel.Tests
     /// <summary>
     /// The Standard lock jobs against the lock stand-in answering as a Standard lock, started in
     /// this process on the port of the tests' IrDALockAddress setting. Door 42 "Front Door"
-    /// (Privacy, E-Plex 5000) and its three users are written through the program's store as the
+    /// (Privacy, 5000) and its three users are written through the program's store as the
     /// transfer-folder import writes them.
     /// </summary>
     public class StandardLockTests : IDisposable

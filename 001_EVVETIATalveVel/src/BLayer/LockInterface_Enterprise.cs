@@ -8,7 +8,7 @@ namespace EVVETIA.TalveVel.BLayer
     /// <summary>
     /// The Enterprise locks. A Solitaire 950 is reached over the serial port the settings name
     /// (AppSettings.strCOMPort, Prefs.xml's IRModuleCOMPort950 by default) through
-    /// C950CommunicationProtocol; an E-Plex 5700 over the IrDA link, whose files are read with
+    /// C950CommunicationProtocol; an Enterprise 5700 over the IrDA link, whose files are read with
     /// MsgReadFile5700Request and parsed by the *Record*_5700 classes, and whose readings come
     /// from MsgDiagnostics5700Request. Reading the configuration asks the 950 first and the 5700
     /// when no 950 answers; the audit goes to the family the caller names; diagnostics are the
