@@ -2,9 +2,10 @@ using System;
 using System.Configuration;
 using System.Collections.Generic;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net.Sockets;
+using System.Threading;
 using System.Windows.Forms;
 using EVVETIA.EPLEX.BLayer.EPLEXTools;
 using EVVETIA.GEN.PLayer.FormsUIComponents;
@@ -17,14 +18,16 @@ namespace TalveVel.Tests
 {
     /// <summary>
     /// The Enterprise lock jobs against the lock stand-in in this process: a 5700 on the port of
-    /// the tests' IrDALockAddress setting, a 950 on a free port reached through
-    /// C950CommunicationProtocol.LinkInPlaceOfPort (Mono's SerialPort cannot open a pty). The 950
-    /// holds 5 users and 8 audit events, the 5700 6 audit events.
+    /// the tests' IrDALockAddress setting, a 950 on a free port reached through the serial port
+    /// the program opens, a socat pty joined to it. The 950 holds 5 users and 8 audit events, the
+    /// 5700 6 audit events.
     /// </summary>
     public class EnterpriseLockTests : IDisposable
     {
         private readonly LockState m_Lock = new LockState();
         private LockServer m_Server;
+        private Process m_Socat;
+        private readonly string m_PtyFolder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         private readonly string m_SettingsBackup;
 
         public EnterpriseLockTests()
@@ -79,7 +82,10 @@ namespace TalveVel.Tests
         {
             if (m_Server != null)
                 m_Server.Stop();
-            C950CommunicationProtocol.LinkInPlaceOfPort = null;
+            if (m_Socat != null && !m_Socat.HasExited)
+                m_Socat.Kill();
+            if (Directory.Exists(m_PtyFolder))
+                Directory.Delete(m_PtyFolder, true);
             SiteData.Clear();
             if (m_SettingsBackup != null)
                 File.WriteAllText(GlobalValues.DataSettingsFile, m_SettingsBackup);
@@ -96,18 +102,18 @@ namespace TalveVel.Tests
         }
 
         /// <summary>
-        /// Starts the 950 and puts a connection to it where the next job opens its serial port.
+        /// Starts the 950 and joins a pty to it with socat, as the README does; the program's COM
+        /// port setting names the pty. The test host loads the serial-line stand-in (runsettings).
         /// </summary>
         private void Connect950()
         {
-            if (m_Server == null)
-            {
-                m_Server = new LockServer(new Lock950(m_Lock));
-                m_Server.Start(0);
-            }
-            NetworkStream link = new TcpClient("127.0.0.1", m_Server.Port).GetStream();
-            link.ReadTimeout = 3000;
-            C950CommunicationProtocol.LinkInPlaceOfPort = link;
+            m_Server = new LockServer(new Lock950(m_Lock));
+            m_Server.Start(0);
+            Directory.CreateDirectory(m_PtyFolder);
+            string pty = Path.Combine(m_PtyFolder, "ttyS950");
+            m_Socat = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + pty + ",wait-slave tcp:127.0.0.1:" + m_Server.Port) { UseShellExecute = false });
+            for (DateTime end = DateTime.Now.AddSeconds(10); !File.Exists(pty) && DateTime.Now < end; Thread.Sleep(20)) { }
+            AppSettings.strCOMPort = pty;
         }
 
         /// <summary>

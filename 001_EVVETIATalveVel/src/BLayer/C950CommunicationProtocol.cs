@@ -1,6 +1,6 @@
 #region Using directives
 using System;
-using System.IO;
+
 using System.IO.Ports;
 using System.Threading;
 using System.Windows.Forms;
@@ -115,18 +115,6 @@ namespace EVVETIA.TalveVel.BLayer
         /// </summary>
         private static SerialPort _SP = null;
 
-        /// <summary>
-        /// The bytes to and from the lock: the port's BaseStream once InitPort has opened it.
-        /// </summary>
-        private static Stream _Link = null;
-
-        /// <summary>
-        /// A stream InitPort takes in place of opening the serial port, and Dispose closes. Mono's
-        /// SerialPort cannot open a pty (it fails setting the modem lines), so the tests reach the lock
-        /// stand-in this way.
-        /// </summary>
-        internal static Stream LinkInPlaceOfPort = null;
-
         #endregion
 
         public C950CommunicationProtocol()
@@ -144,13 +132,6 @@ namespace EVVETIA.TalveVel.BLayer
             try
             {
                 sCOMPort = EVVETIA.TalveVel.AppSettings.strCOMPort;
-                if (LinkInPlaceOfPort != null)
-                {
-                    _SP = null;
-                    _Link = LinkInPlaceOfPort;
-                    LinkInPlaceOfPort = null;
-                    return true;
-                }
                 _SP = new SerialPort();
                 _SP.PortName = sCOMPort;
                 _SP.BaudRate = 9600;
@@ -163,7 +144,6 @@ namespace EVVETIA.TalveVel.BLayer
                 _SP.ReadTimeout = 10000;
                 _SP.WriteTimeout = 500;
                 _SP.Open();
-                _Link = _SP.BaseStream;
                 // After opening, the code waits briefly and then clears anything already on the
                 // line, so the first exchange does not read left-over bytes.
                 Thread.Sleep(100);
@@ -183,10 +163,7 @@ namespace EVVETIA.TalveVel.BLayer
         {
             try
             {
-                if (_SP != null)
-                    _SP.Close();
-                else
-                    _Link.Close();
+                _SP.Close();
                 return true;
             }
             catch (Exception e)
@@ -240,11 +217,8 @@ namespace EVVETIA.TalveVel.BLayer
             {
                 // Stale bytes from an earlier exchange would be taken as the SOH/0x55 reply, so
                 // both buffers are cleared first. The pause lets the lock settle before SOH.
-                if (_SP != null)
-                {
-                    _SP.DiscardInBuffer();
-                    _SP.DiscardOutBuffer();
-                }
+                _SP.DiscardInBuffer();
+                _SP.DiscardOutBuffer();
                 Thread.Sleep(100);
                 bool retval = true;
                 byte opByte = 0;
@@ -308,11 +282,8 @@ namespace EVVETIA.TalveVel.BLayer
         {
             try
             {
-                if (_SP != null)
-                {
-                    _SP.DiscardInBuffer();
-                    _SP.DiscardOutBuffer();
-                }
+                _SP.DiscardInBuffer();
+                _SP.DiscardOutBuffer();
                 Thread.Sleep(100);
 
                 bool retval = true;
@@ -1028,11 +999,8 @@ namespace EVVETIA.TalveVel.BLayer
         private bool GetLockID()
         {
             PCMUDebugTrace.Append("GetLockID Start");
-            if (_SP != null)
-            {
-                _SP.DiscardInBuffer();
-                _SP.DiscardOutBuffer();
-            }
+            _SP.DiscardInBuffer();
+            _SP.DiscardOutBuffer();
             byte[] buf = new byte[16];
             ClearBuf(ref buf);
 
@@ -1521,7 +1489,7 @@ namespace EVVETIA.TalveVel.BLayer
             {
                 byte[] TxBytes = new byte[1];
                 TxBytes[0] = Val;
-                _Link.Write(TxBytes, 0, 1);
+                _SP.Write(TxBytes, 0, 1);
                 PCMUDebugTrace.Append("Send1: " + Val.ToString("X02"));
                 return true;
             }
@@ -1543,7 +1511,7 @@ namespace EVVETIA.TalveVel.BLayer
                 TxBytes[0] = (byte)((Val >> 8) & 0xFF);
                 TxBytes[1] = (byte)(Val & 0xFF);
 
-                _Link.Write(TxBytes, 0, 2);
+                _SP.Write(TxBytes, 0, 2);
                 PCMUDebugTrace.Append(String.Format("Send2: {0:X02},{1:X02}", TxBytes[0], TxBytes[1]));
                 return true;
             }
@@ -1608,7 +1576,7 @@ namespace EVVETIA.TalveVel.BLayer
                 TxBytes[1] = (byte)((Val >> 8) & 0xFF);
                 TxBytes[2] = (byte)(Val & 0xFF);
 
-                _Link.Write(TxBytes, 0, 3);
+                _SP.Write(TxBytes, 0, 3);
                 PCMUDebugTrace.Append(String.Format("Send3: {0:X02},{1:X02},{2:X02}", TxBytes[0], TxBytes[1], TxBytes[2]));
                 return true;
             }
@@ -1629,7 +1597,7 @@ namespace EVVETIA.TalveVel.BLayer
                 TxBytes[2] = (byte)((Val >> 8) & 0xFF);
                 TxBytes[3] = (byte)(Val & 0xFF);
 
-                _Link.Write(TxBytes, 0, 4);
+                _SP.Write(TxBytes, 0, 4);
                 PCMUDebugTrace.Append(String.Format("Send4: {0:X02},{1:X02},{2:X02},{3:X02}", TxBytes[0], TxBytes[1], TxBytes[2], TxBytes[3]));
                 return true;
             }
@@ -1644,7 +1612,7 @@ namespace EVVETIA.TalveVel.BLayer
         {
             try
             {
-                _Link.Write(Val, 0, Val.Length);
+                _SP.Write(Val, 0, Val.Length);
                 string txMessage = "SendN: ";
                 for (int i = 0; i < Val.Length; i++)
                 {
@@ -1672,7 +1640,7 @@ namespace EVVETIA.TalveVel.BLayer
         {
             try
             {
-                int i = _Link.ReadByte();
+                int i = _SP.ReadByte();
                 Val = (byte)i;
                 PCMUDebugTrace.Append("        Read: " + Val.ToString("X02"));
                 return true;
@@ -1702,8 +1670,8 @@ namespace EVVETIA.TalveVel.BLayer
                 byte a = 0;
                 byte b = 0;
 
-                a = Convert.ToByte(_Link.ReadByte());
-                b = Convert.ToByte(_Link.ReadByte());
+                a = Convert.ToByte(_SP.ReadByte());
+                b = Convert.ToByte(_SP.ReadByte());
                 Val |= (UInt16)((a << 8) & 0xff00);
                 Val |= (UInt16)(b & 0x00ff);
                 PCMUDebugTrace.Append(String.Format("        Read2: {0:X02},{1:X02}", a, b));
@@ -1729,9 +1697,9 @@ namespace EVVETIA.TalveVel.BLayer
                 byte b = 0;
                 byte c = 0;
 
-                a = Convert.ToByte(_Link.ReadByte());
-                b = Convert.ToByte(_Link.ReadByte());
-                c = Convert.ToByte(_Link.ReadByte());
+                a = Convert.ToByte(_SP.ReadByte());
+                b = Convert.ToByte(_SP.ReadByte());
+                c = Convert.ToByte(_SP.ReadByte());
                 Val |= (UInt32)((a << 16) & 0xff0000);
                 Val |= (UInt32)((b << 8) & 0x00ff00);
                 Val |= (UInt32)(c & 0x0000ff);
@@ -1757,10 +1725,10 @@ namespace EVVETIA.TalveVel.BLayer
                 byte b = 0;
                 byte c = 0;
                 byte d = 0;
-                a = Convert.ToByte(_Link.ReadByte());
-                b = Convert.ToByte(_Link.ReadByte());
-                c = Convert.ToByte(_Link.ReadByte());
-                d = Convert.ToByte(_Link.ReadByte());
+                a = Convert.ToByte(_SP.ReadByte());
+                b = Convert.ToByte(_SP.ReadByte());
+                c = Convert.ToByte(_SP.ReadByte());
+                d = Convert.ToByte(_SP.ReadByte());
 
                 Val |= (UInt32)((a << 24) & 0xff000000);
                 Val |= (UInt32)((b << 16) & 0x00ff0000);
@@ -1790,11 +1758,11 @@ namespace EVVETIA.TalveVel.BLayer
         {
             try
             {
-                int iRead = _Link.Read(Val, 0, len);
+                int iRead = _SP.Read(Val, 0, len);
                 if (iRead < len)
                 {
                     Thread.Sleep(100);
-                    iRead += _Link.Read(Val, iRead, len - iRead);
+                    iRead += _SP.Read(Val, iRead, len - iRead);
                 }
                 if (iRead < len)
                 {
