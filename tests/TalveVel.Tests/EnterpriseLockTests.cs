@@ -275,7 +275,7 @@ namespace TalveVel.Tests
         }
 
         [Fact]
-        public void AFailed950AuditShowsItsMessagesOnTheWindowsThread()
+        public void AFailed950AuditShowsItsMessages()
         {
             m_Lock.Solitaire.Events.Clear();   // the PC cannot order an empty trail
             Connect950();

@@ -3,7 +3,6 @@ using System;
 
 using System.IO.Ports;
 using System.Threading;
-using System.Windows.Forms;
 
 using EVVETIA.GEN.Tools;
 #endregion
@@ -963,23 +962,10 @@ namespace EVVETIA.TalveVel.BLayer
             catch (Exception e)
             {
                 Logger.LogError("C950CommunicationProtocol GetLockAudit failed: " + e.Message);
-                ShowMessage("Failed to audit lock");
+                EVVETIA.TalveVel.ACSNetEPlexMessageBox msgBox = new EVVETIA.TalveVel.ACSNetEPlexMessageBox();
+                msgBox.Show("Failed to audit lock");
                 return false;
             }
-        }
-
-        /// <summary>
-        /// Shows the message on the thread of the program's window: the audit runs on a worker
-        /// thread, where a box of its own would hang the program. Like the box itself, it returns
-        /// once the box is closed.
-        /// </summary>
-        private static void ShowMessage(string sMesg)
-        {
-            Form owner = Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
-            if (owner != null && owner.InvokeRequired)
-                owner.Invoke(new Action(() => new EVVETIA.TalveVel.ACSNetEPlexMessageBox().Show(sMesg)));
-            else
-                new EVVETIA.TalveVel.ACSNetEPlexMessageBox().Show(sMesg);
         }
 
         private void ClearBuf(ref byte[] buf)
@@ -1365,17 +1351,18 @@ namespace EVVETIA.TalveVel.BLayer
                 if (LockConfig.UserCount > iMaxUsers)
                 {
                     this.WriteByte(0x00);
+                    EVVETIA.TalveVel.ACSNetEPlexMessageBox msgBox = new EVVETIA.TalveVel.ACSNetEPlexMessageBox();
                     if (lockType == G3_950_TYPE_8k)
                     {
-                        ShowMessage("Too many users for this 8K lock type");
+                        msgBox.Show("Too many users for this 8K lock type");
                     }
                     else if (lockType == G3_950_TYPE_32k)
                     {
-                        ShowMessage("Too many users for this 32K lock type");
+                        msgBox.Show("Too many users for this 32K lock type");
                     }
                     else
                     {
-                        ShowMessage("Too many users for this lock type");
+                        msgBox.Show("Too many users for this lock type");
                     }
                     return false;
                 }
