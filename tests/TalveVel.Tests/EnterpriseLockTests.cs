@@ -1,7 +1,5 @@
 using System;
-using System.Configuration;
 using System.Collections.Generic;
-using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -114,9 +112,6 @@ namespace TalveVel.Tests
             AppSettings.strCOMPort = pty;
         }
 
-        /// <summary>
-        /// Pumps messages until done() holds, as a dialog's modal loop does.
-        /// </summary>
         private static string Text(Control form, string name)
         {
             return form.Controls.Find(name, true).Single().Text;
