@@ -5,7 +5,7 @@
 //               [--protocol fips|standard] [--model 5000|3000|2000|1500] [--firmware N.NN]
 // --protocol standard answers as a Standard lock (StandardLock) of --model, whose functions are
 // Entry|Storeroom|Residence|Privacy|LatchHoldback; --firmware is its version (2000: above 1.04).
-// --protocol 5700 answers as an E-Plex 5700 (Lock5700), --protocol 950 as a Solitaire 950
+// --protocol 5700 answers as an Enterprise 5700 (Lock5700), --protocol 950 as a 950
 // (Lock950), whose serial line socat joins to this port; their names, 950 data and events come
 // from the state file (and the 5700's events from the audit file too).
 // A state file that exists is loaded first; --lock-id and --lock-function then override it.
