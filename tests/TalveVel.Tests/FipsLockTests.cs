@@ -169,23 +169,9 @@ namespace TalveVel.Tests
         {
             m_Lock.LockId = DoorId;
             m_Lock.LockFunction = "Privacy";
-            int asked = 0;
             ErrorInfo EI = new ErrorInfo();
-            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
-            {
-                timer.Tick += delegate
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.DialogResult == DialogResult.None).ToArray())
-                    {
-                        asked++;
-                        box.DialogResult = DialogResult.OK;
-                    }
-                };
-                timer.Start();
-                new LockInterface_FIPS(DoorConfig()).PerformProgramLock(true, false, false, ref EI);
-            }
+            Assert.Single(MainWindowTests.ClosingBoxes(() => new LockInterface_FIPS(DoorConfig()).PerformProgramLock(true, false, false, ref EI), DialogResult.OK));
             Assert.False(EI.ErrorDetected, EI.ErrorMsg);
-            Assert.Equal(1, asked);
             Assert.Equal("Entry", m_Lock.LockFunction);
         }
 

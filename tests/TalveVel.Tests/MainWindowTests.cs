@@ -86,26 +86,29 @@ namespace TalveVel.Tests
         }
 
         /// <summary>
-        /// Runs action while a timer closes the modal forms opened after it started; their texts
-        /// (or types) are kept for the next WaitFor.
+        /// Runs action while a timer answers the modal forms opened after it started (Cancel
+        /// closes them); their texts (or types) are returned and kept for the next WaitFor.
         /// </summary>
-        internal static void ClosingBoxes(Action action)
+        internal static List<string> ClosingBoxes(Action action, DialogResult answer = DialogResult.Cancel)
         {
+            List<string> answered = new List<string>();
             Form[] before = Application.OpenForms.Cast<Form>().ToArray();
             using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 200 })
             {
                 closer.Tick += delegate
                 {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !before.Contains(f)).ToArray())
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.DialogResult == DialogResult.None && !before.Contains(f)).ToArray())
                     {
-                        s_Boxes.Add(box is SymelorMessageBox ? ((SymelorMessageBox)box).MessageToShow
+                        answered.Add(box is SymelorMessageBox ? ((SymelorMessageBox)box).MessageToShow
                             : BoxText.DeclaringType.IsInstanceOfType(box) ? (string)BoxText.GetValue(box) : box.GetType().Name);
-                        box.Close();
+                        box.DialogResult = answer;
                     }
                 };
                 closer.Start();
                 action();
             }
+            s_Boxes.AddRange(answered);
+            return answered;
         }
 
         /// <summary>
