@@ -250,6 +250,8 @@ namespace TalveVel.Tests
                 UCAuditLock_Enterprise audit = AuditFromScreen(main, 1);
                 Button display = (Button)audit.Controls.Find("btnDisplay", true).Single();
                 Assert.Empty(MainWindowTests.WaitFor(() => display.Enabled));
+                Assert.Equal("Audit Complete", Text(audit, "lblActivity"));
+                Assert.Equal(100, ((ProgressBar)audit.Controls.Find("pbAuditProgress", true).Single()).Value);
                 MainWindowTests.Click(audit, "btnDisplay");
                 DataGridView grid = MainWindowTests.AuditGrid(audit);
                 Assert.Equal("0000950123", Text(audit, "lblLockName"));

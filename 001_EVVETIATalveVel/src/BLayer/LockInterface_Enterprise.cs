@@ -201,6 +201,7 @@ namespace EVVETIA.TalveVel.BLayer
                         Record.cardcount, 0, Audit.LockType);
                 }
                 SaveAudit(AuditSet._Table, EPLEXLockFamilies.Sol950Family, ref EI);
+                ShowOverallProgressIfEnabled(100, "Audit Complete");
             }
         }
 
