@@ -557,11 +557,49 @@ namespace EVVETIA.TalveVel
 		}
 
 		/// <summary>
+		/// Only ID and Function are shown and stored; pOverwriteModel and SendAllUsers are ignored
+		/// by the overwrite-criteria screen both variants show.
+		/// </summary>
+		protected virtual void UpdateOverwriteCriteria(bool pOverwriteID, bool pOverwriteModel, bool pOverwriteFunction, bool SendAllUsers)
+		{
+			this.lblCriteria.Text = "Current Overwrite Selection: ";
+			if (pOverwriteID && pOverwriteFunction == true)
+			{
+				this.lblCriteria.Text += "All";
+			}
+			else if (pOverwriteID == false && pOverwriteFunction == false)
+			{
+				this.lblCriteria.Text += "None";
+			}
+			else
+			{
+				// Reached only when exactly one of ID and Function is set, so at most one name is
+				// appended.
+				bool NeedsComma = false;
+				if (pOverwriteID)
+				{
+					this.lblCriteria.Text += "ID";
+					NeedsComma = true;
+				}
+				if (pOverwriteFunction)
+				{
+					if (NeedsComma)
+					{
+						this.lblCriteria.Text += ", ";
+					}
+					this.lblCriteria.Text += "Function";
+				}
+			}
+
+			this.m_OverwriteID = pOverwriteID;
+			this.m_OverwriteFunction = pOverwriteFunction;
+		}
+
+		/// <summary>
 		/// Runs on the background thread with the LockConfig passed to Start. It must report back
 		/// through the Invoke helpers and never touch controls directly.
 		/// </summary>
 		protected abstract void ProgramDoorThreadProc( Object SelectedLockConfig );
-		protected abstract void UpdateOverwriteCriteria( bool pOverwriteID, bool pOverwriteModel, bool pOverwriteFunction, bool SendAllUsers );
 		protected abstract void btnSetOverrideCriteria_Click(object sender, System.EventArgs e);
 
 		protected override void Dispose( bool disposing )

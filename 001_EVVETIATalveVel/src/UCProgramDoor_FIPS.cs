@@ -65,45 +65,6 @@ namespace EVVETIA.TalveVel
             this.m_ProgramDoorThread = null;
         }
 
-        /// <summary>
-        /// Only ID and Function are shown and stored; pOverwriteModel and SendAllUsers are ignored
-        /// in this variant.
-        /// </summary>
-        protected override void UpdateOverwriteCriteria(bool pOverwriteID, bool pOverwriteModel, bool pOverwriteFunction, bool SendAllUsers)
-        {
-            this.lblCriteria.Text = "Current Overwrite Selection: ";
-            if (pOverwriteID && pOverwriteFunction == true)
-            {
-                this.lblCriteria.Text += "All";
-            }
-            else if (pOverwriteID == false && pOverwriteFunction == false)
-            {
-                this.lblCriteria.Text += "None";
-            }
-            else
-            {
-                // Reached only when exactly one of ID and Function is set, so at most one name is
-                // appended.
-                bool NeedsComma = false;
-                if (pOverwriteID)
-                {
-                    this.lblCriteria.Text += "ID";
-                    NeedsComma = true;
-                }
-                if (pOverwriteFunction)
-                {
-                    if (NeedsComma)
-                    {
-                        this.lblCriteria.Text += ", ";
-                    }
-                    this.lblCriteria.Text += "Function";
-                }
-            }
-
-            this.m_OverwriteID = pOverwriteID;
-            this.m_OverwriteFunction = pOverwriteFunction;
-        }
-
         protected override void btnSetOverrideCriteria_Click(Object sender, EventArgs e)
         {
             this.ShowOverwriteCriteria(new LockConfig_FIPS());

@@ -52,16 +52,6 @@ namespace EVVETIA.TalveVel
             this.m_ProgramDoorThread = null;
         }
 
-        /// <summary>
-        /// Only ID and Function are shown and stored, as the overwrite-criteria screen offers.
-        /// </summary>
-        protected override void UpdateOverwriteCriteria(bool pOverwriteID, bool pOverwriteModel, bool pOverwriteFunction, bool SendAllUsers)
-        {
-            this.m_OverwriteID = pOverwriteID;
-            this.m_OverwriteFunction = pOverwriteFunction;
-            this.lblCriteria.Text = "Current Overwrite Selection: " + (pOverwriteID && pOverwriteFunction ? "All" : pOverwriteID ? "ID" : pOverwriteFunction ? "Function" : "None");
-        }
-
         protected override void btnSetOverrideCriteria_Click(Object sender, EventArgs e)
         {
             this.ShowOverwriteCriteria(m_LC);
