@@ -171,7 +171,6 @@ namespace TalveVel.Tests
             m_Lock.LockFunction = "Privacy";
             ErrorInfo EI = new ErrorInfo();
             Assert.Single(MainWindowTests.ClosingBoxes(() => new LockInterface_FIPS(DoorConfig()).PerformProgramLock(true, false, false, ref EI), DialogResult.OK));
-            MainWindowTests.WaitFor(() => true); // takes the answered box, so no later WaitFor meets it
             Assert.False(EI.ErrorDetected, EI.ErrorMsg);
             Assert.Equal("Entry", m_Lock.LockFunction);
         }

@@ -188,10 +188,10 @@ namespace TalveVel.Tests
                 + "<IPList><IPVal>" + HostAddress + "</IPVal><IPName>Site</IPName></IPList><ServerQueryTimeout>2</ServerQueryTimeout></SystemSetupValues>");
             try
             {
-                MainWindowTests.ClosingBoxes(EVVETIA.TalveVel.Program.Initialize);
+                List<string> boxes = MainWindowTests.ClosingBoxes(EVVETIA.TalveVel.Program.Initialize);
                 StartHostPC();
-                MainWindowTests.ClosingBoxes(EVVETIA.TalveVel.Program.Initialize);
-                Assert.Equal(new[] { "No Connection Found to the Server.", "REFUSED" }, MainWindowTests.WaitFor(() => true));
+                boxes.AddRange(MainWindowTests.ClosingBoxes(EVVETIA.TalveVel.Program.Initialize));
+                Assert.Equal(new[] { "No Connection Found to the Server.", "REFUSED" }, boxes);
                 Assert.True(GlobalValues.WorkingOffline);
             }
             finally

@@ -61,11 +61,11 @@ namespace TalveVel.Tests
         /// </summary>
         internal static void Click(Control screen, string button)
         {
-            ClosingBoxes(delegate
+            s_Boxes.AddRange(ClosingBoxes(delegate
             {
                 ((Button)screen.Controls.Find(button, true).Single()).PerformClick();
                 Pump();
-            });
+            }));
         }
 
         /// <summary>
@@ -74,11 +74,11 @@ namespace TalveVel.Tests
         /// </summary>
         internal static List<string> WaitFor(Func<bool> done)
         {
-            ClosingBoxes(delegate
+            s_Boxes.AddRange(ClosingBoxes(delegate
             {
                 for (DateTime end = DateTime.Now.AddSeconds(40); !done() && DateTime.Now < end; Thread.Sleep(20))
                     Pump();
-            });
+            }));
             Assert.True(done());
             List<string> boxes = new List<string>(s_Boxes);
             s_Boxes.Clear();
@@ -87,7 +87,7 @@ namespace TalveVel.Tests
 
         /// <summary>
         /// Runs action while a timer answers the modal forms opened after it started (Cancel
-        /// closes them); their texts (or types) are returned and kept for the next WaitFor.
+        /// closes them); their texts (or types) are returned.
         /// </summary>
         internal static List<string> ClosingBoxes(Action action, DialogResult answer = DialogResult.Cancel)
         {
@@ -107,7 +107,6 @@ namespace TalveVel.Tests
                 closer.Start();
                 action();
             }
-            s_Boxes.AddRange(answered);
             return answered;
         }
 
