@@ -97,7 +97,10 @@ namespace EVVETIA.TalveVel {
 			finally
 			{
 				// Runs on every path, including abort, so the infrared link is closed.
-				lk.CloseIR();
+				if (lk != null)
+				{
+					lk.CloseIR();
+				}
 				lk = null;
 				
 				// Reset the Thread Count
