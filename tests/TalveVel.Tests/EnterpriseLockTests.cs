@@ -266,16 +266,27 @@ namespace TalveVel.Tests
         [Fact]
         public void AFailed950AuditShowsItsMessages()
         {
-            m_Lock.Solitaire.Events.Clear();   // the PC cannot order an empty trail
-            Connect950();
+            AppSettings.strCOMPort = Path.Combine(m_PtyFolder, "ttyS950");   // no lock, no port
             using (FormMain main = MainWindowTests.StartMainWindow())
             {
                 UCAuditLock_Enterprise audit = AuditFromScreen(main, 1);
                 Label activity = (Label)audit.Controls.Find("lblActivity", true).Single();
                 List<string> boxes = MainWindowTests.WaitFor(() => activity.Text == "Failed to retrieve lock audit");
-                Assert.Equal("Failed to audit lock", boxes.First());
-                Assert.Equal(2, boxes.Count);
+                Assert.Equal("Unable to open the serial port " + AppSettings.strCOMPort, boxes.Last());
                 Assert.False(((Button)audit.Controls.Find("btnDisplay", true).Single()).Enabled);
+            }
+        }
+
+        [Fact]
+        public void AnEmpty950AuditIsComplete()
+        {
+            m_Lock.Solitaire.Events.Clear();
+            Connect950();
+            using (FormMain main = MainWindowTests.StartMainWindow())
+            {
+                UCAuditLock_Enterprise audit = AuditFromScreen(main, 1);
+                Label activity = (Label)audit.Controls.Find("lblActivity", true).Single();
+                Assert.Empty(MainWindowTests.WaitFor(() => activity.Text == "Audit Complete"));
             }
         }
     }

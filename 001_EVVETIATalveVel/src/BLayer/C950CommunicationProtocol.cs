@@ -946,7 +946,7 @@ namespace EVVETIA.TalveVel.BLayer
                 // Records were inserted at the front, so the list holds them in reverse read
                 // order. This loop moves the last entry to the front temp + 1 times. With temp = 2
                 // that is three moves, so the list [e,d,c,b,a] becomes [c,b,a,e,d].
-                for (temp2 = 0; temp2 < temp + 1; temp2++)
+                for (temp2 = 0; LockAudit.Log.Count > 0 && temp2 < temp + 1; temp2++)
                 {
                     LogAuditRecord950 AuditRecord = new LogAuditRecord950();
                     AuditRecord = (LogAuditRecord950)(LockAudit.Log[LockAudit.Log.Count - 1]);
