@@ -329,7 +329,7 @@ namespace EVVETIA.TalveVel.BLayer
 		{
 			String filePath;
 
-			if (  bUseEncryption )
+			if (  bUseEncryption || bUseCompression )
 			{
 				filePath = GlobalValues.DataPath + "\\" + GetDataTypeStr() + 
 					DBName + file_EncryptExt ;
@@ -417,6 +417,7 @@ namespace EVVETIA.TalveVel.BLayer
 
 				LogMessages log = new LogMessages( "E-Plex PCMU" , "E-Plex PCMU" );
 				log.LogError( emsg );
+				return false ;
 			}
 
 			return true;
@@ -472,7 +473,7 @@ namespace EVVETIA.TalveVel.BLayer
                 inData = sr.ReadBytes((int)fs.Length);
 				fs.Close();
 
-				MURemoteSerialization.Deserialize( 
+				DBTable = (DataTable)MURemoteSerialization.Deserialize( 
 					typeof(System.Data.DataTable) , inData );
 				return DBTable;
 			}
