@@ -194,7 +194,7 @@ namespace EVVETIA.TalveVel.BLayer
             }
             set
             {
-                if (m_DeltaMinutes >= 0)
+                if (value >= 0)
                 {
                     m_DeltaMinutes = value;
                 }
