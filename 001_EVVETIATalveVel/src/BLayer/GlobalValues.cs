@@ -14,14 +14,14 @@ namespace EVVETIA.TalveVel.BLayer
 	public static class GlobalValues
 	{
 		/// <summary>
-		/// Regex patterns for locating firmware files by name. Some are anchored with ^ and some
-		/// are not, so an unanchored FW pattern also matches the matching BFW file name.
+		/// Regex patterns for locating firmware files by name. Each is anchored with ^, so an FW
+		/// pattern does not match the matching BFW file name.
 		/// </summary>
 		public const string regPatE1500Boot = @"^BFW-512360.*\.enc";
-		public const string regPatE1500FW = @"FW-512360.*\.enc";
+		public const string regPatE1500FW = @"^FW-512360.*\.enc";
 
 		public const string regPatE2000Boot = @"^BFW-511691.*\.enc";
-		public const string regPatE2000FW = @"FW-511691.*\.enc";
+		public const string regPatE2000FW = @"^FW-511691.*\.enc";
 
 		public const string regPatE2KPSFW = @"^FW-513362.*\.enc";
 		public const string regPatE2KPSBoot = @"^BFW-513362.*\.enc";
