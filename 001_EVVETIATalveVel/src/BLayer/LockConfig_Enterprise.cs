@@ -226,6 +226,12 @@ namespace EVVETIA.TalveVel.BLayer
                     PMEndMinutes = Convert.ToInt32(aDoorCfgSet._Table[0].PMEndMinute );
                     PassageSunday = Convert.ToBoolean(aDoorCfgSet._Table[0].PMAppliesSunday );
                     PassageMonday = Convert.ToBoolean(aDoorCfgSet._Table[0].PMAppliesMonday );
+                    PassageTuesday = Convert.ToBoolean(aDoorCfgSet._Table[0]["PMAppliesTuesday"]);
+                    PassageWednesday = Convert.ToBoolean(aDoorCfgSet._Table[0]["PMAppliesWednesday"]);
+                    PassageThursday = Convert.ToBoolean(aDoorCfgSet._Table[0]["PMAppliesThursday"]);
+                    PassageFriday = Convert.ToBoolean(aDoorCfgSet._Table[0]["PMAppliesFriday"]);
+                    PassageSaturday = Convert.ToBoolean(aDoorCfgSet._Table[0]["PMAppliesSaturday"]);
+                    PassageHoliday = Convert.ToBoolean(aDoorCfgSet._Table[0]["PMAppliesHoliday"]);
                     // Unknown is stored only briefly. After mapping, the HID 26-bit default
                     // applies.
                     if (ProxMode == ProxModes.Unknown)
