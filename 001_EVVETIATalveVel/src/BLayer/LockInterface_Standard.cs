@@ -89,7 +89,7 @@ namespace EVVETIA.TalveVel.BLayer
 			
 			if (!EI.ErrorDetected)
 			{
-				pattern = @"FW-511691.*\.enc";
+				pattern = @"^FW-511691.*\.enc";
 				val = System.IO.Path.GetFileName(s19FWFilePath);
 				r = new Regex(pattern,RegexOptions.IgnoreCase);
 				m = r.Matches(val);
@@ -210,7 +210,7 @@ namespace EVVETIA.TalveVel.BLayer
 						{
 							case PCMULockTypes.EPlex1500:
 								val = System.IO.Path.GetFileName(s19FWFilePath);
-								r = new Regex(@"FW-512360.*\.enc",RegexOptions.IgnoreCase);
+								r = new Regex(@"^FW-512360.*\.enc",RegexOptions.IgnoreCase);
 								m = r.Matches(val);
 								if (m.Count != 1)
 								{
@@ -298,12 +298,12 @@ namespace EVVETIA.TalveVel.BLayer
 									}
 									else
 									{
-										r = new Regex(@"FW-511691.*\.enc",RegexOptions.IgnoreCase);
+										r = new Regex(@"^FW-511691.*\.enc",RegexOptions.IgnoreCase);
 										m = r.Matches(val);
 										if (m.Count == 1)
 										{
 											string msg = "WARNING: Please confirm that this lock is an E-Plex 2000. \n(If it is, it will be running on battery power, and NOT an external power supply). \n\nNote that sending the wrong type of firmware to the lock will render it permanently unuseable.\n\nClick OK to cintine.";
-											if (System.Windows.Forms.MessageBox.Show(msg, GlobalValues.AppHeader, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.OK)
+											if (System.Windows.Forms.MessageBox.Show(msg, GlobalValues.AppHeader, System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.OK)
 											{
 											}
 											else
@@ -1414,6 +1414,9 @@ namespace EVVETIA.TalveVel.BLayer
 
 					if (m_LD.EPlexVersion == ModelPhasesStandard.EPlex5000PhaseII
 						|| m_LD.EPlexVersion == ModelPhasesStandard.EPlex5000PhaseIII
+						|| m_LD.EPlexVersion == ModelPhasesStandard.EPlex2000
+						|| m_LD.EPlexVersion == ModelPhasesStandard.EPlex2000PS
+						|| m_LD.EPlexVersion == ModelPhasesStandard.EPlex1500
 						|| m_LD.EPlexVersion == ModelPhasesStandard.EPlex3000)
 					{
 						tempString = "";
