@@ -50,7 +50,7 @@ namespace EVVETIA.TalveVel.BLayer
 
                     // The lock counts seconds from midnight, 1 January 2000. With 3600 the result
                     // is 1 Jan 2000 01:00:00.
-                    m_MUnitDate = Convert.ToDateTime("January 1, 2000");
+                    m_MUnitDate = new System.DateTime(2000, 1, 1);
                     m_MUnitDate = m_MUnitDate.AddSeconds(m_Timestamp);
 
                     // The start rule is bytes 8 to 13, in the order month, week, weekday, hour,
