@@ -54,8 +54,8 @@ namespace EVVETIA.TalveVel.BLayer
                     Time |= (Convert.ToUInt32(this.m_Buf[index++] << 16));
                     Time |= (Convert.ToUInt32(this.m_Buf[index++] << 24));
 
-                    // The date string is parsed under the current culture.
-                    curEvent.EventTime = Convert.ToDateTime("January 1, 2000");
+                    // The epoch is built directly, independent of the current culture.
+                    curEvent.EventTime = new DateTime(2000, 1, 1);
                     curEvent.EventTime = curEvent.EventTime.AddSeconds(Time);
                 }
                 // Get Sequence number.  First byte is LSB, forth is MSB
