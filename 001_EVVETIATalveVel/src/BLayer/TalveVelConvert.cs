@@ -1626,11 +1626,11 @@ namespace EVVETIA.TalveVel.BLayer
             bool HitFloat = false;
 
             // Empty input returns 0. Scanning starts at the first character and ends at the first
-            // character that is neither a digit nor the first '.'.
+            // character that is neither a digit before any '.' nor the first '.'.
             for (index = 0; (index < val.Length) && (!Loop); index++)
             {
                 if ((val[index] >= '0') &&
-                    (val[index] <= '9'))
+                    (val[index] <= '9') && (!HitFloat))
                 {
                     result *= 10;
                     string strPiece = string.Empty;
@@ -2038,6 +2038,7 @@ namespace EVVETIA.TalveVel.BLayer
                         return sb.ToString();
                     }
                 }
+                return sb.ToString();
             }
             catch
             {
