@@ -883,6 +883,9 @@ namespace EVVETIA.TalveVel
                 GlobalValues.DiagnosticLockTypeIndex = kcbSelectSystemType.SelectedIndex;
                 if (kcbSelectSystemType.SelectedIndex >= 0)
                 {
+                    // A running session is ended first, since its data belongs to the old type.
+                    if (timer1.Enabled)
+                        btnStart_Click(sender, e);
                     m_SysType = (SysType)kcbSelectSystemType.SelectedIndex;
                 }
             }
