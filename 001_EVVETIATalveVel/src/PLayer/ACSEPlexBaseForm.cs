@@ -254,12 +254,9 @@ namespace EVVETIA.TalveVel.PLayer
             // colour set, and the APP_BADGING initialiser never survives the first construction.
             m_eAppType = EPlexApplicationTypes.APP_MANAGER;
 
-            //  Initialize form and controls internal parameters
-            InitializeDlgFormatting(this);
-
             // The message box is per instance and is created only when nothing has been assigned
             // yet. A derived form can still swap it through KMessageBox, and AskQuestion disposes
-            // it after use.
+            // it after use and creates a new one.
             if (m_BaseMessageBox == null)
             {
                 m_BaseMessageBox = new ACSNetEPlexMessageBox();
@@ -275,6 +272,9 @@ namespace EVVETIA.TalveVel.PLayer
 
             // form layout setup
             SetInternalParameters();
+
+            //  Initialize form and controls internal parameters
+            InitializeDlgFormatting(this);
 
             //--------------------------
             IsDirty = false;
@@ -741,17 +741,17 @@ namespace EVVETIA.TalveVel.PLayer
 
         public void SetBypassPIVCertVerification(bool bVal)
         {
-            bSetFadeInOutEffect = bVal;
+            m_bBypassPIVCertVerification = bVal;
         }
 
         public void SetBypassCHUIDSignedCertVerification(bool bVal)
         {
-            bSetFadeInOutEffect = bVal;
+            m_bBypassCHUIDSignedCertVerification = bVal;
         }
 
         public void SetBypassCACCertVerification(bool bVal)
         {
-            bSetFadeInOutEffect = bVal;
+            m_bBypassCACCertVerification = bVal;
         }
 
         #endregion
@@ -1718,9 +1718,10 @@ namespace EVVETIA.TalveVel.PLayer
             DialogResult RetVal = DialogResult.None;
 
             RetVal = this.KMessageBox.Show(sQuestion, MessageBoxButtons.YesNo);
-            // The shared message box is disposed after every question. A later call through
-            // KMessageBox uses the disposed instance unless a new one has been assigned.
+            // The message box is disposed after every question and replaced with a new instance
+            // for later calls through KMessageBox.
             this.KMessageBox.Dispose();
+            this.KMessageBox = new ACSNetEPlexMessageBox();
 
             // The 50 ms pause runs on the calling thread and holds the UI for that time before the
             // answer is returned.
