@@ -635,17 +635,17 @@ namespace EVVETIA.TalveVel
 
         public void SetBypassPIVCertVerification(bool bVal)
         {
-            bSetFadeInOutEffect = bVal;
+            m_bBypassPIVCertVerification = bVal;
         }
 
         public void SetBypassCHUIDSignedCertVerification(bool bVal)
         {
-            bSetFadeInOutEffect = bVal;
+            m_bBypassCHUIDSignedCertVerification = bVal;
         }
 
         public void SetBypassCACCertVerification(bool bVal)
         {
-            bSetFadeInOutEffect = bVal;
+            m_bBypassCACCertVerification = bVal;
         }
         #endregion  ******************* OnPaint **************
 
@@ -1557,9 +1557,10 @@ namespace EVVETIA.TalveVel
         {
             DialogResult sAnswer = DialogResult.None;
             sAnswer = KMessageBox.Show(sQuestion, MessageBoxButtons.YesNo);
-            // The message box is disposed right after it is shown, but KMessageBox still holds the
-            // disposed instance. Later Show calls on this form go to that same object.
+            // The message box is disposed right after it is shown and replaced with a new instance
+            // for later Show calls on this form.
             KMessageBox.Dispose();
+            KMessageBox = new ACSNetEPlexMessageBox();
 
             // This pauses the UI thread for 50 ms before returning.
             Thread.Sleep(50);
