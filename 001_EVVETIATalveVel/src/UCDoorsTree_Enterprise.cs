@@ -168,9 +168,12 @@ namespace EVVETIA.TalveVel
                         GlobalValues.CurrentDoorAuditSet_Enterprise = new DoorAuditInfoSet_Enterprise();
                         DBStore_Enterprise.DBTable = GlobalValues.CurrentDoorAuditSet_Enterprise.Tables[0];
                         DBStore_Enterprise.Read();
-                        // Rows[0] is read without checking that the read succeeded. An empty or
-                        // unreadable file throws here, and the outer catch then stops the whole
-                        // listing after one message box.
+                        // An empty or unreadable file leaves no rows and is passed over, so the
+                        // remaining audits are still listed.
+                        if (GlobalValues.CurrentDoorAuditSet_Enterprise.Tables[0].Rows.Count == 0)
+                        {
+                            continue;
+                        }
                         bool uploaded = (Convert.ToInt32(GlobalValues.CurrentDoorAuditSet_Enterprise.Tables[0].Rows[0]["LOCKAUDITID"]) == -1);
                         if (!uploaded || includeSentAudits)
                         {
@@ -230,6 +233,10 @@ namespace EVVETIA.TalveVel
                         GlobalValues.CurrentDoorAuditSet_Enterprise_950 = new DoorAuditInfoSet_Enterprise_950();
                         DBStore_Enterprise.DBTable = GlobalValues.CurrentDoorAuditSet_Enterprise_950.Tables[0];
                         DBStore_Enterprise.Read();
+                        if (GlobalValues.CurrentDoorAuditSet_Enterprise_950.Tables[0].Rows.Count == 0)
+                        {
+                            continue;
+                        }
                         bool uploaded = (Convert.ToInt32(GlobalValues.CurrentDoorAuditSet_Enterprise_950.Tables[0].Rows[0]["LOCKAUDITID"]) == -1);
                         if (!uploaded || includeSentAudits)
                         {
