@@ -87,6 +87,10 @@ namespace EVVETIA.TalveVel
 		{
 			get 
 			{ 
+				if ( DoorsTree.SelectedNode == null )
+				{
+					return System.String.Empty;
+				}
 				UCDoorsTree.NodeTag tag = (UCDoorsTree.NodeTag) DoorsTree.SelectedNode.Tag;
 				return tag.AssociatedFileName ;
 			}
@@ -96,6 +100,10 @@ namespace EVVETIA.TalveVel
 		{
 			get
 			{
+				if ( DoorsTree.SelectedNode == null )
+				{
+					return UCDoorsTree.NodeTypes.Unknown;
+				}
 				UCDoorsTree.NodeTag tag = new UCDoorsTree.NodeTag();
 				try
 				{
