@@ -400,6 +400,9 @@ namespace EVVETIA.TalveVel
 				MessageBox.Show(EI.ErrorMsg, GlobalValues.AppHeader,
 					MessageBoxButtons.OK, MessageBoxIcon.Error,
 					MessageBoxDefaultButton.Button1 );
+				dtProgramDoors.Enabled = true;
+				btnSetOverrideCriteria.Enabled = true;
+				btnProgram.Enabled = true;
 			}
 		}
 
