@@ -61,11 +61,14 @@ namespace EVVETIA.TalveVel
             ds.DBName = DBName;
 
             Boolean bError = ds.Read();
-            // A false result means the audit could not be read; the method returns early, leaving
-            // the wait cursor set and the message unshown.
+            // A false result means the audit could not be read; the method resets the cursor,
+            // shows the message and returns early.
             if (!bError)
             {
                 EI.SetIfClear("Audit File not found for lock " + DBName, ErrorInfo.ErrorTypes.Unspecified);
+                Cursor.Current = Cursors.Default;
+                MessageBox.Show(EI.ErrorMsg, GlobalValues.AppHeader, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                CloseUC.Invoke();
                 return;
             }
 
