@@ -53,10 +53,13 @@ namespace EVVETIA.TalveVel
 
             Boolean bError = ds.Read();
             // Read returns true on success, so a false result means the audit was not found; the
-            // method returns before the wait cursor is reset and without showing the message.
+            // message is shown, the control is closed and the method returns.
             if (!bError)
             {
                 EI.SetIfClear("Audit File not found for lock " + DBName, ErrorInfo.ErrorTypes.Unspecified);
+                Cursor.Current = Cursors.Default;
+                MessageBox.Show(EI.ErrorMsg, GlobalValues.AppHeader, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                CloseUC.Invoke();
                 return;
             }
 
