@@ -557,7 +557,7 @@ namespace EVVETIA.EPLEX.BLayer.EPLEXTools
 
 
         /// <summary>
-        /// Takes the facility from bits 17 to 24 and the card from bits 1 to 14, then rebuilds the
+        /// Takes the facility from bits 17 to 24 and the card from bits 1 to 16, then rebuilds the
         /// word with parity and reports whether it equals RawData. A false result still leaves the
         /// extracted values in the out parameters.
         /// </summary>
@@ -568,9 +568,8 @@ namespace EVVETIA.EPLEX.BLayer.EPLEXTools
         {
             ulong location = RawData;
             ulong FacilityID = (location << 39) >> 56;
-            // Shifting left 49 and right 50 keeps only 14 card bits, so cards above 16383 are cut
-            // short and fail the comparison.
-            ulong CardID = (location << 49) >> 50;
+            // Shifting left 47 and right 48 keeps 16 card bits, starting at bit 1.
+            ulong CardID = (location << 47) >> 48;
 
             uiFacilityIDVal = Convert.ToUInt32(FacilityID);
             uiCardIDVal = Convert.ToUInt32(CardID);
@@ -578,9 +577,8 @@ namespace EVVETIA.EPLEX.BLayer.EPLEXTools
             byte[] buffer = new byte[4];
             bool Result = ConvertFacilityAndCardIDToRawDataWithParity(uiCardIDVal, uiFacilityIDVal, ref buffer);
             ulong SimulatedID = 0;
-            // Reads the four rebuilt bytes as big-endian, while the builder stored them low byte
-            // first.
-            for (int i = 0; (i < 4); i++)
+            // Reads the four rebuilt bytes low byte first, as the builder stored them.
+            for (int i = 3; (i >= 0); i--)
             {
                 SimulatedID *= 256;
                 SimulatedID += Convert.ToUInt64(buffer[i]);
