@@ -82,10 +82,10 @@ namespace EVVETIA.EPLEX.BLayer.MagCardTools
         [StringValue("MagAreaReset")]
         KCTYPE_AREA_RESET_VALUE = 0x10,
         /// <summary>
-        /// This member carries the same string as KCTYPE_PROGRAM_VALUE, so a lookup by the name
-        /// "MagProgramming" can match either member.
+        /// This member carries its own string, distinct from KCTYPE_PROGRAM_VALUE, so a lookup by
+        /// the name "MagProgramming" matches only the programming member.
         /// </summary>
-        [StringValue("MagProgramming")]
+        [StringValue("MagSectionReset")]
         KCTYPE_SECTION_RESET_VALUE = 17,
         /// <summary>
         /// Floor and section reset share the comment on area reset above.
