@@ -43,6 +43,12 @@ namespace EVVETIA.TalveVel
 					MUdb.DBTable =  EVVETIA.TalveVel.BLayer.GlobalValues.CurrentDoorAuditSet_Standard.Tables[0] ;
                     	
 					MUdb.Read() ;
+					// An empty or unreadable file leaves no rows and is passed over, so the remaining
+					// audits are still listed.
+					if ( EVVETIA.TalveVel.BLayer.GlobalValues.CurrentDoorAuditSet_Standard._Table.Rows.Count == 0 )
+					{
+						continue;
+					}
 					string DoorName = Convert.ToString( EVVETIA.TalveVel.BLayer.GlobalValues.CurrentDoorAuditSet_Standard._Table.Rows[0]["LOCKID"] );
 
 					System.Windows.Forms.TreeNode newDoorNode = new System.Windows.Forms.TreeNode(DoorName);
