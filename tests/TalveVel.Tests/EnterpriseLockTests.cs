@@ -205,7 +205,10 @@ namespace TalveVel.Tests
                     m_Lock.PrivacyEngaged = true;
                     Assert.Empty(MainWindowTests.WaitFor(() => info.Text.Contains("Privacy Switch: Engaged")));
                     after = info.Text;
-                    MainWindowTests.Click(dialog, "btnStart");
+                    ((ComboBox)dialog.Controls.Find("kcbSelectSystemType", true).Single()).SelectedIndex = 2;   // Standard ends the 5700 polling
+                    DateTime ticked = DateTime.Now.AddSeconds(1.5);
+                    Assert.Empty(MainWindowTests.WaitFor(() => DateTime.Now > ticked));
+                    Assert.Equal("&Start", dialog.Controls.Find("btnStart", true).Single().Text);
                 });
 
             Assert.Contains("Battery: 5.87 V", before);
@@ -234,8 +237,11 @@ namespace TalveVel.Tests
                 Assert.Equal(12345678, grid.Rows[2].Cells["PIN"].Value);
             }
 
+            string stored = Directory.GetFiles(SiteData.DataFolder, "MUSaveDoorsAuditsResponse_*.Enc").Single();
+            int name = stored.IndexOf("MUSaveDoorsAuditsResponse_") + "MUSaveDoorsAuditsResponse_".Length + 20;
+            File.WriteAllBytes(stored.Substring(0, name) + "Unreadable".PadRight(20) + stored.Substring(name + 20), new byte[0]);
             UCDoorsTree_Enterprise tree = new UCDoorsTree_Enterprise();
-            tree.PopulateWithAudits();
+            Assert.Empty(MainWindowTests.ClosingBoxes(tree.PopulateWithAudits));
             TreeNode door = MainWindowTests.Descendants(tree).OfType<TreeView>().First().Nodes[0].Nodes.Cast<TreeNode>().Single().Nodes.Cast<TreeNode>().Single();
             Assert.Equal("Lobby".PadRight(20), door.Text);
             Assert.Equal(EPLEXLockFamilies.EPLEX5700, ((UCDoorsTree.NodeTag)door.Tag).LockFamily);

@@ -25,6 +25,8 @@ namespace TalveVel.Tests
         private const int DoorId = 301;
         private readonly LockState m_Lock = new LockState();
         private readonly LockServer m_Server;
+        private readonly System.Globalization.CultureInfo m_Culture = Thread.CurrentThread.CurrentCulture;
+        private static readonly System.Globalization.CultureInfo Hijri = new System.Globalization.CultureInfo("ar-SA");
 
         public FipsLockTests()
         {
@@ -37,6 +39,8 @@ namespace TalveVel.Tests
         {
             m_Server.Stop();
             SiteData.Clear();
+            Thread.CurrentThread.CurrentCulture = m_Culture;
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = null;
         }
 
         private static void WriteDoor(byte[] caPublicKey)
@@ -214,6 +218,7 @@ namespace TalveVel.Tests
                 UCAuditLock_FIPS audit = MainWindowTests.Open<UCAuditLock_FIPS>(main, "Audit Lock (FIPS)");
                 Button display = (Button)audit.Controls.Find("btnDisplay", true).Single();
                 Assert.False(display.Enabled);
+                System.Globalization.CultureInfo.DefaultThreadCurrentCulture = Hijri;   // the audit thread's culture has no English month names
                 MainWindowTests.Click(audit, "btnGet");
                 Assert.Empty(MainWindowTests.WaitFor(() => display.Enabled));
                 MainWindowTests.Click(audit, "btnDisplay");
@@ -283,6 +288,7 @@ namespace TalveVel.Tests
             AddEvents(10);
             m_Lock.BatteryMillivolts = 5870;
             m_Lock.PrivacyEngaged = true;
+            Thread.CurrentThread.CurrentCulture = Hijri;
             LockDiagnostic5800 d = ReadDiagnostics();
             Assert.Equal("5.87 V", d.Battery);
             Assert.Equal(10u, d.NumberOfAccesses);

@@ -61,6 +61,13 @@ namespace TalveVel.Tests
             {
                 UCProgramDoor_Standard screen = MainWindowTests.Open<UCProgramDoor_Standard>(main, "Program Door (Standard)");
                 DoorViewTests.SelectDoor(screen, "Front Door");
+                string door = SiteData.StoreFile(ConduitRemoting.MUGetDoorInfoResponse, "CFG" + DoorId);
+                byte[] stored = System.IO.File.ReadAllBytes(door);
+                SiteData.Save(ConduitRemoting.MUGetDoorInfoResponse, "CFG" + DoorId, new DoorConfigSet_Standard()._Table, false);   // a door file without its door
+                Button program = (Button)screen.Controls.Find("btnProgram", true).Single();
+                MainWindowTests.Click(screen, "btnProgram");
+                Assert.StartsWith("Unable to read Door File: ", MainWindowTests.WaitFor(() => program.Enabled).Single());
+                System.IO.File.WriteAllBytes(door, stored);
                 MainWindowTests.Click(screen, "btnProgram");
                 Label activity = (Label)screen.Controls.Find("lblActivity", true).Single();
                 Assert.Empty(MainWindowTests.WaitFor(() => activity.Text == "Programming Complete"));
@@ -128,6 +135,7 @@ namespace TalveVel.Tests
                 Assert.Equal("42", audit.Controls.Find("lblLockName", true).Single().Text);
                 Assert.Equal(12, MainWindowTests.AuditGrid(audit).Rows.Count);
                 audit.CloseUC();
+                System.IO.File.WriteAllBytes(SiteData.StoreFile(ConduitRemoting.MUSaveDoorsAuditsResponse, "_999999999999"), new byte[0]);
 
                 UCViewLockAudits_Standard stored = MainWindowTests.Open<UCViewLockAudits_Standard>(main, "Stored Audits (Standard)");
                 TreeView tree = MainWindowTests.Descendants(stored).OfType<TreeView>().First();
