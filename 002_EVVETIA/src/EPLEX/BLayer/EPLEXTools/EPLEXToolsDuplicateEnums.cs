@@ -1,6 +1,6 @@
-// Copies of enums that BLayer/a.cs also declares in EVVETIA.TalveVel.BLayer, moved here from
-// EPLEXTools.2.cs. The build leaves this file out: the a.cs copies, whose numbering
-// TalveVelConvert relies on, are the ones compiled.
+// Copies of enums that BLayer/BLayerTypes.cs also declares in EVVETIA.TalveVel.BLayer, moved
+// here from EPLEXToolsEnums.cs. The build leaves this file out: the BLayerTypes.cs copies, whose
+// numbering TalveVelConvert relies on, are the ones compiled.
 using System;
 
 namespace EVVETIA.EPLEX.BLayer.EPLEXTools
