@@ -2,7 +2,7 @@
 // in a folder, and keeps the audits it is sent in that folder. One request per connection: a
 // 30-byte header "%010d%010d%010d" (command length, data length, TransNo), the command, the data;
 // the reply has the same framing and the connection is closed. Commands and data are those
-// listed at the top of MobileTalkToServer.cs (001_EVVETIATalveVel/src/BLayer).
+// listed at the top of MobileTalkToServer.cs (EVVETIATalveVel/src/BLayer).
 //
 // Site folder: one DataTable XML file per table (any root element, one <Table> element per row,
 // one element per column); a missing file is an empty table.
