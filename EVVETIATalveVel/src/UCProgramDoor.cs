@@ -563,7 +563,7 @@ namespace EVVETIA.TalveVel
 		/// Only ID and Function are shown and stored; pOverwriteModel and SendAllUsers are ignored
 		/// by the overwrite-criteria screen both variants show.
 		/// </summary>
-		protected virtual void UpdateOverwriteCriteria(bool pOverwriteID, bool pOverwriteModel, bool pOverwriteFunction, bool SendAllUsers)
+		protected void UpdateOverwriteCriteria(bool pOverwriteID, bool pOverwriteModel, bool pOverwriteFunction, bool SendAllUsers)
 		{
 			this.lblCriteria.Text = "Current Overwrite Selection: ";
 			if (pOverwriteID && pOverwriteFunction == true)
