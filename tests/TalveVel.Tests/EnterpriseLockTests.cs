@@ -238,8 +238,7 @@ namespace TalveVel.Tests
             }
 
             string stored = Directory.GetFiles(SiteData.DataFolder, "MUSaveDoorsAuditsResponse_*.Enc").Single();
-            int name = stored.IndexOf("MUSaveDoorsAuditsResponse_") + "MUSaveDoorsAuditsResponse_".Length + 20;
-            File.WriteAllBytes(stored.Substring(0, name) + "Unreadable".PadRight(20) + stored.Substring(name + 20), new byte[0]);
+            File.WriteAllBytes(stored.Replace("Lobby".PadRight(20), "Unreadable".PadRight(20)), new byte[0]);
             UCDoorsTree_Enterprise tree = new UCDoorsTree_Enterprise();
             Assert.Empty(MainWindowTests.ClosingBoxes(tree.PopulateWithAudits));
             TreeNode door = MainWindowTests.Descendants(tree).OfType<TreeView>().First().Nodes[0].Nodes.Cast<TreeNode>().Single().Nodes.Cast<TreeNode>().Single();
