@@ -43,7 +43,7 @@ namespace TalveVel.Tests
             System.Globalization.CultureInfo.DefaultThreadCurrentCulture = null;
         }
 
-        private static void WriteDoor(byte[] caPublicKey)
+        private static void WriteDoor(byte[] caPublicKey, bool typedUsers = true)
         {
             DoorListSet doors = new DoorListSet();
             doors._Table.Rows.Add(DoorId, 3, "East Wing", "Vault", true, 2);
@@ -87,7 +87,7 @@ namespace TalveVel.Tests
             foreach (var u in new[] { new { Id = 1, Pin = "12345678", Type = 5 }, new { Id = 2, Pin = "234567", Type = 1 }, new { Id = 3, Pin = "345678", Type = 1 } })
             {
                 DataRow r = users._Table.NewRow();
-                r["DOORID"] = DoorId; r["USERID"] = u.Id; r["USERPIN"] = u.Pin; r["USERTYPEID"] = u.Type;
+                r["DOORID"] = DoorId; r["USERID"] = u.Id; r["USERPIN"] = u.Pin; r["USERTYPEID"] = typedUsers || u.Type == 5 ? (object)u.Type : DBNull.Value;
                 r["CARDCOUNT"] = 0; r["TEMPCARDCOUNT"] = 0; r["CARDTYPEID"] = 0; r["CardData"] = new string('0', 50);
                 r["SCHEDULELIST"] = u.Type == 5 ? "" : "2,0"; r["VALIDFROM"] = new DateTime(2026, 1, 1); r["VALIDTO"] = new DateTime(2030, 1, 1);
                 r["TEMPCARDEXPIRY"] = new DateTime(2030, 1, 1); r["SERVICEUSEREXPIRY"] = 0; r["PINONLY"] = true;
@@ -182,13 +182,18 @@ namespace TalveVel.Tests
         [Fact]
         public void AFailedStepReportsFailureAndStopsTheProgramming()
         {
-            WriteDoor(null);   // a certificate without its key cannot be sent
-            ErrorInfo EI = new ErrorInfo();
-            new LockInterface_FIPS(DoorConfig()).PerformProgramLock(false, false, false, ref EI);
-            Assert.True(EI.ErrorDetected);
-            Assert.StartsWith("Unknown exception in SendCACertificates", EI.ErrorMsg);
-            Assert.Equal((uint)DoorId, m_Lock.LockId);
-            Assert.Empty(m_Lock.Users);
+            // a certificate without its key, or an access user without a type, cannot be sent
+            foreach (var failed in new[] { new { Key = (byte[])null, TypedUsers = true, Error = "Unknown exception in SendCACertificates" },
+                                           new { Key = new byte[] { 1, 2, 3, 4 }, TypedUsers = false, Error = "Unknown exception in SendUsers" } })
+            {
+                WriteDoor(failed.Key, failed.TypedUsers);
+                ErrorInfo EI = new ErrorInfo();
+                new LockInterface_FIPS(DoorConfig()).PerformProgramLock(false, false, false, ref EI);
+                Assert.True(EI.ErrorDetected);
+                Assert.StartsWith(failed.Error, EI.ErrorMsg);
+                Assert.Equal((uint)DoorId, m_Lock.LockId);
+                Assert.Empty(m_Lock.Users);
+            }
         }
 
         [Fact]
@@ -233,6 +238,50 @@ namespace TalveVel.Tests
                 MainWindowTests.Click(stored, "btnView");
                 Assert.Equal(Enumerable.Range(1, 10).Reverse().Select(i => (object)(long)i),
                              MainWindowTests.AuditGrid(stored).Rows.Cast<DataGridViewRow>().Select(r => r.Cells["USERID"].Value));
+            }
+        }
+
+        /// <summary>
+        /// The FIPS lock stand-in, telling when the program has closed both its discovery probe
+        /// and its link.
+        /// </summary>
+        private class WatchedLock : ILockProtocol
+        {
+            public readonly CountdownEvent Closed = new CountdownEvent(2);
+            private readonly FipsLock m_Lock;
+
+            public WatchedLock(LockState state)
+            {
+                m_Lock = new FipsLock(state);
+            }
+
+            public void Serve(Stream stream)
+            {
+                m_Lock.Serve(stream);
+                Closed.Signal();
+            }
+        }
+
+        [Fact]
+        public void AFailedAuditReportsItsErrorAndClosesTheLink()
+        {
+            AddEvents(10);
+            m_Lock.CommKey = Enumerable.Repeat((byte)0xEE, 16).ToArray();   // the program's key does not unlock it
+            m_Server.Stop();
+            WatchedLock watched = new WatchedLock(m_Lock);
+            LockServer server = SiteData.StartLock(watched);
+            try
+            {
+                LockInterface_FIPS li = new LockInterface_FIPS();
+                ErrorInfo EI = new ErrorInfo();
+                li.PerformLockAudit(10, 0, ref EI, EPLEXLockFamilies.EP1);
+                Assert.True(EI.ErrorDetected);
+                Assert.True(watched.Closed.Wait(2000));
+                GC.KeepAlive(li);
+            }
+            finally
+            {
+                server.Stop();
             }
         }
 

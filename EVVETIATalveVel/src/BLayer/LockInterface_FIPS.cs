@@ -394,6 +394,9 @@ namespace EVVETIA.TalveVel.BLayer
                 LogMessages LogErr = new LogMessages("E-Plex PCMU", "E-Plex PCMU");
                 LogErr.LogError(strErr);
             }
+            // A failed step skips the Disconnect above, so the link is closed here.
+            if (EI.ErrorDetected)
+                CloseIR();
         }
         /// <summary>
         /// Perform an FW Update operation
@@ -744,10 +747,12 @@ namespace EVVETIA.TalveVel.BLayer
             catch (NullReferenceException ex)
             {
                 PCMUUtilities.LogError("NullReferenceException in LockInterface_FIPS.PerformProgramLock: " + ex.Message);
+                EI.SetIfClear("NullReferenceException in LockInterface_FIPS.PerformProgramLock: " + ex.Message, ErrorInfo.ErrorTypes.NullReferenceException);
             }
             catch (Exception ex)
             {
                 PCMUUtilities.LogError("Exception in LockInterface_FIPS.PerformProgramLock: " + ex.Message);
+                EI.SetIfClear("Exception in LockInterface_FIPS.PerformProgramLock: " + ex.Message, ErrorInfo.ErrorTypes.Unspecified);
             }
             finally
             {
@@ -896,6 +901,7 @@ namespace EVVETIA.TalveVel.BLayer
             {
                 LogMessages LogErr = new LogMessages("E-Plex PCMU", "E-Plex PCMU");
                 LogErr.LogError("Unknown exception in SendUsers: " + ex.Message);
+                EI.SetIfClear("Unknown exception in SendUsers: " + ex.Message, ErrorInfo.ErrorTypes.Unspecified);
             }
 
             if (!EI.ErrorDetected)
