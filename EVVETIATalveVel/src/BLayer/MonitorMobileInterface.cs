@@ -677,7 +677,9 @@ namespace EVVETIA.TalveVel.BLayer
 					{
 						string errorstr="Error 0: No response received.";
 						this.ProcessErrorMessage(EVVETIA.EPLEX.BLayer.EPLEXTools.ConduitRemoting.Send.ToString(), System.Text.Encoding.ASCII.GetBytes(errorstr.ToCharArray()));
-						return;
+						clientConn.Close();
+						this.SemRequestToBeProcessed.Release();
+						continue;
 					}
 
 
@@ -690,7 +692,9 @@ namespace EVVETIA.TalveVel.BLayer
 					{
 						string errorstr="Error 1: No response received.";
 						this.ProcessErrorMessage(EVVETIA.EPLEX.BLayer.EPLEXTools.ConduitRemoting.Send.ToString(), System.Text.Encoding.ASCII.GetBytes(errorstr.ToCharArray()));
-						return;
+						clientConn.Close();
+						this.SemRequestToBeProcessed.Release();
+						continue;
 					}
 					sMessageReceivedDATA=new byte[LocalRecvHeader.DataMessageLength];
 					this.ReadIPResponse(ref clientConn, ref sMessageReceivedDATA, LocalRecvHeader.DataMessageLength, ref RecvNumBytes);
@@ -698,7 +702,9 @@ namespace EVVETIA.TalveVel.BLayer
 					{
 						string errorstr="Error 2: No response received.";
 						this.ProcessErrorMessage(EVVETIA.EPLEX.BLayer.EPLEXTools.ConduitRemoting.Send.ToString(), System.Text.Encoding.ASCII.GetBytes(errorstr.ToCharArray()));
-						return;
+						clientConn.Close();
+						this.SemRequestToBeProcessed.Release();
+						continue;
 					}
 
 					// A handler that sets no response answers with an empty one.
