@@ -494,9 +494,8 @@ namespace EVVETIA.EPLEX.BLayer.EPLEXTools
 
 
         /// <summary>
-        /// Reverses the byte order of RawData and then takes the facility from bits 17 to 24 and
-        /// the card from bits 1 to 16. Leading zero bytes are dropped by the reversal, so the
-        /// result depends on how many significant bytes RawData has. Always returns true.
+        /// Reverses the order of RawData's eight bytes and then takes the facility from bits 17 to
+        /// 24 and the card from bits 1 to 16. Always returns true.
         /// </summary>
         public static bool ConvertDBRawDataToFacCardID(
                                                        UInt64 RawData,
@@ -508,7 +507,7 @@ namespace EVVETIA.EPLEX.BLayer.EPLEXTools
 
             ulong WiegandData = 0;
             ulong tempDBOrderData = RawData;
-            while (tempDBOrderData != 0)
+            for (int i = 0; i < 8; i++)
             {
                 WiegandData *= 256;
                 WiegandData += tempDBOrderData % 256;
