@@ -77,8 +77,9 @@ namespace EVVETIA.TalveVel.BLayer
 
         /// <summary>
         /// Bytes 3 to 6 hold the PIN as packed nibbles, high nibble first, so 0x12,0x34,0x56,0x78
-        /// gives "12345678". The result is always eight characters and passes through the PIN
-        /// setter checks. Nibbles above 9 produce two-digit text.
+        /// gives "12345678". The PIN ends at the first nibble above 9, so 0x12,0x34,0xFF,0xFF
+        /// gives "1234" and an erased PIN (all 0xFF) gives an empty one, which the setter ignores.
+        /// The result passes through the PIN setter checks.
         /// </summary>
         public override bool ParseBufferData(byte[] data)
         {
@@ -87,9 +88,13 @@ namespace EVVETIA.TalveVel.BLayer
             for (idx = 3; idx <= 6; idx++)
             {
                 int v = data[idx] / 16;
+                if (v > 9)
+                    break;
                 string tmpstr = Convert.ToString(v);
                 pin += tmpstr;
                 v = data[idx] % 16;
+                if (v > 9)
+                    break;
                 tmpstr = Convert.ToString(v);
                 pin += tmpstr;
             }
