@@ -1139,6 +1139,8 @@ namespace EVVETIA.TalveVel
                             bool only = (parent.Nodes.Count == 1);
                             if (only)
                                 parent.Remove();
+                            else
+                                m_CurrentNode.Remove();
 
                             break;
                         }
