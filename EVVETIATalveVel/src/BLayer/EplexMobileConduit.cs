@@ -41,18 +41,13 @@ namespace EVVETIA.TalveVel.BLayer
         {
             MyConduit = AConduit;
 
-            // The argument is replaced here, so every instance runs in IP server mode and the
-            // other switch branches are not reached.
-            MyConduit = ConduitInterface.UserIPConduitServer;
-
-
             if (ActiveSyncMsgHandler != null)
                 this.DispatchActiveSyncMessageEvent += new DispatchMessageEventHandler(ActiveSyncMsgHandler);
 
             if (MessageHandler != null)
                 this.DispatchMessageEvent += new DispatchMessageEventHandler(MessageHandler);
 
-            // The manager gets the final mode and must be configured by the switch before
+            // The manager gets the mode and must be configured by the switch before
             // OpenMobileConnection is called.
             m_MobileManager = new MobileManager(MyConduit);
 
