@@ -265,7 +265,6 @@ namespace TalveVel.Tests
         [Fact]
         public void AFailedAuditReportsItsErrorAndClosesTheLink()
         {
-            AddEvents(10);
             m_Lock.CommKey = Enumerable.Repeat((byte)0xEE, 16).ToArray();   // the program's key does not unlock it
             m_Server.Stop();
             WatchedLock watched = new WatchedLock(m_Lock);
